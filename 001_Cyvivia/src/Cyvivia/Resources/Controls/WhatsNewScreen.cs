@@ -1,0 +1,19 @@
+using Cyvivia.Classes;
+
+namespace Cyvivia.Resources.Controls
+{
+    public class WhatsNewScreen : ModernScreen
+    {
+        const string address = "local://web/whatsnew.html";
+
+        /// <summary>
+        /// One shared instance; the private constructor prevents creating others.
+        /// </summary>
+        public static WhatsNewScreen Screen { get; } = new WhatsNewScreen();
+       
+        private WhatsNewScreen() : base(address)
+        {
+            Title = "What's New";
+        }
+    }
+}

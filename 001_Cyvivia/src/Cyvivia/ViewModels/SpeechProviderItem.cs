@@ -1,0 +1,12 @@
+namespace Cyvivia.ViewModels
+{
+    /// <summary>
+    /// None means no speech provider is used.
+    /// </summary>
+    public enum SpeechProviderItem
+    {
+        None,
+        Speakeasy,
+        AccuSpeech
+    }
+}

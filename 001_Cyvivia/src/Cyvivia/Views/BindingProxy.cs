@@ -1,0 +1,25 @@
+using System.Windows;
+
+namespace Cyvivia.Views
+{
+   /// <summary>
+   /// A Freezable resource picks up the inherited data context, so Data can reach elements outside
+   /// the visual tree.
+   /// </summary>
+   public class BindingProxy : Freezable
+    {
+        protected override Freezable CreateInstanceCore()
+        {
+            return new BindingProxy();
+        }
+
+        public object Data
+        {
+            get { return GetValue(DataProperty); }
+            set { SetValue(DataProperty, value); }
+        }
+
+        public static readonly DependencyProperty DataProperty =
+            DependencyProperty.Register("Data", typeof(object), typeof(BindingProxy), new PropertyMetadata(null));
+    }
+}
