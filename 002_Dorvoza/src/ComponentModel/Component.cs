@@ -214,7 +214,7 @@ namespace Dorvoza.ComponentModel
             if (component is TextComponent)
             {
                 var text = component as TextComponent;
-                if (text.Type == TextComponent.TextType.Label)
+                if (text.Type == TextComponent.TextType.DataLabel)
                     return ComponentType.DataLabel;
                 return ComponentType.DataValue;
             }

@@ -421,7 +421,7 @@ namespace Dorvoza.ComponentModel
             return false;
         }
 
-        public IComponent GetComponent(int n)
+        public override IComponent GetComponent(int n, int m = 0)
         {
             // A negative n throws. An n past the end returns null.
             if (n >= List.Count)

@@ -21,6 +21,27 @@ namespace Dorvoza.ComponentModel
         /// </summary>
         public string OnListenFinished { get; set; }
 
+        /// <summary>
+        /// Initializes a new instance of <see cref="ListenWorkflowAction"/> with no grammars.
+        /// </summary>
+        public ListenWorkflowAction() : base(WorkflowActionTypes.Listen)
+        {
+            Grammars = new List<string>();
+        }
+
+        /// <summary>
+        /// Copy constructor. The copy gets its own list of grammars.
+        /// </summary>
+        protected ListenWorkflowAction(ListenWorkflowAction action) : base(WorkflowActionTypes.Listen)
+        {
+            Type = action.Type;
+            RunScript = action.RunScript;
+            SendText = action.SendText;
+            OnListenStarted = action.OnListenStarted;
+            OnListenFinished = action.OnListenFinished;
+            Grammars = new List<string>(action.Grammars);
+        }
+
         #region Copy
         /// <summary>
         /// Create and return a copy of this class and its children.
@@ -28,8 +49,6 @@ namespace Dorvoza.ComponentModel
         /// <returns></returns>
         public override IComponent CopyComponent()
         {
-            // This calls the protected copy constructor of ListenWorkflowAction, which is defined
-            // in another part of this partial class.
             return new ListenWorkflowAction(this);
         }
         #endregion

@@ -45,7 +45,7 @@ namespace Dorvoza.KeyText
                             string labelKeyText = textValue.Substring( 0, indexOfColon + 1 );
                             list.Add( labelKeyText );
                         }
-                        else if (text.Type == TextComponent.TextType.Label)
+                        else if (text.Type == TextComponent.TextType.DataLabel)
                         {
                             list.Add( textValue );
                         }
@@ -126,7 +126,7 @@ namespace Dorvoza.KeyText
             int textLen = text.Length;
             bool haveDigits = false;
 
-            var enumerator = ScreenDataHelpers.LineCharsStartingAt( screen, row, col, trimOnRight: true ).GetEnumerator();
+            var enumerator = ScreenDataHelpers.LineCharsStartingAt( screen, row, col, skipDoubleWide: true ).GetEnumerator();
             while (enumerator.MoveNext())
             {
                 char c = enumerator.Current;

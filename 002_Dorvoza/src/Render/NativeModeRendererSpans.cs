@@ -13,7 +13,7 @@ namespace Dorvoza.Render
     /// <summary>
     /// Renders the raw terminal grid as one span per cell inside a pre element.
     /// </summary>
-    public class NativeModeRendererSpans
+    public class NativeModeRendererSpans : HtmlScreenRenderer
     {
         private const string ForegroundClassPrefix = "char-fg-";
         private const string BackgroundClassPrefix = "char-bg-";
@@ -59,7 +59,7 @@ namespace Dorvoza.Render
         private ScreenHelper screenHelper;
         private XmlWriter xmlWriter;
 
-        public NativeModeRendererSpans(ScreenHelper screenHelper)
+        public NativeModeRendererSpans(ScreenHelper screenHelper) : base(RenderMode.DisplayEdit, null)
         {
             this.screenHelper = screenHelper;
         }
@@ -76,7 +76,7 @@ namespace Dorvoza.Render
         /// <param name="keyTextLocations">Locations of characters that the user must enter when prompted.</param>
         /// <param name="cursorZoneLocations">Locations of optional characters the user can enter.</param>
         /// <returns>None</returns>
-        public void Render(IScreenData screenData, IComponent component, ListComponentContainer themeTemplate, Stream outStream,
+        public override void Render(IScreenData screenData, IComponent component, ListComponentContainer themeTemplate, Stream outStream,
             bool outlineOptions = false, List<ScreenLocation> keyTextLocations = null, List<ScreenLocation> cursorZoneLocations = null,
             ScreenLocation selectedTextLocation = null)
         {

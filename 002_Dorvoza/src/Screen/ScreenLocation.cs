@@ -111,8 +111,9 @@ namespace Dorvoza.Screen
                 Odysseus.EL.Util.SimpleContext elContext = new Odysseus.EL.Util.SimpleContext();
 
                 elContext.setVariable("row", factory.createValueExpression(context.Row, typeof(int)));
-                // The doubled braces give the literal text ${ s }, for example ${row+1}.
-                string expr = string.Format("${{0}}", s);
+                // The row is written either as an expression, ${row+1}, or as its inside, row+1,
+                // which the tripled braces wrap into ${row+1}.
+                string expr = s.StartsWith("${") ? s : string.Format("${{{0}}}", s);
                 return System.Convert.ToInt32(factory.createValueExpression(elContext, expr, typeof(int)).getValue(elContext));
             }
             else

@@ -348,9 +348,9 @@ namespace Dorvoza.Template.IO
                     template.OnExit = reader.Value;
             }
 
-            // The reader is positioned on an attribute here if any were read above, so
-            // IsEmptyElement reports false even for a self-closing template. The loop below then
-            // runs until the next screen-template end tag.
+            // The reader returns to the element node, so that IsEmptyElement is tested on the
+            // element and a self-closing template does not take in the templates after it.
+            reader.MoveToElement();
             if (!reader.IsEmptyElement)
             {
                 while (reader.Read())
@@ -825,6 +825,8 @@ namespace Dorvoza.Template.IO
                 }
                 if (reader.MoveToAttribute(ATTR_ON_CLICK))
                     button.OnClick = reader.Value;
+                if (reader.MoveToAttribute(ATTR_BUTTON_CLASS))
+                    button.ButtonStyleClass = reader.Value;
                 if (reader.MoveToAttribute(ATTR_IMAGE_REF))
                     button.Source = reader.Value;
             }
@@ -1083,8 +1085,13 @@ namespace Dorvoza.Template.IO
                 listenAction.OnListenFinished = reader.Value;
             }
             // This loop reads up to the matching end tag of this action, so the caller's loop
-            // resumes after it. The last child node carrying a "value" attribute overwrites slot 0
-            // of Grammars, which means only one grammar is kept whatever the count in the file.
+            // resumes after it. Each child node carrying a "value" attribute adds a grammar. An
+            // action without grammars is written self-closing and has no end tag to read up to.
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                return listenAction;
+            }
             while(reader.Read())
             {
                 if(reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_WORKFLOW_ACTION))
@@ -1093,7 +1100,7 @@ namespace Dorvoza.Template.IO
                 }
                 if(reader.MoveToAttribute("value"))
                 {
-                    listenAction.Grammars[0] = reader.Value;
+                    listenAction.Grammars.Add(reader.Value);
                 }
             }
             return listenAction;

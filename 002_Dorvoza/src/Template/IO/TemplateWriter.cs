@@ -97,11 +97,11 @@ namespace Dorvoza.Template.IO
 				writer.WriteAttributeString("start-row", Convert.ToString(fieldComponent.ScreenRow + 1));
 				writer.WriteAttributeString("start-column", Convert.ToString(fieldComponent.ScreenCol + 1));
 
-				// Write the OnEnter attribute
-				if (!string.IsNullOrEmpty(fieldComponent.OnFocus)) writer.WriteAttributeString("on-enter", fieldComponent.OnFocus);
+				// Write the OnFocus attribute
+				if (!string.IsNullOrEmpty(fieldComponent.OnFocus)) writer.WriteAttributeString("on-focus", fieldComponent.OnFocus);
 
-				// Write the OnExit attribute
-				if (!string.IsNullOrEmpty(fieldComponent.OnBlur)) writer.WriteAttributeString("on-exit", fieldComponent.OnBlur);
+				// Write the OnBlur attribute
+				if (!string.IsNullOrEmpty(fieldComponent.OnBlur)) writer.WriteAttributeString("on-blur", fieldComponent.OnBlur);
 
 				// Write the Accept attribute
 				if (!string.IsNullOrEmpty(fieldComponent.Accept)) writer.WriteAttributeString("accept", fieldComponent.Accept);

@@ -1,0 +1,10 @@
+namespace Dorvoza.ComponentModel
+{
+    /// <summary>
+    /// Visitor called by ComponentWalker for each component.
+    /// </summary>
+    public interface INodeListener
+    {
+        void ProcessNode(IComponent component);
+    }
+}
