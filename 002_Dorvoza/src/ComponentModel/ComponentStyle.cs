@@ -148,7 +148,8 @@ namespace Dorvoza.ComponentModel
                 string[] propertyvalues = list[i].Split(CSSValueSeparatorChar);
                 if (propertyvalues[0].Trim().Equals(style))
                 {
-                    list.RemoveAt(i);
+                    // The index steps back so that the property moved into this slot is checked.
+                    list.RemoveAt(i--);
                     if (list.Count > 0)
                     {
                         self.Style = string.Join(CSSPropertyTerminatorString, list) +

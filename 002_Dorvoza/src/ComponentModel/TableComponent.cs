@@ -299,7 +299,7 @@ namespace Dorvoza.ComponentModel
                 // Remove all columns past those needed
                 RemoveColumnsAt(columns);
                 // Remove all columnwidths past those needed
-                ColumnWidths.RemoveRange(columns, ColumnCount - columns);
+                ColumnWidths.RemoveRange(columns, ColumnWidths.Count - columns);
             }
             // Runs after both growing and shrinking, so the surviving columns are rescaled and any
             // new columns get an even share.

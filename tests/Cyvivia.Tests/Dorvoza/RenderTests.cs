@@ -75,5 +75,42 @@ namespace Cyvivia.Tests.Dorvoza
             Assert.Contains(".ModernInputField {text-align:left;}", css);
             Assert.Contains(".ModernMessage.error {text-align:left;}", css);
         }
+
+        [Fact]
+        public void MessagesShowWhenTheirMatchHoldsAndAMessageScreenIsInsertedOnce()
+        {
+            var renderer = new HtmlScreenRenderer(RenderMode.DisplayEdit, null);
+            var messageScreen = new Root();
+            messageScreen.SmartAdd(new MessageComponent(0, 0) { Type = MessageComponent.MsgType.Error, Value = "Item not found" });
+            var template = new ScreenTemplate();
+            template.Append(new MessageComponent(0, 0) { InsertMessage = "auto" });
+            template.Append(new MessageComponent(1, 0) { Value = "Check the item", Match = "orderMatch('ERROR')" });
+
+            Assert.Contains(">Item not found</div>", Render(renderer, Screen("Item not found"), messageScreen));
+            var next = Render(renderer, Screen("ERROR"), template);
+            var again = Render(renderer, Screen("OK"), template);
+
+            Assert.Contains("<div class=\"component-element ModernMessage error\"><div class=\"MessageDescription error\">Item not found</div></div>", next);
+            Assert.Contains("Check the item", next);
+            Assert.DoesNotContain("Item not found", again);
+            Assert.DoesNotContain("Check the item", again);
+        }
+
+        [Fact]
+        public void TableCellsAndMenuItemsRenderThroughTheFactory()
+        {
+            var table = new TableComponent(null, 2, 1) { Id = "tbl", AlternatingRowColor = "#80FF0000" };
+            table.Insert(new MenuItemComponent(0, 0, "it's 1", "Receive") { Id = "m1" }, 1, 0);
+
+            var html = Render(new HtmlScreenRenderer(RenderMode.DisplayEdit, null), Screen(), table);
+
+            Assert.Equal(
+                "<table id=\"tbl\" class=\"ModernTable Footerable\" style=\"width:100%;\">" +
+                "<tr class=\"row-even\"><td style=\"width:100%;\"><div class=\"ModernEmpty\" /></td></tr>" +
+                "<tr class=\"row-odd\" style=\"background-color:rgba(255,0,0,0.502)\"><td style=\"width:100%;\">" +
+                "<div id=\"m1\" class=\"component-element ModernMenuItem Tableable Footerable\">" +
+                "<input class=\"ModernMenuButton\" type=\"button\" value=\"Receive\" onClick=\"Velocity.menuAction('it\\'s 1')\" /></div>" +
+                "</td></tr></table>", html);
+        }
     }
 }

@@ -26,6 +26,12 @@ namespace Cyvivia.Tests.Dorvoza
             Assert.True(TemplateMatcher.Match(Screen("MAIN MENU", "", "1. Receive"), expr));
             Assert.Equal(new[] { "[1,1:4]", "[3,4:7]" }, Verify.FoundKeyTextLocations.Value.Select(l => l.ToString()));
             Assert.False(TemplateMatcher.Match(Screen("SIGN ON", "", "1. Receive"), expr));
+
+            var screen = Screen("MAIN");
+            Assert.True(TemplateMatcher.Match(screen, "true"));
+            Assert.False(TemplateMatcher.Match(screen, "false"));
+            Assert.False(TemplateMatcher.Match(screen, ""));
+            Assert.True(TemplateMatcher.Match(screen, "notEmpty('[1,1:4]') and not (verifyText('[2]','MAIN') or notEmpty('[2]'))"));
         }
 
         [Fact]
