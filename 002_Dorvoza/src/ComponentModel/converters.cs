@@ -161,7 +161,7 @@ namespace Dorvoza.ComponentModel
         public static IComponent CreateMessage(IComponent original, IScreenData screenData)
         {
             MessageComponent message = new MessageComponent(original.ScreenRow, original.ScreenCol);
-            message.Value = GetCopyValue(original, new ScreenReader(screenData));
+            message.CopyValue = GetCopyValue(original, new ScreenReader(screenData));
 
             if (original is IHtmlTag)
             {

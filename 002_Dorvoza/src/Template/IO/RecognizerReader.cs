@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml;
+using Dorvoza.Parser;
 
 namespace Dorvoza.Template.IO
 {

@@ -1,0 +1,15 @@
+namespace Dorvoza.Parser
+{
+    /// <summary>
+    /// The identity of each Symbol, in the order Symbol declares them.
+    /// </summary>
+    public enum SymType
+    {
+        EOF, EOL, TEXT, FIELD, SHORTCUT, MESSAGE_ASCII, MESSAGE_BOX, MESSAGE_HEADER, DOT_LEADER, HEADER, DATE, TIME, WHL, PN,
+        BACK_TICK, TILDE, BANG, AT, HASH, DOLLAR, PERCENT, HAT, AMPERSAND, SPLAT, LEFT_PAREN, RIGHT_PAREN, MINUS, UNDERSCORE,
+        EQUAL, PLUS, LEFT_BRACKET, LEFT_BRACE, RIGHT_BRACKET, RIGHT_BRACE, BACK_SLASH, PIPE, SEMI_COLON, COLON, SINGLE_QUOTE,
+        DOUBLE_QUOTE, COMMA, LT, DOT, GT, FORWARD_SLASH, QUESTION,
+        CONTROL, PUNCTUATION, BOX_DRAWING,
+        UNKNOWN_SYMBOL
+    }
+}
