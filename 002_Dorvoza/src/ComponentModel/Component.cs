@@ -56,6 +56,10 @@ namespace Dorvoza.ComponentModel
             {
                 var convert = GetComponentFactory( componentType );
                 var newComponent = convert( component, screenData );
+                // The three message kinds share one converter, which leaves the type to set here.
+                if (newComponent is MessageComponent message)
+                    message.Type = componentType == ComponentType.ErrorMessage ? MessageComponent.MsgType.Error
+                        : componentType == ComponentType.WarningMessage ? MessageComponent.MsgType.Warning : MessageComponent.MsgType.Information;
                 if (component.Parent is ListComponentContainer)
                 {
                     // update list container with new component

@@ -57,6 +57,8 @@ namespace Cyvivia.Tests.Dorvoza
             Assert.Equal(("name", "Name:"), (((IHtmlTag)header).Id, ((HeaderComponent)header).Value));
             Assert.Equal((ComponentType.DataValue, "[2,4:5]"), (Component.GetComponentType(value), ((TextComponent)value).CopyValue));
             Assert.Equal(("12. Exit", "12"), (menuItem.Label, menuItem.Value));
+            var warning = Component.ConvertComponentType(value, ComponentType.WarningMessage, screen);
+            Assert.Equal((ComponentType.WarningMessage, "[2,4:5]"), (Component.GetComponentType(warning), ((MessageComponent)warning).CopyValue));
             Assert.Throws<System.ArgumentOutOfRangeException>(() => Component.ConvertComponentType(menuItem, ComponentType.Footer, screen));
         }
 
