@@ -1,6 +1,7 @@
 using Jurassic.Library;
 using System;
 using Dorvoza.Script;
+using ClientLibrary.Scripting.Interfaces;
 
 namespace Script_Shared
 {

@@ -9,6 +9,13 @@ namespace Script_Shared
     public class ActionParser
     {
         /// <summary>
+        /// The platform is not needed to parse; the console passes null.
+        /// </summary>
+        public ActionParser(IOCRegistry.Client.Interfaces.IPlatformContext platformContext = null)
+        {
+        }
+
+        /// <summary>
         /// Parse application level protocol uris into Javascript.
         /// Supports http, intent, and ida protocols.
         /// Example intents:

@@ -72,7 +72,7 @@ namespace Script_Shared
             // are treated as absent.
             ConnectProSetting GetConnectProSetting(int index, int minimumListSize)
             {
-                if ((hp.ConnectProlist.Count < minimumListSize) || (hp.ConnectProlist[index].Type == ConnectProServerType.None))
+                if ((hp.ConnectProlist.Count < minimumListSize) || (hp.ConnectProlist[index].Type == ConnectProType.None))
                 {
                     return null;
                 }
@@ -124,7 +124,7 @@ namespace Script_Shared
                 return
                     (!string.IsNullOrEmpty(str)) &&
                     (copyHostProfile.ConnectProlist.Count >= minimumListSize) &&
-                    (copyHostProfile.ConnectProlist[index].Type != ConnectProServerType.None);
+                    (copyHostProfile.ConnectProlist[index].Type != ConnectProType.None);
             }
 
             string connectProAddress0 = GetPropertyValue(ConnectProAddress0FieldName);

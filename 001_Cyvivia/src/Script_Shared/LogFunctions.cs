@@ -5,6 +5,7 @@ using Jurassic.Library;
 using Dorvoza.Script;
 
 using log4net;
+using ClientLibrary.Scripting.Interfaces;
 
 namespace Script_Shared
 {

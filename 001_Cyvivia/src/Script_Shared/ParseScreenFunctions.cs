@@ -222,7 +222,7 @@ namespace Script_Shared
         public ElementWrapper CreateErrorMessage(int row, int column, string textValue, string title, string keyMacro)
         {
             MessageComponent messageElement = new MessageComponent(row, column);
-            messageElement.Type = MessageComponent.MsgType.ERROR;
+            messageElement.Type = MessageComponent.MsgType.Error;
             messageElement.Value = textValue;
             messageElement.Title = title;
             messageElement.ReturnKey = keyMacro;
@@ -234,7 +234,7 @@ namespace Script_Shared
         public ElementWrapper CreateWarningMessage(int row, int column, string textValue, string title, string keyMacro)
         {
             MessageComponent messageElement = new MessageComponent(row, column);
-            messageElement.Type = MessageComponent.MsgType.WARNING;
+            messageElement.Type = MessageComponent.MsgType.Warning;
             messageElement.Value = textValue;
             messageElement.Title = title;
             messageElement.ReturnKey = keyMacro;
@@ -246,7 +246,7 @@ namespace Script_Shared
         public ElementWrapper CreateInfoMessage(int row, int column, string textValue, string title, string keyMacro)
         {
             MessageComponent messageElement = new MessageComponent(row, column);
-            messageElement.Type = MessageComponent.MsgType.INFO;
+            messageElement.Type = MessageComponent.MsgType.Information;
             messageElement.Value = textValue;
             messageElement.Title = title;
             messageElement.ReturnKey = keyMacro;

@@ -6,7 +6,6 @@ using log4net;
 
 using Dorvoza.Parser;
 using Dorvoza.Script;
-using Dorvoza.Data;
 using Dorvoza.Screen;
 using Dorvoza.ComponentModel;
 

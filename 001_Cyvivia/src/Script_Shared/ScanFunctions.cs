@@ -2,6 +2,7 @@ using System;
 using Jurassic;
 using Jurassic.Library;
 using Dorvoza.Script;
+using ClientLibrary.Scripting.Interfaces;
 
 namespace Script_Shared
 {

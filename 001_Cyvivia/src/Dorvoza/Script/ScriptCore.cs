@@ -12,6 +12,7 @@ using Jurassic.Library;
 using Script_Shared;
 using Dorvoza.ComponentBuilder;
 using Dorvoza.ComponentModel;
+using ClientLibrary.Scripting.Interfaces;
 
 namespace Dorvoza.Script
 {
@@ -197,11 +198,11 @@ namespace Dorvoza.Script
                         }
                         // A null this-value is passed. Script errors are logged, not rethrown, and
                         // a name that does not resolve is ignored.
-                        func.Call(null, argValue);
+                        func.Call(Undefined.Value, argValue);
                     }
                     else
                     {
-                        func.Call(null, new object[] {});
+                        func.Call(Undefined.Value, new object[] {});
                     }
                 }
                 catch (Exception e)

@@ -1,6 +1,4 @@
-using ClientLibrary.Scripting.Constants;
 using ClientLibrary.Scripting.Interfaces;
-using IOCClientInterfaces;
 using Jurassic;
 using Jurassic.Library;
 using System;

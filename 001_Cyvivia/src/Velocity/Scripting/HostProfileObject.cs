@@ -1,4 +1,3 @@
-using ClientLibrary.Scripting.Constants;
 using ClientLibrary.Scripting.Interfaces;
 using Jurassic;
 using Jurassic.Library;
@@ -63,13 +62,13 @@ namespace Velocity.Scripting
 
         private void GetConnectProSettingsFromHostProfile(HostProfiles_Shared.HostProfile hp)
         {
-            // The list-size check keeps the index in range. Slots marked NoUse are treated as
+            // The list-size check keeps the index in range. Slots of type None are treated as
             // absent.
             HostProfiles_Shared.ConnectProSetting GetConnectProSetting(int index, int minimumListSize)
             {
                 // If the setting is at least the expected size of the list and set to be used, return it.
                 if (hp.ConnectProlist.Count >= minimumListSize
-                    && hp.ConnectProlist[index].Type != HostProfiles_Shared.ConnectProAvailableType.NoUse)
+                    && hp.ConnectProlist[index].Type != HostProfiles_Shared.ConnectProType.None)
                 {
                     return hp.ConnectProlist[index];
                 }
@@ -109,7 +108,7 @@ namespace Velocity.Scripting
             {
                 return !string.IsNullOrEmpty(str)
                     && copyHostProfile.ConnectProlist.Count >= minimumListSize
-                    && copyHostProfile.ConnectProlist[index].Type != HostProfiles_Shared.ConnectProAvailableType.NoUse;
+                    && copyHostProfile.ConnectProlist[index].Type != HostProfiles_Shared.ConnectProType.None;
             }
 
             var toAddress0 = GetPropertyValue(ConnectProAddress0FieldName);

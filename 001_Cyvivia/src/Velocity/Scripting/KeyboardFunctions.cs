@@ -1,4 +1,3 @@
-using System.Media;
 using ClientLibrary.Scripting.Interfaces;
 using Jurassic;
 using Jurassic.Library;

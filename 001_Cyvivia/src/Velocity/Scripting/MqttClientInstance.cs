@@ -108,12 +108,12 @@ namespace Velocity.Scripting
 			// A missing property comes back as undefined rather than null, so these null checks
 			// may not catch absent fields. That would then yield the topic "undefined".
 			if (propValue == null)
-				throw new JavaScriptException(obj.Engine, ErrorType.Error, "message must have a topic");
+				throw new JavaScriptException(ErrorType.Error, "message must have a topic");
 			msg.Topic = TypeConverter.ToString(propValue);
 
 			propValue = obj.GetPropertyValue("payload");
 			if (propValue == null)
-				throw new JavaScriptException(obj.Engine, ErrorType.Error, "message must have a payload");
+				throw new JavaScriptException(ErrorType.Error, "message must have a payload");
 			if (propValue is ArrayBufferInstance)
 			{
 				msg.Payload = propValue as ArrayBufferInstance;
@@ -162,7 +162,7 @@ namespace Velocity.Scripting
 
 				if (filterValue == null)
 				{
-					throw new JavaScriptException(obj.Engine, ErrorType.Error, "expected subscription object to contain field 'filter'");
+					throw new JavaScriptException(ErrorType.Error, "expected subscription object to contain field 'filter'");
 				}
 
 				int qos = 0;
@@ -173,7 +173,7 @@ namespace Velocity.Scripting
 				// MQTT QoS levels are only 0, 1 or 2. A missing qos defaults to 0.
 				if (qos < 0 || qos > 2)
 				{
-					throw new JavaScriptException(obj.Engine, ErrorType.Error, "expected subscription 'qos' field to be 0, 1, or 2");
+					throw new JavaScriptException(ErrorType.Error, "expected subscription 'qos' field to be 0, 1, or 2");
 				}
 
 				FunctionInstance callback = null;
@@ -185,7 +185,7 @@ namespace Velocity.Scripting
 					}
 					else
 					{
-						throw new JavaScriptException(obj.Engine, ErrorType.TypeError, "expected subscription 'callback' to be a function");
+						throw new JavaScriptException(ErrorType.TypeError, "expected subscription 'callback' to be a function");
 					}
 				}
 
@@ -221,14 +221,14 @@ namespace Velocity.Scripting
 		static public void Init(IScriptCore scriptCore, IEnumerable<byte[]> trustedCertificates, Action<string> apiCalled = null)
 		{
 			var clrFunc = new ClrStubFunction(scriptCore.GetScriptEngine<ScriptEngine>().Object, 
-				(engine, thisObj, args) =>
+				(engine, thisObj, newTarget, args) =>
 				{
 					// The first argument must be an options object, otherwise creation fails.
 					if (args.Length == 0 || !(args[0] is ObjectInstance))
-						throw new JavaScriptException(engine, ErrorType.Error, "options parameter required to create a MQTTClient");
+						throw new JavaScriptException(ErrorType.Error, "options parameter required to create a MQTTClient");
 					return new MqttClientInstance(scriptCore, trustedCertificates, args[0] as ObjectInstance, apiCalled);
 				},
-				(engine, thisObj, args) => throw new JavaScriptException(engine, ErrorType.Error, "Constructor MQTTClient requires 'new'")
+				(engine, thisObj, args) => throw new JavaScriptException(ErrorType.Error, "Constructor MQTTClient requires 'new'")
 			);
 			scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue(EngineReferenceName, clrFunc);
 		}

@@ -240,7 +240,7 @@ namespace Velocity.Scripting
         public ElementWrapper CreateInfoMessage(int row, int column, string textValue, string title, string keyMacro)
         {         
             MessageComponent messageComponent = new MessageComponent(row, column);
-            messageComponent.Type = MessageComponent.MsgType.Info;
+            messageComponent.Type = MessageComponent.MsgType.Information;
             messageComponent.Value = textValue;
             messageComponent.Title = title;
             messageComponent.ReturnKey = keyMacro;

@@ -138,7 +138,7 @@ namespace Velocity.Scripting
                     Logger?.Debug("Timer", $"firing timer {timerId}");
                     try
                     {
-                        func.Call(null, Array.Empty<object>());
+                        func.Call(Undefined.Value, Array.Empty<object>());
                         // Drains queued engine actions such as promise continuations that the
                         // callback scheduled; without this they would wait for the next unrelated
                         // run.
@@ -360,11 +360,11 @@ namespace Velocity.Scripting
                             a[i] = arr[i];
                         }
 
-                        f.Call(null, a);
+                        f.Call(Undefined.Value, a);
                     }
                     else
                     {
-                        f.Call(null, Array.Empty<object>());
+                        f.Call(Undefined.Value, Array.Empty<object>());
                     }
                 }
                 catch (Exception ex)
@@ -528,7 +528,7 @@ namespace Velocity.Scripting
             }
             try
             {
-                FunctionInstance jsFunction = _scriptEngine.Function.Construct((object[])new string[] { javaScript });
+                FunctionInstance jsFunction = _scriptEngine.Function.Construct(javaScript);
                 // Handlers built from text are always appended, never put first.
                 _wlEvent.CallMemberFunction("on", eventId, jsFunction, scriptScope.Name, false);
             }
@@ -581,6 +581,7 @@ namespace Velocity.Scripting
 
             if (!(_scriptEngine.GetGlobalValue(functionName) is FunctionInstance fInst))
             {
+                fInst = null;
                 int idx = functionName.IndexOf(".");
                 if (idx == -1)
                 {

@@ -6,6 +6,7 @@ using Jurassic;
 using Jurassic.Library;
 using Dorvoza.TE.Util;
 using log4net;
+using Script_Shared;
 
 namespace Velocity.Scripting
 {
