@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.Ajax.Utilities;
+using NUglify;
+using NUglify.JavaScript;
+using NUglify.JavaScript.Syntax;
+using NUglify.JavaScript.Visitors;
 
 namespace Dorvoza.ScriptFramework
 {
@@ -10,7 +13,7 @@ namespace Dorvoza.ScriptFramework
     /// </summary>
     public class ScriptMagic
     {
-        private Block _codeBlock;
+        private BlockStatement _codeBlock;
 
         public void Parse(string javaScript)
         {
@@ -43,7 +46,7 @@ namespace Dorvoza.ScriptFramework
                     {
                         // The new constant's context text is the escaped string, so the value is
                         // expected to be a string.
-                        var context = new Context(new DocumentContext(ConstantWrapper.EscapeString(value as string, false, false, false)));
+                        var context = new SourceContext(new DocumentContext(ConstantWrapper.EscapeString(value as string, false, false, false)));
                         AstNode wrapper = new ConstantWrapper(value, PrimitiveType.String, context);
                         node.Arguments[argumentPosition] = wrapper;
                     }
@@ -65,12 +68,12 @@ namespace Dorvoza.ScriptFramework
         {
             new FindFunctionCall(oldName, node =>
                 {
-                    var context = new Context(new DocumentContext(ConstantWrapper.EscapeString(newName, false, false, false)));
-                    var lookup = node.Function as Lookup;
+                    var context = new SourceContext(new DocumentContext(ConstantWrapper.EscapeString(newName, false, false, false)));
+                    var lookup = node.Function as LookupExpression;
                     // Only plain identifier calls are renamed; member calls such as a.b() keep
                     // their name.
                     if (lookup != null)
-                        node.Function = new Lookup(context)
+                        node.Function = new LookupExpression(context)
                         {
                             Name = newName,
                             RefType = ReferenceType.Function
@@ -85,7 +88,7 @@ namespace Dorvoza.ScriptFramework
             // in this script.
             new FindFunctionCall("*", node =>
                 {
-                    var lookup = node.Function as Lookup;
+                    var lookup = node.Function as LookupExpression;
                     if (lookup != null)
                         calls.Add(lookup.Name);
                 }).Visit(_codeBlock);
@@ -160,7 +163,7 @@ namespace Dorvoza.ScriptFramework
             _matchName = new MatchProperty(functionName);
         }
 
-        public override void Visit(CallNode node)
+        public override void Visit(CallExpression node)
         {
             if(_matchName.Match(node))
                 _functionFixup(node);
@@ -213,13 +216,13 @@ namespace Dorvoza.ScriptFramework
             return m_isMatch;
         }
 
-        public override void Visit(CallNode node)
+        public override void Visit(CallExpression node)
         {
             if (node != null)
                 node.Function.Accept(this);
         }
 
-        public override void Visit(Member node)
+        public override void Visit(MemberExpression node)
         {
             if ((node != null) && (m_index > 0))
             {
@@ -229,7 +232,7 @@ namespace Dorvoza.ScriptFramework
             }
         }
 
-        public override void Visit(Lookup node)
+        public override void Visit(LookupExpression node)
         {
             if ((node != null) && (0 == m_index))
             {

@@ -28,9 +28,10 @@ namespace Dorvoza.ScriptIO
                     }
 
                 // Event handlers pass the event object as a trailing argument, so the declaration
-                // gains a matching parameter whenever any scope is an event.
+                // gains a matching parameter whenever any scope is an event; it is the only one
+                // when the script has no parameters.
                 if (scriptWithScope.Scopes.Any(s => s.ScopeIdentifier.StartsWith("!")))
-                    output.Write(", eventObject");
+                    output.Write(scriptWithScope.Parameters?.Count > 0 ? ", eventObject" : "eventObject");
 
                 output.WriteLine(") {");
                 output.WriteLine(scriptWithScope.ScriptText);
@@ -55,7 +56,7 @@ namespace Dorvoza.ScriptIO
             output.Write("WLEvent.on(\"" + scope.ScopeIdentifier.Substring(1) + "\", function(eventObject){" +
                          script.FunctionName + "(");
             WriteParameters(script, scope, output);
-            output.Write(", eventObject);});");
+            output.Write(Math.Min(script.Parameters.Count, scope.ParameterValues.Count) > 0 ? ", eventObject);});" : "eventObject);});");
         }
 
         private static void RegisterScope(ScriptWithScope script, ScriptScope scope, TextWriter output)
