@@ -4,7 +4,6 @@ using System.Windows.Media;
 using Cyvivia.Classes;
 using Cyvivia.Util;
 using Cyvivia.ViewModels;
-using Dorvoza.Common.Util;
 using AppResources.Properties;
 using System;
 using Cyvivia.Settings;

@@ -1108,7 +1108,7 @@ namespace Cyvivia.Classes
                     // filtered to that language.
                     if (lang != "ENU" && lang != "SPM")
                     {
-                        BundleService.CreateVoicePackage(CurrentProject, voicePath, new HostProfiles_Shared.VoiceResourceFilter(lang));
+                        BundleService.CreateVoicePackage(CurrentProject, voicePath, new VoiceResourceFilter(lang));
                     }
                     // Marks the deployment date by saving the whole project, which also writes all
                     // pending edits.
@@ -1169,7 +1169,7 @@ namespace Cyvivia.Classes
                 telemetryProperties.Add("showWifiIcon", currentProject.Profile.ShowWifiIcon ? "Y" : "N");
                 telemetryProperties.Add("showBatteryIcon", currentProject.Profile.ShowBatteryIcon ? "Y" : "N");
                 telemetryProperties.Add("connectProCount", 
-                    currentProject.Profile.ConnectProlist.Count(cp => cp.Type != ConnectProProtocolType.None).ToString());
+                    currentProject.Profile.ConnectProlist.Count(cp => cp.Type != ConnectProType.None).ToString());
                 if (currentProject.Profile.VoiceProvider == 1)
                 {
                     telemetryProperties.Add("TTS", currentProject.Profile.Voice.Language);

@@ -179,7 +179,7 @@ namespace Cyvivia.Models
 
         public void UpdateVoiceEnabledBool()
         {
-            VoiceEnabled = Profile.VoiceProvider != VoiceProviders.None;
+            VoiceEnabled = Profile.VoiceProvider != 0;
         }
 
         public void UpdateScreensCount()

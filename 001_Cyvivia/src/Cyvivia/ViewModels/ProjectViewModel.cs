@@ -17,7 +17,6 @@ using System.Windows;
 
 using HostProfiles_Shared;
 using Cyvivia.Views;
-using Cyvivia.HostLib.NAP;
 
 namespace Cyvivia.ViewModels
 {
@@ -223,7 +222,7 @@ namespace Cyvivia.ViewModels
                         // If OnlyUseConnectPro is true at least one needs to have the type specified.
                         for (int i = 0; i < connectProInstances; i++)
                         {
-                            if (profile.ConnectProlist[i].Type != ConnectProType.NONE)
+                            if (profile.ConnectProlist[i].Type != ConnectProType.None)
                             {
                                 hasConnectProEnabled = true;
                                 break;
@@ -245,7 +244,7 @@ namespace Cyvivia.ViewModels
                         // Check all the enabled ConnectPro instances for Address, Port and Encryption values.
                         for (int i = 0; i < connectProInstances; i++)
                         {
-                            if (profile.ConnectProlist[i].Type != ConnectProType.NONE)
+                            if (profile.ConnectProlist[i].Type != ConnectProType.None)
                             {
                                 if (string.IsNullOrWhiteSpace(profile.ConnectProlist[i].Address))
                                 {
@@ -490,7 +489,7 @@ namespace Cyvivia.ViewModels
                 if (!profile.SSH && !profile.SSHTunneling)
                 {
                     profile.SSHAutoLoginUser = String.Empty;
-                    profile.SSHAutoLoginPassword = String.Empty;
+                    profile.SSHAutoLoginPasswordObfuscated = String.Empty;
                     profile.SSHPublicKeys = new List<HostProfile.SshPublicKeyDetail>();
                 }
 

@@ -1,6 +1,5 @@
 using AppResources;
 using HostProfiles_Shared;
-using HostProfiles_Shared.Interfaces;
 using Cyvivia.Classes;
 using Cyvivia.Resources;
 using Cyvivia.Resources.Controls;
@@ -17,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using ErrorEventArgs = HostProfiles_Shared.ErrorEventArgs;
 
 namespace Cyvivia.Views
 {

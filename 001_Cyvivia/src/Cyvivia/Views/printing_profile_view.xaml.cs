@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Velocity.Device.Drivers.Printers;
 using HostProfiles_Shared;
 using Cyvivia.ViewModels;
 
