@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Lucene.Net.Analysis;
-using Lucene.Net.Analysis.Tokenattributes;
+using Lucene.Net.Analysis.TokenAttributes;
 
 namespace Cyvivia.Classes
 {
@@ -15,7 +15,7 @@ namespace Cyvivia.Classes
         private int offset = 0, bufferIndex = 0, dataLen = 0;
         private const int MAX_WORD_LEN = 255;
         private const int IO_BUFFER_SIZE = 4096;
-        private readonly ITermAttribute termAttr;
+        private readonly ICharTermAttribute termAttr;
         private readonly char[] ioBuffer = new char[IO_BUFFER_SIZE];
         private readonly IOffsetAttribute offsetAttr;
 
@@ -28,7 +28,7 @@ namespace Cyvivia.Classes
         public MyTokenStream(TextReader input) : base(input)
         {
             offsetAttr = AddAttribute<IOffsetAttribute>();
-            termAttr = AddAttribute<ITermAttribute>();
+            termAttr = AddAttribute<ICharTermAttribute>();
         }
 
         public override bool IncrementToken()
@@ -36,7 +36,7 @@ namespace Cyvivia.Classes
             ClearAttributes();
             int length = 0;
             int start = bufferIndex;
-            char[] buffer = termAttr.TermBuffer();
+            char[] buffer = termAttr.Buffer;
             bool tagStart = false;
             for (;;)
             {
@@ -45,7 +45,7 @@ namespace Cyvivia.Classes
                     // offset is the stream position of ioBuffer[0], advanced before each refill,
                     // so offset + bufferIndex is an absolute character position.
                     offset += dataLen;
-                    dataLen = input.Read(ioBuffer, 0, ioBuffer.Length);
+                    dataLen = m_input.Read(ioBuffer, 0, ioBuffer.Length);
                     if (dataLen <= 0)
                     {
                         // Zeroed so that a later call adds nothing more to offset at end of input.
@@ -62,7 +62,7 @@ namespace Cyvivia.Classes
                     if (length == 0)
                         start = offset + bufferIndex;
                     else if (length == buffer.Length)
-                        buffer = termAttr.ResizeTermBuffer(1 + length);
+                        buffer = termAttr.ResizeBuffer(1 + length);
                     buffer[length++] = Normalize(c);
                     ++bufferIndex;
                     // A letter run longer than 255 is cut here, and the rest comes back as the
@@ -91,7 +91,7 @@ namespace Cyvivia.Classes
                     if (length == 0)
                         start = offset + bufferIndex;
                     else if (length == buffer.Length)
-                        buffer = termAttr.ResizeTermBuffer(1 + length);
+                        buffer = termAttr.ResizeBuffer(1 + length);
                     buffer[length++] = Normalize(c);
                     ++bufferIndex;
 
@@ -112,7 +112,7 @@ namespace Cyvivia.Classes
                         break;
                 }
             }
-            termAttr.SetTermLength(length);
+            termAttr.SetLength(length);
             offsetAttr.SetOffset(CorrectOffset(start), CorrectOffset(start + length));
             return true;
         }
@@ -134,6 +134,7 @@ namespace Cyvivia.Classes
 
         public override void End()
         {
+            base.End();
             // offset equals the total characters read once input is exhausted.
             int finalOffset = CorrectOffset(offset);
             offsetAttr.SetOffset(finalOffset, finalOffset);
@@ -141,6 +142,8 @@ namespace Cyvivia.Classes
 
         public override void Reset()
         {
+            // The base hands the reader set for this run over to m_input.
+            base.Reset();
             bufferIndex = 0;
             offset = 0;
             dataLen = 0;

@@ -314,10 +314,10 @@ namespace Cyvivia.Classes
 
                 foreach (Document oHit in lstlstHits)
                 {
-                    Field oField = oHit.GetField("ScreenIndex");
+                    var oField = oHit.GetField("ScreenIndex");
                     if(oField != null)
                     {
-                        int intScreenPosition = Convert.ToInt32(oField.StringValue);
+                        int intScreenPosition = Convert.ToInt32(oField.GetStringValue());
                         lstHitsList.Add(intScreenPosition);
                     }
                 }

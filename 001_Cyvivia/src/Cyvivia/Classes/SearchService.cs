@@ -1,11 +1,12 @@
 using Cyvivia.ViewModels;
 using Lucene.Net.Analysis;
-using Lucene.Net.Analysis.Standard;
+using Lucene.Net.Analysis.Core;
+using Lucene.Net.Analysis.Miscellaneous;
 using Lucene.Net.Store;
 using System;
 using System.Collections.Generic;
 using log4net;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Util;
 using Lucene.Net.Search;
 using Lucene.Net.Index;
@@ -22,8 +23,8 @@ public class SearchEngine
     {
         // Fields default to lowercase whitespace splitting; only the screen field uses
         // CustomAnalyzer.
-        Analyzer = new PerFieldAnalyzerWrapper(new IdAnalyzer());
-        ((PerFieldAnalyzerWrapper)Analyzer).AddAnalyzer(Indexer.FieldName.Screen, new CustomAnalyzer());
+        Analyzer = new PerFieldAnalyzerWrapper(new IdAnalyzer(),
+            new Dictionary<string, Analyzer> { { Indexer.FieldName.Screen, new CustomAnalyzer() } });
         // Index lives in memory and is lost on Shutdown or exit.
         Directory = new RAMDirectory();
     }
@@ -38,12 +39,14 @@ public class SearchEngine
     /// </summary>
     public static string AnalyzeText(Analyzer analyzer, string fieldName, string text)
     {               
-        var stream = analyzer.TokenStream(fieldName, new System.IO.StringReader(text));
-        var attr = stream.GetAttribute<Lucene.Net.Analysis.Tokenattributes.ITermAttribute>();
+        using var stream = analyzer.GetTokenStream(fieldName, new System.IO.StringReader(text));
+        var attr = stream.GetAttribute<Lucene.Net.Analysis.TokenAttributes.ICharTermAttribute>();
         StringBuilder sb = new StringBuilder();
+        // The stream must be reset before the first token.
+        stream.Reset();
         while(stream.IncrementToken())
         {
-            var term = attr.Term;
+            var term = attr.ToString();
             if(sb.Length > 0)
             {
                 sb.Append(' ');
@@ -56,17 +59,18 @@ public class SearchEngine
 
 public class IdAnalyzer : Analyzer
 {
-    public override TokenStream TokenStream(string fieldName, System.IO.TextReader reader)
+    protected override TokenStreamComponents CreateComponents(string fieldName, System.IO.TextReader reader)
     {
-        return new LowerCaseFilter(new WhitespaceTokenizer(reader));
+        var tokenizer = new WhitespaceTokenizer(LuceneVersion.LUCENE_48, reader);
+        return new TokenStreamComponents(tokenizer, new LowerCaseFilter(LuceneVersion.LUCENE_48, tokenizer));
     }
 }
 
 public class CustomAnalyzer : Analyzer
 {
-    public override TokenStream TokenStream(string fieldName, System.IO.TextReader reader)
+    protected override TokenStreamComponents CreateComponents(string fieldName, System.IO.TextReader reader)
     {
-        return new MyTokenStream(reader);
+        return new TokenStreamComponents(new MyTokenStream(reader));
     }
 }
 
@@ -93,7 +97,7 @@ public class Indexer
     public void Open()
     {
         // create=true wipes any existing index in the directory.
-        indexWriter = new IndexWriter(engine.Directory, engine.Analyzer, true, IndexWriter.MaxFieldLength.UNLIMITED);
+        indexWriter = new IndexWriter(engine.Directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, engine.Analyzer) { OpenMode = OpenMode.CREATE });
     }
 
     public void Close()
@@ -119,7 +123,7 @@ public class Indexer
     {
         // Opens a second writer on the existing index; the writer from Open must be closed first
         // or the lock blocks it.
-        IndexWriter indexWriter = new IndexWriter(engine.Directory, engine.Analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED);
+        IndexWriter indexWriter = new IndexWriter(engine.Directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, engine.Analyzer) { OpenMode = OpenMode.APPEND });
         using (indexWriter)
         {
             var screenPosition = System.Convert.ToString(screenInfo.Position);
@@ -215,20 +219,20 @@ public class Indexer
     public static void TokenizeString(Analyzer analyzer, string s, StringBuilder builder)
     {
         var reader = new System.IO.StringReader(s);
-        using (var ts = analyzer.TokenStream(null, reader))
+        using (var ts = analyzer.GetTokenStream(null, reader))
         {
             // Lucene requires Reset before IncrementToken and End after the last token.
             ts.Reset();
             while (ts.IncrementToken())
             {
-                var termAtt = ts.GetAttribute<Lucene.Net.Analysis.Tokenattributes.ITermAttribute>();
+                var termAtt = ts.GetAttribute<Lucene.Net.Analysis.TokenAttributes.ICharTermAttribute>();
                 if (termAtt != null)
                 {
                     if (builder.Length > 0)
                     {
                         builder.Append(' ');
                     }
-                    builder.Append(termAtt.Term);
+                    builder.Append(termAtt.ToString());
                 }
             }
             ts.End();
@@ -262,7 +266,7 @@ public class Indexer
             }
         }
 
-        using (IndexWriter writer = new IndexWriter(engine.Directory, engine.Analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED))
+        using (IndexWriter writer = new IndexWriter(engine.Directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, engine.Analyzer) { OpenMode = OpenMode.APPEND }))
         {
             var scrIndex = Convert.ToString(screenInfo.Position);
             Term term = new Term(FieldName.ScreenIndex, scrIndex);
@@ -298,7 +302,7 @@ public class Query
     {
         bool result = false;
         // Empty default field: only syntax is checked, terms without a field are not searched.
-        var queryParser = new QueryParser(Lucene.Net.Util.Version.LUCENE_30, "", this.analyzer);
+        var queryParser = new QueryParser(LuceneVersion.LUCENE_48, "", this.analyzer);
         try
         {
             queryParser.Parse(searchText);
@@ -313,14 +317,14 @@ public class Query
 
     public string LastTermLiteral(string lookingFor)
     {
-        var queryParser = new QueryParser(Lucene.Net.Util.Version.LUCENE_30, "", this.analyzer);
+        var queryParser = new QueryParser(LuceneVersion.LUCENE_48, "", this.analyzer);
         // Escapes query symbols so the text is parsed as literal terms.
         lookingFor = SearchCommand.EscapeSymbols(lookingFor);
         var query = queryParser.Parse(lookingFor);
         var term = LastTerm(query);
         if (term != null)
         {
-            return term.Text;
+            return term.Text();
         }
         return string.Empty;
     }
@@ -380,20 +384,12 @@ public class Query
         {
             // Read-only reader on the index; it is disposed only if no exception is thrown before
             // the end.
-            var indexReader = IndexReader.Open(engine.Directory, true);
-            if (log.IsDebugEnabled)
-            {
-                var termEnum = indexReader.Terms();
-                while (termEnum.Next())
-                {
-                    var term = termEnum.Term;
-                }
-            }
+            var indexReader = DirectoryReader.Open(engine.Directory);
 
             var searcher = new IndexSearcher(indexReader);
             // Searches template, tag and screen fields; ScreenIndex is not searchable through this
             // parser.
-            var queryParser = new MultiFieldQueryParser(Lucene.Net.Util.Version.LUCENE_30, fields, this.analyzer);
+            var queryParser = new MultiFieldQueryParser(LuceneVersion.LUCENE_48, fields, this.analyzer);
             var query = queryParser.Parse(lookingFor);
             if (log.IsDebugEnabled)
             {
