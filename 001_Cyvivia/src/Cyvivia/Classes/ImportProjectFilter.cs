@@ -1,5 +1,4 @@
 using Cyvivia.Models;
-using Cyvivia.Services;
 using Cyvivia.ViewModels;
 using System;
 using System.Linq;

@@ -6,7 +6,6 @@ using Cyvivia.Util;
 using Cyvivia.ViewModels;
 using AppResources.Properties;
 using System;
-using Cyvivia.Settings;
 
 namespace Cyvivia.Classes
 { 

@@ -21,14 +21,12 @@ using HostProfiles_Shared;
 using Cyvivia.Telemetry;
 using ClientLibrary;
 using System.Reflection;
-using WindowsFormsApp1;
 using Dorvoza.ComponentModel;
 using System.Threading.Tasks;
 using CaptureReader_Shared;
 using System.Windows;
 using Symbology_Shared;
 using System.ComponentModel;
-using Cyvivia.ViewModels.Helper;
 using Microsoft.ApplicationInsights;
 using System.Security.Cryptography;
 

@@ -9,8 +9,6 @@ using Cyvivia.Models;
 using Cyvivia.Util;
 using Cyvivia.ViewModels;
 using AppResources.Properties;
-using Dorvoza.Common.Util;
-using Dorvoza.Common;
 
 namespace Cyvivia.Classes
 {

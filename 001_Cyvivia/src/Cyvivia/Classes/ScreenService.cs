@@ -1,7 +1,6 @@
 using Jurassic;
 using Cyvivia.Models;
 using Cyvivia.ViewModels;
-using Cyvivia.Views.Custom;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -11,8 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Documents;
-using Dorvoza.Audio;
-using Dorvoza.Capture.Processing;
 using Dorvoza.ComponentBuilder;
 using Dorvoza.ComponentModel;
 using Dorvoza.Render;
@@ -30,6 +27,7 @@ using Dorvoza.ScriptIO;
 using Dorvoza.TE.Util;
 using ClientLibrary.Scripting;
 using ClientLibrary.Scripting.Interfaces;
+using Cyvivia.Classes.Controls;
 
 namespace Cyvivia.Classes
 {

@@ -1,4 +1,3 @@
-using Dorvoza.AccessFramework;
 using System;
 
 namespace Cyvivia.Models

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dorvoza.Serialization;
 using Dorvoza.ScriptFramework;
 using Dorvoza.Template;
 using System.Xml.Serialization;

@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.Xml.Serialization;
 using AppResources.Properties;
 using Cyvivia.Classes;
-using Cyvivia.Enums;
 using Cyvivia.Models;
 
 namespace Cyvivia.Util

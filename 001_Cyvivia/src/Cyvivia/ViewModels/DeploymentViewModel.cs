@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 
 using Cyvivia.Classes;
-using Velocity_Console.Source.Cyvivia.ViewModels.ProjectViewModels.ProjectSettingsViewModels.DeploymentSettings;
 
 
 namespace Cyvivia.ViewModels

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Input;
 using Cyvivia.Classes;
 using Cyvivia.Models;
-using Microsoft.Ajax.Utilities;
+using NUglify.Helpers;
 using Dorvoza.ScriptFramework;
 
 namespace Cyvivia.ViewModels

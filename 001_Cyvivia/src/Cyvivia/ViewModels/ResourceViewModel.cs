@@ -1,16 +1,7 @@
 using ClientLibrary.Scripting;
-using IOCClientInterfaces;
 using Cyvivia.Classes;
-using Cyvivia.Helper;
 using Cyvivia.Models;
-using Cyvivia.Models.Resources;
-using Cyvivia.ViewModels.RepositorySources;
-using Cyvivia.Views.Repository;
-using Cyvivia.Views.Repository.Controls;
-using Mechanisms;
 using Symbology_Shared;
-using Symbology_Shared.CommonSettings;
-using Symbology_Shared.TaskNodes.ControlNodes;
 using System.Windows;
 
 namespace Cyvivia.ViewModels

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using AppResources;
 using Cyvivia.Classes;
-using Cyvivia.ViewModels.SettingsDetail;
 using Cyvivia.Views.Dialogs;
 using Symbology_Shared;
 using Symbology_Shared.Bluebird;

@@ -1,5 +1,5 @@
 using Cyvivia.Classes;
-using Cyvivia.Resources.Controls.ConvertedScreen;
+using static Cyvivia.Resources.Controls.ConvertedScreen;
 using System.Windows;
 using Dorvoza.ComponentModel;
 using AppResources;

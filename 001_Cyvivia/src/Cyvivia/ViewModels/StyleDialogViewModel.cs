@@ -1,4 +1,3 @@
-using Cyvivia.Design.Resources.Themes;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Linq;

@@ -1,6 +1,5 @@
 using AppResources;
 using Cyvivia.Classes;
-using Cyvivia.Helpers;
 
 namespace Cyvivia.ViewModels
 {

@@ -5,6 +5,7 @@ using Cyvivia.Models;
 using Dorvoza.ComponentModel;
 using Dorvoza.ScriptFramework;
 using System.Windows.Controls;
+using Cyvivia.Classes.Controls;
 
 namespace Cyvivia.ViewModels
 {

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 using Cyvivia.Classes;
 using Cyvivia.Classes.JavaScript;
-using Cyvivia.Resources.Controls.ConvertedScreen;
+using static Cyvivia.Resources.Controls.ConvertedScreen;
 using Cyvivia.ViewModels;
 
 namespace Cyvivia.Views

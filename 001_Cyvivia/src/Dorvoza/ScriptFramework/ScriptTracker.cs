@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using AppResources;
-using Microsoft.Ajax.Utilities;
+using NUglify.JavaScript;
+using NUglify.JavaScript.Syntax;
+using NUglify.JavaScript.Visitors;
 
 namespace Dorvoza.ScriptFramework
 {
@@ -78,7 +80,7 @@ namespace Dorvoza.ScriptFramework
         }
     }
     /// <summary>
-    /// Walks a statement to decide whether it must be wrapped in braces; visiting any Block sets
+    /// Walks a statement to decide whether it must be wrapped in braces; visiting any BlockStatement sets
     /// the result.
     /// </summary>
     public class EncloseBlockVisitor : TreeVisitor
@@ -104,18 +106,18 @@ namespace Dorvoza.ScriptFramework
         /// Any block reached while descending forces an enclosing block, and the walk does not go
         /// below it.
         /// </summary>
-        public override void Visit(Block node)
+        public override void Visit(BlockStatement node)
         {
             _needsBlock = true;
         }
 
-        public override void Visit(ForIn node)
+        public override void Visit(ForInStatement node)
         {
             if (node.Body != null)
                 node.Body.Accept(this);
         }
 
-        public override void Visit(ForNode node)
+        public override void Visit(ForStatement node)
         {
             // Empty for-loop bodies are skipped so they do not count as a block.
             if (node.Body != null && node.Body.Count > 0)
@@ -125,7 +127,7 @@ namespace Dorvoza.ScriptFramework
         /// <summary>
         /// The else branch is checked before the blockType test and the then branch after it.
         /// </summary>
-        public override void Visit(IfNode node)
+        public override void Visit(IfStatement node)
         {
             if (node.FalseBlock != null)
                 if ((node.FalseBlock.ForceBraces || node.FalseBlock.Count > 0))
@@ -145,13 +147,13 @@ namespace Dorvoza.ScriptFramework
                 node.Statement.Accept(this);
         }
 
-        public override void Visit(WhileNode node)
+        public override void Visit(WhileStatement node)
         {
             if (node.Body != null)
                 node.Body.Accept(this);
         }
 
-        public override void Visit(WithNode node)
+        public override void Visit(WithStatement node)
         {
             if (node.Body != null)
                 node.Body.Accept(this);

@@ -28,7 +28,7 @@ namespace Cyvivia.Classes.Controls
         ///<summary> <para>True/False for if the screen has a context menu</para></summary>
         public bool AllowMenuOpen { get; set; }
 
-        protected ContextMenu Menu { get; set; }
+        protected System.Windows.Controls.ContextMenu Menu { get; set; }
 
         #region --- Construction(WEB START)   -------------------------------
 
@@ -85,7 +85,7 @@ namespace Cyvivia.Classes.Controls
         /// </summary>
         protected virtual void BuildMenu()
         {
-            Menu = new ContextMenu();
+            Menu = new System.Windows.Controls.ContextMenu();
 
             Menu.Items.Add(new MenuItem { 
                 Header = "Open Chromium Dev Tools", 

@@ -3,8 +3,7 @@ using System;
 using System.Windows;
 using System.Windows.Threading;
 using Dorvoza.ComponentModel;
-using Dorvoza.ComponentModel.Logicals;
-using Dorvoza.ComponentModel.Renderables;
+using Cyvivia.Classes.Controls;
 
 namespace Cyvivia.Classes.JavaScript
 {

@@ -4,8 +4,7 @@ using System.Windows;
 using System.Windows.Threading;
 using CefSharp;
 using Dorvoza.ComponentModel;
-using Dorvoza.ComponentModel.Logicals;
-using Dorvoza.ComponentModel.Renderables;
+using Cyvivia.Classes.Controls;
 
 namespace Cyvivia.Classes.JavaScript
 {

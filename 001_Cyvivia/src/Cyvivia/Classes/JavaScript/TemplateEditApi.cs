@@ -1,9 +1,7 @@
 using System;
 using AppResources.Properties;
 using CefSharp;
-using Cyvivia.Managers;
 using Cyvivia.Resources.Controls;
-using WpfApp.Class;
 
 namespace Cyvivia.Classes.JavaScript
 {

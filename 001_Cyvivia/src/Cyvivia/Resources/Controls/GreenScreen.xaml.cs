@@ -4,6 +4,7 @@ using CefSharp;
 using Cyvivia.Classes;
 using Cyvivia.Classes.JavaScript;
 using Cyvivia.ViewModels;
+using Cyvivia.Classes.Controls;
 
 namespace Cyvivia.Resources.Controls
 {

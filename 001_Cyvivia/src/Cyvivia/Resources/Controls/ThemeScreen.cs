@@ -2,6 +2,7 @@ using AppResources;
 using Cyvivia.Classes;
 using Cyvivia.Classes.JavaScript;
 using System.Windows;
+using Cyvivia.Classes.Controls;
 
 namespace Cyvivia.Resources.Controls
 {

@@ -1,4 +1,5 @@
 using Cyvivia.Classes;
+using Cyvivia.Classes.Controls;
 
 namespace Cyvivia.Resources.Controls
 {
