@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows;
+using System.Windows.Threading;
+using Cyvivia.Classes;
+using Cyvivia.Classes.Controls;
+using Cyvivia.Telemetry;
 using Dorvoza.Voice;
 
 namespace Cyvivia
@@ -12,6 +16,30 @@ namespace Cyvivia
     /// </summary>
     public partial class App : Application
     {
+        /// <summary>
+        /// The main window shows the splash page at once; the browser, telemetry and the move of old
+        /// project folders run after it is drawn, and then the project list opens.
+        /// </summary>
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            var mainWindow = new MainWindow();
+            MainWindow = mainWindow;
+            mainWindow.Show();
+            Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
+            {
+                CefSharpSchemeHandler.InitCefSharp();
+                ConsoleTelemetry.SetupTelemetry();
+                Migration.Migrate();
+                mainWindow.ShowProjectList();
+            }));
+        }
+
+        private void Application_Exit(object sender, ExitEventArgs e)
+        {
+            ConsoleTelemetry.Flush();
+            CefSharpSchemeHandler.ShutdownCefSharp();
+        }
+
         public static bool AllowOracleMode()
         {
             return HasSwitch("/oracle");

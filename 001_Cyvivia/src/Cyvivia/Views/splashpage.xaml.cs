@@ -1,8 +1,6 @@
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
-using Dorvoza.Licensing;
-using Velocity_Common;
 
 namespace Cyvivia.Views
 {
