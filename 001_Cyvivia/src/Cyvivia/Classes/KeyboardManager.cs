@@ -13,6 +13,7 @@ using System.Xml.Serialization;
 
 namespace Cyvivia.Classes
 {
+    using Resources = AppResources.Properties.Resources;
     public class KeyboardManager
     {
         /// <summary>

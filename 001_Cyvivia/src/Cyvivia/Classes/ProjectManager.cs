@@ -32,6 +32,7 @@ using System.Security.Cryptography;
 
 namespace Cyvivia.Classes
 {
+    using Resources = AppResources.Properties.Resources;
     public class ProjectManager
     {
         #region Static Declarations

@@ -14,6 +14,7 @@ using Cyvivia.Models;
 
 namespace Cyvivia.Util
 {
+    using Resources = AppResources.Properties.Resources;
     /// <summary>
     /// Static helpers for saving, reading and copying project files, reading the type from a
     /// project archive's manifest, and converting images to and from base64 text.

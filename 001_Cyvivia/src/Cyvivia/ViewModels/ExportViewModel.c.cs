@@ -6,6 +6,7 @@ using Cyvivia.Models;
 
 namespace Cyvivia.ViewModels
 {
+    using Resources = AppResources.Properties.Resources;
     public class ModelBuilder
     {
         public ModelBuilder()

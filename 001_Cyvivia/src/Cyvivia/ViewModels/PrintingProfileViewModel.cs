@@ -11,6 +11,7 @@ using AppResources.Properties;
 using System.Linq;
 
 namespace Cyvivia.ViewModels {
+    using Resources = AppResources.Properties.Resources;
     #region Profile6VM
     public class PrintingProfileViewModel : ViewModelBase
     {

@@ -20,6 +20,7 @@ using Cyvivia.Views;
 
 namespace Cyvivia.ViewModels
 {
+    using Resources = AppResources.Properties.Resources;
     class ProjectViewModel : ViewModelBase
     {
         #region events

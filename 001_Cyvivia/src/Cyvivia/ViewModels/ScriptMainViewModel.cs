@@ -14,6 +14,7 @@ using AppResources.Properties;
 
 namespace Cyvivia.ViewModels
 {
+    using Resources = AppResources.Properties.Resources;
     /// <summary>
     /// Shows two lists of the same scripts: _scripts is the list passed in and kept by the project,
     /// and Scripts is the observable copy the view binds to. Add, replace and remove must change

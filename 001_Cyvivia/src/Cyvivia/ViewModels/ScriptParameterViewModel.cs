@@ -12,6 +12,7 @@ using AppResources.Properties;
 
 namespace Cyvivia.ViewModels
 {
+    using Resources = AppResources.Properties.Resources;
     /// <summary>
     /// Edits a copy of a parameter. OK raises Closed with that copy after validation, and the
     /// subscriber decides what to do with it. Edits set the shared dirty flag that Cancel checks.

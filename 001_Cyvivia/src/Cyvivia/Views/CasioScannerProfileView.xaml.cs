@@ -1,4 +1,3 @@
-using AppResources.Interface;
 using Cyvivia.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

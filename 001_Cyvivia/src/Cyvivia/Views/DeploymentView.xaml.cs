@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using Cyvivia.ViewModels;
 using Cyvivia.Util;
-using Cyvivia.Bases;
 
 namespace Cyvivia.Views
 {

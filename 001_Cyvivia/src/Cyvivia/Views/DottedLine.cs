@@ -3,10 +3,8 @@ using System.Windows.Shapes;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using AppResources.Classes;
 using Cyvivia.Classes;
 using Cyvivia.ViewModels;
-using Cyvivia.Classes.Scripting;
 using log4net;
 
 namespace Cyvivia.Views

@@ -1,5 +1,4 @@
 using Cyvivia.Resources.Controls;
-using Cyvivia.Rules;
 using Cyvivia.ViewModels;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Cyvivia.ViewModels;
-using Cyvivia.Util.Extensions;
 using System;
 using System.Threading.Tasks;
 using System.Windows;

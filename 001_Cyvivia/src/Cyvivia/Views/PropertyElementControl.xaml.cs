@@ -7,21 +7,17 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Cyvivia.Classes;
 using Cyvivia.Resources.Controls;
-using Cyvivia.Validations;
 using Cyvivia.ViewModels;
 using Microsoft.Win32;
 using Dorvoza.ComponentModel;
-using Dorvoza.Scripting.Classes.Controls;
 using Xceed.Wpf.Toolkit;
 using Button = System.Windows.Controls.Button;
 using CheckBox = System.Windows.Controls.CheckBox;
-using KeyboardNotification = Dorvoza.ComponentModel.KeyboardNotification;
 using ListView = System.Windows.Controls.ListView;
 using MessageBox = System.Windows.MessageBox;
 using TabControl = System.Windows.Controls.TabControl;
 using TextBox = System.Windows.Controls.TextBox;
 using Task = System.Threading.Tasks.Task;
-using Dorvoza.ComponentModel.ScriptingTemplates;
 
 namespace Cyvivia.Views;
 

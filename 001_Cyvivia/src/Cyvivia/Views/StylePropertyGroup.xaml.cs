@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Cyvivia.ViewModels;
-using Cyvivia.VirtualKeyboard;
 using System.Windows.Media;
 using Xceed.Wpf.Toolkit;
 

@@ -11,6 +11,7 @@ using Cyvivia.Models;
 
 namespace Cyvivia.Classes.Controls
 {
+    using Resources = AppResources.Properties.Resources;
 
     public class CefSharpSchemeHandler : ISchemeHandlerFactory
     {

@@ -5,6 +5,7 @@ using Cyvivia.Resources.Controls;
 
 namespace Cyvivia.Classes.JavaScript
 {
+    using Resources = AppResources.Properties.Resources;
     /// <summary>
     /// Provides functionality for JavaScript code in the templateEdit.html file.
     /// Javascript calls these methods asynchronously and the functions are executed on the main application thread.

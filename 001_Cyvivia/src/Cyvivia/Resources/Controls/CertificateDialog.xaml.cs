@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Cyvivia.Classes;
-using Cyvivia.Resources.Styles;
 
 namespace Cyvivia.Resources.Controls
 {
