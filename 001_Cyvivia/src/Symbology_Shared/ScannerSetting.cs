@@ -10,10 +10,13 @@ namespace Symbology_Shared
     /// One XmlSerializer reads the settings types of all vendors, so an enum whose name another
     /// vendor's namespace uses too carries an XmlType with its vendor in front.
     /// </summary>
+    [XmlInclude(typeof(Camera.CameraScannerSettings))]
     [XmlInclude(typeof(CipherLab.CipherLabScannerSetting))]
     [XmlInclude(typeof(DataLogic.DataLogicScannerSetting))]
     [XmlInclude(typeof(EMDK.SymbologySettings))]
     [XmlInclude(typeof(Honeywell.HoneywellScannerSetting))]
+    [XmlInclude(typeof(InfinitePeripheral.IPCScannerSettings))]
+    [XmlInclude(typeof(RFID.RfidScannerSettings))]
     public abstract class ScannerSetting
     {
         public string Vendor { get; set; }
