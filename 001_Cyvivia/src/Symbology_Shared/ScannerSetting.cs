@@ -10,6 +10,7 @@ namespace Symbology_Shared
     /// One XmlSerializer reads the settings types of all vendors, so an enum whose name another
     /// vendor's namespace uses too carries an XmlType with its vendor in front.
     /// </summary>
+    [XmlInclude(typeof(Bluebird.BluebirdScannerSetting))]
     [XmlInclude(typeof(Camera.CameraScannerSettings))]
     [XmlInclude(typeof(CipherLab.CipherLabScannerSetting))]
     [XmlInclude(typeof(DataLogic.DataLogicScannerSetting))]
