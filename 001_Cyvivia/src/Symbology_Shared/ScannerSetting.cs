@@ -12,6 +12,7 @@ namespace Symbology_Shared
     /// </summary>
     [XmlInclude(typeof(Bluebird.BluebirdScannerSetting))]
     [XmlInclude(typeof(Camera.CameraScannerSettings))]
+    [XmlInclude(typeof(Casio.CasioScannerSettings))]
     [XmlInclude(typeof(CipherLab.CipherLabScannerSetting))]
     [XmlInclude(typeof(DataLogic.DataLogicScannerSetting))]
     [XmlInclude(typeof(EMDK.SymbologySettings))]
