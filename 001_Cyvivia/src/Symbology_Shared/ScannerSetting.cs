@@ -18,6 +18,7 @@ namespace Symbology_Shared
     [XmlInclude(typeof(EMDK.SymbologySettings))]
     [XmlInclude(typeof(Honeywell.HoneywellScannerSetting))]
     [XmlInclude(typeof(InfinitePeripheral.IPCScannerSettings))]
+    [XmlInclude(typeof(Koamtac.KoamtacScannerSettings))]
     [XmlInclude(typeof(RFID.RfidScannerSettings))]
     public abstract class ScannerSetting
     {
