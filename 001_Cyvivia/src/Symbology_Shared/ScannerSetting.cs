@@ -19,6 +19,7 @@ namespace Symbology_Shared
     [XmlInclude(typeof(Honeywell.HoneywellScannerSetting))]
     [XmlInclude(typeof(InfinitePeripheral.IPCScannerSettings))]
     [XmlInclude(typeof(Koamtac.KoamtacScannerSettings))]
+    [XmlInclude(typeof(M3Mobile.M3MobileScannerSettings))]
     [XmlInclude(typeof(RFID.RfidScannerSettings))]
     public abstract class ScannerSetting
     {
