@@ -20,6 +20,7 @@ namespace Symbology_Shared
     [XmlInclude(typeof(InfinitePeripheral.IPCScannerSettings))]
     [XmlInclude(typeof(Koamtac.KoamtacScannerSettings))]
     [XmlInclude(typeof(M3Mobile.M3MobileScannerSettings))]
+    [XmlInclude(typeof(Panasonic.PanasonicScannerSettings))]
     [XmlInclude(typeof(RFID.RfidScannerSettings))]
     public abstract class ScannerSetting
     {
