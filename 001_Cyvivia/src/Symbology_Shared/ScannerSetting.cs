@@ -21,6 +21,7 @@ namespace Symbology_Shared
     [XmlInclude(typeof(Koamtac.KoamtacScannerSettings))]
     [XmlInclude(typeof(M3Mobile.M3MobileScannerSettings))]
     [XmlInclude(typeof(Panasonic.PanasonicScannerSettings))]
+    [XmlInclude(typeof(PointMobile.PointMobileScannerSettingsAll))]
     [XmlInclude(typeof(RFID.RfidScannerSettings))]
     public abstract class ScannerSetting
     {
