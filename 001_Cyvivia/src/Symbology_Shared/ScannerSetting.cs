@@ -23,6 +23,7 @@ namespace Symbology_Shared
     [XmlInclude(typeof(Panasonic.PanasonicScannerSettings))]
     [XmlInclude(typeof(PointMobile.PointMobileScannerSettingsAll))]
     [XmlInclude(typeof(RFID.RfidScannerSettings))]
+    [XmlInclude(typeof(Seuic.SeuicScannerSettings))]
     public abstract class ScannerSetting
     {
         public string Vendor { get; set; }
