@@ -256,6 +256,7 @@ namespace Cyvivia.ViewModels
         /// </summary>
         void UpdatePostalCodes(string propName)
         {
+            _clickedPostalCode = true;
             EnableAustraliaPostal = false;
             EnableBritishPost = false;
             EnableCanadianPost = false;
@@ -296,7 +297,11 @@ namespace Cyvivia.ViewModels
                     EnableUSPostnet = true;
                     break;
             }
+            _clickedPostalCode = false;
         }
+
+        // True while UpdatePostalCodes runs, so the postal setters it calls only store their value.
+        bool _clickedPostalCode;
 
         #region Code Types
 
@@ -308,7 +313,7 @@ namespace Cyvivia.ViewModels
                 // Turning this on goes through UpdatePostalCodes so the other postal types in the
                 // group are cleared. Turning it off writes only this flag and leaves the others as
                 // they are.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableAustraliaPostal");
                 else
                     _setting.CasioBarcode.EnableAustraliaPostal = value;
@@ -344,7 +349,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableBritishPost");
                 else
                     _setting.CasioBarcode.EnableBritishPost = value;
@@ -360,7 +365,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableCanadianPost");
                 else
                     _setting.CasioBarcode.EnableCanadianPost = value;
@@ -594,7 +599,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableJapanPostal");
                 else
                     _setting.CasioBarcode.EnableJapanPostal = value;
@@ -670,7 +675,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableNetherlandsKixCode");
                 else
                     _setting.CasioBarcode.EnableNetherlandsKixCode = value;
@@ -820,7 +825,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableUpuFicsPostal");
                 else
                     _setting.CasioBarcode.EnableUpuFicsPostal = value;
@@ -836,7 +841,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableUSPlanet");
                 else
                     _setting.CasioBarcode.EnableUSPlanet = value;
@@ -852,7 +857,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableUSPS4CB");
                 else
                     _setting.CasioBarcode.EnableUSPS4CB = value;
@@ -868,7 +873,7 @@ namespace Cyvivia.ViewModels
             {
                 // Same rule as EnableAustraliaPostal: true clears the rest of the postal group,
                 // and false touches only this flag.
-                if (value)
+                if (value && !_clickedPostalCode)
                     UpdatePostalCodes("EnableUSPostnet");
                 else
                     _setting.CasioBarcode.EnableUSPostnet = value;
