@@ -43,6 +43,7 @@ namespace Cyvivia.ViewModels
             "Zebra",
             "Casio",
             "CipherLab",
+            "Koamtac",
             "Panasonic",
             "Point Mobile",
             "Seuic",
@@ -76,7 +77,7 @@ namespace Cyvivia.ViewModels
             SelectedIndex = -1;
 
             // New is enabled only while some supported vendor has no setting yet; with all
-            // thirteen present it stays disabled.
+            // fourteen present it stays disabled.
             NewCommand = new RelayCommand(p1 => Create(), p2 => _supportVendorlist.Except(ScannerVendors).Any());
             DeleteCommand = new RelayCommand(p1 => Delete(), p2 =>  SelectedIndex != -1);
             EditCommand = new RelayCommand(p1 => Edit(), p2 => SelectedIndex != -1);
