@@ -13,7 +13,7 @@ namespace Cyvivia.Classes
         /// Checks current itself first, then its visual parents. Returns null when current is null
         /// or no ancestor is a T.
         /// </summary>
-        public static T FindAnchestor<T>(DependencyObject current) where T : DependencyObject
+        public static T FindAnchestor<T>(this DependencyObject current) where T : DependencyObject
         {
             if (current == null)
             {

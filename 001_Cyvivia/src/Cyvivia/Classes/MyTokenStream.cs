@@ -10,7 +10,7 @@ namespace Cyvivia.Classes
     /// punctuation mark outside quotes is a one-character token. A double-quoted run, quotes and
     /// symbols included, stays one token until whitespace or the closing quote.
     /// </summary>
-    public class MyTokenStream : Tokenizer
+    public sealed class MyTokenStream : Tokenizer
     {
         private int offset = 0, bufferIndex = 0, dataLen = 0;
         private const int MAX_WORD_LEN = 255;

@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using Cyvivia.Classes;
-using Dorvoza.Classes;
 using Cyvivia.ViewModels;
 using Dorvoza.Screen;
 using Cyvivia.Views.Dialogs;
