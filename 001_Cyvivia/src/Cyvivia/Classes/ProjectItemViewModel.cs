@@ -272,12 +272,11 @@ namespace Cyvivia.Classes
             {
                 if (IsEditMode)
                 {
-                    // Pack URIs into the "Velocity Console" assembly; they resolve only while the
-                    // images are built into that assembly at these paths.
-                    return (@"/Velocity Console;component/Images/ApplyRename.png");
+                    // Pack URIs into this assembly, which builds the images in as resources at these paths.
+                    return (@"/Cyvivia;component/Images/ApplyRename.png");
                 }
 
-                return (@"/Velocity Console;component/Images/ProjectEdit.png");
+                return (@"/Cyvivia;component/Images/ProjectEdit.png");
             }
         }
 

@@ -430,7 +430,7 @@ namespace Cyvivia.Classes
                 {
                     Dictionary<string, string> telemetryData = new Dictionary<string, string>();
                     telemetryData.Add("NewProjectFlow", telemetryFlow);
-                    telemetryClient.TrackEvent("ConsoleUnloadProject", telemetryData);
+                    telemetryClient?.TrackEvent("ConsoleUnloadProject", telemetryData);
                 }
                 TelemetryData.Flow.Clear();
                 TelemetryData = null;

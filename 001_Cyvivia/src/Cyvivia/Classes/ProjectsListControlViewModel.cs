@@ -19,13 +19,13 @@ namespace Cyvivia.Classes
     public class ProjectsListControlViewModel: ViewModelBase
     {
         /// <summary>
-        /// SortProjectList compares these with an exact, case-sensitive Equals, so the stored
-        /// sorting mode must turn into one of these exact strings through ToString.
+        /// SortProjectList compares these with an exact, case-sensitive Equals. They are the names
+        /// of ProjectManager.CurrentSortMode, because the first load passes the stored mode's ToString.
         /// </summary>
-        public static readonly string ORDER_BY_NAME = "name";
-        public static readonly string ORDER_BY_COMPANY = "company";
-        public static readonly string ORDER_BY_DATE = "date";
-        public static readonly string ORDER_BY_TYPE = "type";
+        public static readonly string ORDER_BY_NAME = "Name";
+        public static readonly string ORDER_BY_COMPANY = "Customer";
+        public static readonly string ORDER_BY_DATE = "Date";
+        public static readonly string ORDER_BY_TYPE = "ProjectType";
 
         /// <summary>
         /// Called with the name the project had when its item was built.
