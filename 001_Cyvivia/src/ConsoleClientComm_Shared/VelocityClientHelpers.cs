@@ -9,21 +9,21 @@ namespace ConsoleClientComm_Shared
     /// Where the client app keeps its files and how it is started. Two environment variables set
     /// it up:
     /// <list type="bullet">
-    /// <item><c>VELOCITY_CLIENT_STORAGE</c>: the client's storage folder, instead of
-    /// "Velocity Client" under LocalApplicationData.</item>
-    /// <item><c>VELOCITY_CLIENT_PATH</c>: the client program; without it the client counts as not
+    /// <item><c>CYVIVIA_CLIENT_STORAGE</c>: the client's storage folder, instead of
+    /// "Cyvivia Client" under LocalApplicationData.</item>
+    /// <item><c>CYVIVIA_CLIENT_PATH</c>: the client program; without it the client counts as not
     /// installed and is never launched.</item>
     /// </list>
     /// </summary>
     public static class VelocityClientHelpers
     {
-        private const string StoragePathVariable = "VELOCITY_CLIENT_STORAGE";
-        private const string ClientPathVariable = "VELOCITY_CLIENT_PATH";
+        private const string StoragePathVariable = "CYVIVIA_CLIENT_STORAGE";
+        private const string ClientPathVariable = "CYVIVIA_CLIENT_PATH";
 
         /// <summary>
-        /// The process name looked for when VELOCITY_CLIENT_PATH is not set.
+        /// The process name looked for when CYVIVIA_CLIENT_PATH is not set.
         /// </summary>
-        private const string DefaultProcessName = "VelocityClient";
+        private const string DefaultProcessName = "ClientApp";
 
         /// <summary>
         /// The folder the console and the client exchange files in: capture files (.wltsc) and
@@ -36,11 +36,11 @@ namespace ConsoleClientComm_Shared
             {
                 return path;
             }
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Velocity Client");
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Cyvivia Client");
         }
 
         /// <summary>
-        /// True when VELOCITY_CLIENT_PATH names an existing file.
+        /// True when CYVIVIA_CLIENT_PATH names an existing file.
         /// </summary>
         public static bool IsVelocityClientInstalled()
         {
@@ -49,7 +49,7 @@ namespace ConsoleClientComm_Shared
         }
 
         /// <summary>
-        /// Looks for a process named after the client program's file (VelocityClient by default).
+        /// Looks for a process named after the client program's file (ClientApp by default).
         /// </summary>
         public static bool IsVelocityClientRunning()
         {
@@ -65,7 +65,7 @@ namespace ConsoleClientComm_Shared
 
         /// <summary>
         /// Starts the client program without waiting for its pipe to open. False when
-        /// VELOCITY_CLIENT_PATH is not set or the start fails.
+        /// CYVIVIA_CLIENT_PATH is not set or the start fails.
         /// </summary>
         public static bool LaunchVelocityClient()
         {

@@ -7,6 +7,6 @@ namespace ConsoleClientComm_Shared
         /// capture files after the first one of a rapid capture: it means "the rapid capture
         /// files", whose import the client app drives.
         /// </summary>
-        public const string RapidScreenCaptureVelocityConsoleFilesIdentifier = "RapidScreenCaptureVelocityConsoleFiles";
+        public const string RapidScreenCaptureVelocityConsoleFilesIdentifier = "RapidScreenCaptureConsoleFiles";
     }
 }

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using CaptureReader_Shared;
 using ConsoleClientComm_Shared;
-using VelocityClient;
+using ClientApp;
 using Xunit;
 
 namespace Cyvivia.Tests.ClientComm

@@ -4,13 +4,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using ConsoleClientComm_Shared;
 
-namespace VelocityClient
+namespace ClientApp
 {
     public static class Program
     {
         /// <summary>
-        /// Usage: VelocityClient [pipe name]. Serves until Ctrl+C; the storage folder comes from
-        /// VelocityClientHelpers, so VELOCITY_CLIENT_STORAGE moves it.
+        /// Usage: ClientApp [pipe name]. Serves until Ctrl+C; the storage folder comes from
+        /// VelocityClientHelpers, so CYVIVIA_CLIENT_STORAGE moves it.
         /// </summary>
         public static async Task Main(string[] args)
         {

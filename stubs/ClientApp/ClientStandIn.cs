@@ -11,7 +11,7 @@ using CaptureReader_Shared;
 using Dorvoza.Screen;
 using Dorvoza.Text;
 
-namespace VelocityClient
+namespace ClientApp
 {
     public static class ClientStandIn
     {
