@@ -8,7 +8,7 @@ namespace Cyvivia.Resources.Controls
     public partial class ListenWorkflowItemControl : UserControl
     {
         /// <summary>
-        /// InitializeComponent loads the XAML, which holds only an empty grid.
+        /// InitializeComponent loads the XAML, which shows the name of the listen action's script.
         /// </summary>
         public ListenWorkflowItemControl()
         {
