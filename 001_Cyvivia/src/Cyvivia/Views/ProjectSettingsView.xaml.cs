@@ -31,9 +31,13 @@ namespace Cyvivia.Views
             SettingsList.SelectedIndex = index;
         }
 
-        private void SettingsList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        /// <summary>
+        /// The settings pages other parts of the app ask for by number
+        /// (ProjectManager.NeedShowCurrentProjectSetting).
+        /// </summary>
+        public enum ExpanderType
         {
-
+            Applications
         }
     }
 }

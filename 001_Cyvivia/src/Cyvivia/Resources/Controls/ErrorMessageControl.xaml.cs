@@ -51,7 +51,7 @@ namespace Cyvivia.Resources.Controls
 
             if (errorType.Equals(ClientErrorType.App_Launch_Icon))
             {
-                projectManager.NeedShowCurrentProjectSetting((int)UserControl_ProjectSetting.ExpanderType.Applications);
+                projectManager.NeedShowCurrentProjectSetting((int)ProjectSettingsView.ExpanderType.Applications);
             }
 
             if (errorType.Equals(ClientErrorType.Host_Profile))
