@@ -123,7 +123,7 @@ namespace Cyvivia.Views
 
 			// The storyboard fades projectList from opacity 0 to 1 over 0.3 seconds.
 			Storyboard story = (Storyboard)Resources["projectListTransitionIn"];
-			story.Begin();
+			story.Begin(this);
 		}
 
 		/// <summary>
