@@ -193,11 +193,13 @@ namespace Cyvivia.Classes
             {
                 System.Windows.Application.Current?.Dispatcher?.Invoke(() =>
                 {
-                    var certificateDialog = new CertificateDialog(this);
                     ChainError = chain.ChainStatus.Length > 0 ? chain.ChainStatus[0].Status.ToString() : error.ToString();
                     RecievedCert = new X509Certificate2(cert);
                     CertName = RecievedCert.IssuerName.Name;
                     CertIssuer = RecievedCert.Issuer;
+                    // Built after the values are set: the dialog binds to them, and they raise no
+                    // change notification.
+                    var certificateDialog = new CertificateDialog(this);
                     result = certificateDialog.ShowDialog();
                 });
             }
