@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using ClientLibrary.Scripting;
+using ScriptScope = ClientLibrary.Scripting.ScriptScope;
 using Cyvivia.ViewModels;
 using Dorvoza.ScriptFramework;
 
