@@ -117,7 +117,7 @@ namespace Cyvivia.ViewModels
             // Commands that act on a script need a selected script. Unlink needs a selected scope,
             // and OK needs a pending link scope.
             DeleteCommand = new RelayCommand(p => DeleteScripts(p as IEnumerable), p => SelectedScript != null);
-            ExportCommand = new RelayCommand(p => ExportScripts(p as IEnumerable, p as string), p => SelectedScript != null);
+            ExportCommand = new RelayCommand(p => ExportScripts(new List<ScriptWithScope> { SelectedScript }, p as string), p => SelectedScript != null);
             ImportCommand = new RelayCommand(p => ImportScripts(p as string));
             NewScriptCommand = new RelayCommand(p => NewScript());
             EditScriptCommand = new RelayCommand(p => EditScript());
@@ -555,9 +555,9 @@ namespace Cyvivia.ViewModels
 
         void ScriptViewModel_Closed(object sender, ScriptWithScope e)
         {
-            // The selected script is passed as the one to ignore in the duplicate check and as the
-            // one to replace.
-            ResolveDuplicateScript(e, SelectedScript);
+            // When editing, the selected script is passed as the one to ignore in the duplicate check
+            // and as the one to replace; a new script is checked against every script.
+            ResolveDuplicateScript(e, newScript ? null : SelectedScript);
             
             ScriptTracker.Instance.SetCurrentScriptIsDirty(false);
             this.ScriptViewModel.ScriptViewVisibility = Visibility.Hidden;
