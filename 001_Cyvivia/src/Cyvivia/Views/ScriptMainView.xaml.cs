@@ -63,6 +63,14 @@ namespace Cyvivia.Views
             }
         }
 
+        /// <summary>
+        /// The view's filter reads FilterTag, so a new tag takes effect only when the view is refreshed.
+        /// </summary>
+        private void FilterTag_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            CollectionViewSource.GetDefaultView(ScriptListView.ItemsSource)?.Refresh();
+        }
+
         private void ScriptListView_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             // A double-click on empty space or a header has no ListViewItem ancestor; only clicks
