@@ -124,8 +124,8 @@ namespace Cyvivia.Views
             int lowestRowPosition = -1;     //Used to shift the coordinates to be from the same position
             double currentButtonHeight = _editTemplateModel.GCD(Convert.ToInt32(this.TemplateGrid.ActualHeight), Convert.ToInt32(this.TemplateHeight));
             double currentButtonWidth = _editTemplateModel.GCD(Convert.ToInt32(this.TemplateGrid.ActualWidth), Convert.ToInt32(this.TemplateWidth));
-            int newButtonHeight = _editTemplateModel.GCD(Convert.ToInt32(this.TemplateGrid.ActualHeight), Convert.ToInt32(this.TemplateHeight)) / this.TemplateHeight;
-            int newButtonWidth = _editTemplateModel.GCD(Convert.ToInt32(this.TemplateGrid.ActualWidth), Convert.ToInt32(this.TemplateWidth)) / this.TemplateWidth;
+            int newButtonHeight = (int)_editTemplateModel.GCD(Convert.ToInt32(this.TemplateGrid.ActualHeight), Convert.ToInt32(this.TemplateHeight)) / this.TemplateHeight;
+            int newButtonWidth = (int)_editTemplateModel.GCD(Convert.ToInt32(this.TemplateGrid.ActualWidth), Convert.ToInt32(this.TemplateWidth)) / this.TemplateWidth;
             int templateHeight = _editTemplateModel.RowCount();     //number of horizontally stacked cells that make up the whole template
             int templateWidth = _editTemplateModel.ColumnCount();    //number of vertically stacked cells which make up the whole template
 
@@ -850,8 +850,8 @@ namespace Cyvivia.Views
             // ResizableButton object, so undo items that hold the old object find the live one by
             // matching undoHash and cell.
             resButt.undoHash = button.undoHash;
-            button.ButtonContent.keyControl.KeyControlRow = row;
-            button.ButtonContent.keyControl.KeyControlCol = col;
+            button.ButtonContent.KeyControlRow = row;
+            button.ButtonContent.KeyControlCol = col;
             this.showButton(button);
             resButt.ButtonContent = button.ButtonContent;
 
