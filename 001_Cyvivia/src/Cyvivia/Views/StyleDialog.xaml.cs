@@ -20,10 +20,10 @@ namespace Cyvivia.Views
             InitializeComponent();
             _keyboardModel = k;
             _styleDialogViewModel = new StyleDialogViewModel();
-            DataContext = _styleDialogViewModel;
             // k is kept for creating and deleting styles; the dialog view model only mirrors its
             // styles for display.
             _styleDialogViewModel.InitialKeyboarStyle(k);
+            DataContext = _styleDialogViewModel;
         }
 
         private void TextColor_MouseDown(Object sender, MouseButtonEventArgs e)
