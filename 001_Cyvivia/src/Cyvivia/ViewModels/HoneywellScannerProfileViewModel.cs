@@ -1,0 +1,19 @@
+using System;
+using Symbology_Shared.Honeywell;
+
+namespace Cyvivia.ViewModels
+{
+    /// <summary>
+    /// View model of the Honeywell scanner settings page. It reads and writes through the settings
+    /// object it is given, which holds no option of its own yet, so there is nothing to expose.
+    /// </summary>
+    class HoneywellScannerProfileViewModel : ViewModelBase
+    {
+        private HoneywellScannerSetting _setting;
+
+        public HoneywellScannerProfileViewModel(HoneywellScannerSetting setting)
+        {
+            _setting = setting ?? throw new ArgumentNullException();
+        }
+    }
+}
