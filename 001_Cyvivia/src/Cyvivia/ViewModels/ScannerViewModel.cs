@@ -56,7 +56,12 @@ namespace Cyvivia.ViewModels
         private List<ScannerSetting> _scannerSettinglist;
         public ObservableCollection<string> ScannerVendors { get; set; }
 
-        public int SelectedIndex { get; set; }
+        private int _selectedIndex;
+        public int SelectedIndex
+        {
+            get { return _selectedIndex; }
+            set { _selectedIndex = value; OnPropertyChanged(); }
+        }
 
         public ICommand NewCommand { get; set; }
         public ICommand DeleteCommand { get; set; }
