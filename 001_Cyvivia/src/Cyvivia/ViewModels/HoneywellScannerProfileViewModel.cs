@@ -5,7 +5,7 @@ namespace Cyvivia.ViewModels
 {
     /// <summary>
     /// View model of the Honeywell scanner settings page. It reads and writes through the settings
-    /// object it is given, which holds no option of its own yet, so there is nothing to expose.
+    /// object it is given.
     /// </summary>
     class HoneywellScannerProfileViewModel : ViewModelBase
     {
@@ -14,6 +14,16 @@ namespace Cyvivia.ViewModels
         public HoneywellScannerProfileViewModel(HoneywellScannerSetting setting)
         {
             _setting = setting ?? throw new ArgumentNullException();
+        }
+
+        public int Timeout
+        {
+            get { return _setting.Timeout; }
+            set
+            {
+                _setting.Timeout = value;
+                OnPropertyChanged("Timeout");
+            }
         }
     }
 }

@@ -1,8 +1,7 @@
 namespace Symbology_Shared.CipherLab
 {
     /// <summary>
-    /// CipherLab scanner settings of a host profile. The app only creates them and hands them to
-    /// CipherLabScannerProfileViewModel, so they hold no option yet.
+    /// CipherLab scanner settings of a host profile: the two levels that its page's sliders set.
     /// </summary>
     public class CipherLabScannerSetting : ScannerSetting
     {
@@ -10,6 +9,9 @@ namespace Symbology_Shared.CipherLab
         {
             Vendor = ScannerConstants.VENDOR_CIPHERLAB;
         }
+
+        public int AddonRedundancy { get; set; }
+        public int IlluminationPowerLevel { get; set; }
 
         public override ScannerSetting DeepClone()
         {

@@ -1,8 +1,7 @@
 namespace Symbology_Shared.Honeywell
 {
     /// <summary>
-    /// Honeywell scanner settings of a host profile. The app only creates them and hands them to
-    /// HoneywellScannerProfileViewModel, so they hold no option yet.
+    /// Honeywell scanner settings of a host profile: the timeout that its page sets.
     /// </summary>
     public class HoneywellScannerSetting : ScannerSetting
     {
@@ -10,6 +9,8 @@ namespace Symbology_Shared.Honeywell
         {
             Vendor = ScannerConstants.VENDOR_HONEYWELL;
         }
+
+        public int Timeout { get; set; }
 
         public override ScannerSetting DeepClone()
         {
