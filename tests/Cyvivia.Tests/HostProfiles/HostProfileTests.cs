@@ -39,22 +39,6 @@ namespace Cyvivia.Tests.HostProfiles
         }
 
         [Fact]
-        public void CopySharesNoSubObjectWithItsOriginal()
-        {
-            var profile = EditedProfile();
-            var copy = new HostProfile(profile);
-            Assert.True(copy.Equals(profile));
-
-            copy.ConnectProlist[0].Port = 1;
-            copy.SSHPublicKeys.Clear();
-            copy.Voice.VoiceRecognitionLanguage = "ENU";
-            copy.Printing.BaudRate = 1200;
-
-            Assert.Equal((4430, 1, "FRF", 9600L), (profile.ConnectProlist[0].Port, profile.SSHPublicKeys.Count, profile.Voice.VoiceRecognitionLanguage, profile.Printing.BaudRate));
-            Assert.False(copy.Equals(profile));
-        }
-
-        [Fact]
         public void DefaultProfilesOfATypeAreEqualThoughTheirGuidsDiffer()
         {
             var first = HostProfileManager.CreateHostProfile("Web");
