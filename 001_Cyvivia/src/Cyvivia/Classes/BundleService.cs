@@ -592,6 +592,7 @@ namespace Cyvivia.Classes
                                 // keyboard list.
                                 if (entry.Name.EndsWith(".png") && !FileHelper.FileExists(Path.Combine(KeyboardManager.AppImageLibraryPath, entry.Name)))
                                 {
+                                    Directory.CreateDirectory(KeyboardManager.AppImageLibraryPath);
                                     FileHelper.CopyFile(entryStream, Path.Combine(KeyboardManager.AppImageLibraryPath, entry.Name));
                                 }
                                 else
@@ -776,6 +777,7 @@ namespace Cyvivia.Classes
                     {
                         if (entry.Name.EndsWith(".png") && !FileHelper.FileExists(Path.Combine(KeyboardManager.AppImageLibraryPath, entry.Name)))
                         {
+                            Directory.CreateDirectory(KeyboardManager.AppImageLibraryPath);
                             FileHelper.CopyFile(entryStream, Path.Combine(KeyboardManager.AppImageLibraryPath, entry.Name));
                         }
                     }
