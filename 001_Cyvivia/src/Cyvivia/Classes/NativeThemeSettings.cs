@@ -52,8 +52,9 @@ namespace Cyvivia.Classes
             {
                 string result = null;
 
-                // Validation answers only for NativeFontSize; every other name reports no error.
-                if (columnName == nameof(NativeFontSize))
+                // Validation answers only for the column name "NewFontSize"; every other name
+                // reports no error.
+                if (columnName == "NewFontSize")
                 {
                     result = ValidateFontSize();
                 }
