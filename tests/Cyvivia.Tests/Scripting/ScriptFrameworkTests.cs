@@ -50,6 +50,29 @@ namespace Cyvivia.Tests.Scripting
         }
 
         [Fact]
+        public void ParametersThatAScopeHasNoValueForGetTheirDefaults()
+        {
+            var greet = new ScriptWithScope { FunctionName = "greetTwo", DisplayName = "Greet two", ScriptText = "greetings.push(who + mark);" };
+            greet.Parameters.Add(new ScriptParameter { VariableName = "who", StringType = true, DefaultValue = "you" });
+            greet.Parameters.Add(new ScriptParameter { VariableName = "mark", StringType = true, DefaultValue = "!" });
+            greet.Scopes.Add(new FrameworkScope { ScopeIdentifier = "session", ParameterValues = { "Ann" } });
+            greet.Scopes.Add(new FrameworkScope { ScopeIdentifier = "!Beep", ParameterValues = { "Bo" } });
+            var writer = new StringWriter();
+            global::Dorvoza.ScriptIO.ScriptIO.WrapperScriptList(new List<ScriptWithScope> { greet }, writer);
+
+            ScriptCore core;
+            using (var framework = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "eventFramework.js")))
+            {
+                core = ScriptCore.CreateCore(framework, null);
+            }
+            core.ExecuteWithExceptions("var greetings = [];\n" + writer);
+            core.EnterScope(ClientLibrary.Scripting.ScriptScope.Session);
+            core.TriggerEvent(new ScriptEvent("Beep"), new Dictionary<string, string>());
+
+            Assert.Equal("Ann!,Bo!", core.Evaluate("greetings.join()"));
+        }
+
+        [Fact]
         public void ScriptMagicEditsTheCallsOfAScript()
         {
             var magic = new ScriptMagic();

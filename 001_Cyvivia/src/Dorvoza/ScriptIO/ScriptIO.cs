@@ -56,7 +56,7 @@ namespace Dorvoza.ScriptIO
             output.Write("WLEvent.on(\"" + scope.ScopeIdentifier.Substring(1) + "\", function(eventObject){" +
                          script.FunctionName + "(");
             WriteParameters(script, scope, output);
-            output.Write(Math.Min(script.Parameters.Count, scope.ParameterValues.Count) > 0 ? ", eventObject);});" : "eventObject);});");
+            output.Write(script.Parameters.Count > 0 ? ", eventObject);});" : "eventObject);});");
         }
 
         private static void RegisterScope(ScriptWithScope script, ScriptScope scope, TextWriter output)
@@ -76,7 +76,7 @@ namespace Dorvoza.ScriptIO
 
         /// <summary>
         /// Values come from the scope by position; a parameter with no matching scope value writes
-        /// nothing, so DefaultValue is computed but never reaches the output.
+        /// its DefaultValue.
         /// </summary>
         private static void WriteParameters(ScriptWithScope script, ScriptScope scope, TextWriter output)
         {
@@ -85,17 +85,12 @@ namespace Dorvoza.ScriptIO
                 ScriptParameter paramater = script.Parameters[i];
                 var actualvalue =
                     (scope.ParameterValues.Count > i) ? scope.ParameterValues[i] : paramater.DefaultValue;
-                if (i < scope.ParameterValues.Count)
-                {
-                    if (paramater.StringType)
-                        WriteQuotedString(actualvalue, output);
-                    else
-                        output.Write(actualvalue);
-                    // The separator is skipped only after the last declared parameter, so a scope
-                    // with fewer values than parameters leaves a trailing comma.
-                    if (i != script.Parameters.Count - 1)
-                        output.Write(",");
-                }
+                if (paramater.StringType)
+                    WriteQuotedString(actualvalue, output);
+                else
+                    output.Write(actualvalue);
+                if (i != script.Parameters.Count - 1)
+                    output.Write(",");
             }
         }
 
