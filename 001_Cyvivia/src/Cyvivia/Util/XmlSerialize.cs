@@ -122,10 +122,7 @@ namespace Cyvivia.Util
                     }
                     catch (Exception ex)
                     {
-                        // DumpException already queues ex, so Errors ends up holding this
-                        // exception twice.
                         DumpException(ex);
-                        Errors.Enqueue(new XmlError(ex));
                         obj = new Object();
                     }
                 }
