@@ -50,6 +50,26 @@ namespace Cyvivia.Tests.Dorvoza
         }
 
         [Fact]
+        public void EmptyLayoutAndSpanGroupKeepTheTemplatesAfterThem()
+        {
+            var group = new ScreenGroup { Name = "g" };
+            var empty = new ScreenTemplate { Name = "T1", Match = "true" };
+            empty.Append(new Layout());
+            empty.Append(new SpanGroup());
+            group.Add(empty);
+            var next = new ScreenTemplate { Name = "T2", Match = "true" };
+            next.Append(new HeaderComponent(0, 0) { Value = "Next" });
+            group.Add(next);
+            var templates = new Templates();
+            templates.Add(group);
+
+            var read = RoundTrip(templates);
+
+            Assert.Equal(2, read.FindScreenTemplate("T1").Count);
+            Assert.Equal("Next", read.FindScreenTemplate("T2").FindFirst<HeaderComponent>(false).Value);
+        }
+
+        [Fact]
         public void VersionZeroFileIsUpgraded()
         {
             var read = Read(

@@ -432,8 +432,10 @@ namespace Dorvoza.Template.IO
 
             ParseHtmlAttributes(reader, layout);
 
-            // The loop ends at the first layout-block end tag. There is no empty-element check, so
-            // a self-closing layout-block keeps reading and takes in the siblings that follow it.
+            // A self-closing element has no children and no end tag to read up to.
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+                return layout;
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_LAYOUT_BLOCK))
@@ -464,8 +466,10 @@ namespace Dorvoza.Template.IO
 
             ParseHtmlAttributes(reader, spanGroup);
 
-            // As with the layout, a self-closing span-group reads on until the next span-group end
-            // tag.
+            // A self-closing element has no children and no end tag to read up to.
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+                return spanGroup;
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_SPAN_GROUP))
