@@ -333,7 +333,7 @@ namespace Dorvoza.Render
 
             xmlWriter.WriteEndElement();
 
-            xmlWriter.Flush();
+            xmlWriter.Close();
         }
 
         private void FilterSelectedRow(ScreenLocation selection, List<ScreenLocation> locations)
