@@ -43,7 +43,6 @@ namespace Cyvivia.ViewModels
             "Zebra",
             "Casio",
             "CipherLab",
-            "Koamtac",
             "Panasonic",
             "Point Mobile",
             "Seuic",
@@ -82,7 +81,7 @@ namespace Cyvivia.ViewModels
             SelectedIndex = -1;
 
             // New is enabled only while some supported vendor has no setting yet; with all
-            // fourteen present it stays disabled.
+            // thirteen present it stays disabled.
             NewCommand = new RelayCommand(p1 => Create(), p2 => _supportVendorlist.Except(ScannerVendors).Any());
             DeleteCommand = new RelayCommand(p1 => Delete(), p2 =>  SelectedIndex != -1);
             EditCommand = new RelayCommand(p1 => Edit(), p2 => SelectedIndex != -1);
