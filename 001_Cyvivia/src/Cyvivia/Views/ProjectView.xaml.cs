@@ -651,6 +651,8 @@ namespace Cyvivia.Views
 
             string localLocation = VelocityClientHelpers.GetVelocityClientExternalStoragePath();
 
+            Directory.CreateDirectory(localLocation);
+
             var localPath = Path.Combine(localLocation, hostProfileName + ".wldep");
 
             bool fileExists = FileHelper.FileExists(localPath);
