@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Windows;
 using Cyvivia.Classes;
 using Cyvivia.Views;
@@ -8,7 +9,7 @@ namespace Cyvivia
 {
     /// <summary>
     /// The one window: it shows the splash page, the project list, the new and clone project views,
-    /// a project, or What's New, and moves between them on the events the views raise.
+    /// or a project, with What's New over them, and moves between them on the events the views raise.
     /// </summary>
     public partial class MainWindow : Window
     {
@@ -83,12 +84,22 @@ namespace Cyvivia
             _content.Content = projectView;
         }
 
+        /// <summary>
+        /// Opens the help page of the view that is shown, as ProjectManager.CurrentView names it.
+        /// </summary>
+        private void Help_Click(object sender, RoutedEventArgs e)
+        {
+            Process.Start(HelpUrlHandler.GetHelpUrl(ProjectManager.Instance.CurrentView));
+        }
+
+        /// <summary>
+        /// What's New covers the current content, which stays loaded as it is under it.
+        /// </summary>
         private void WhatsNew_Click(object sender, RoutedEventArgs e)
         {
-            var previous = _content.Content;
-            var whatsNew = new WhatsNewView();
-            whatsNew.CancelWhatsNewHandler += (s, args) => _content.Content = previous;
-            _content.Content = whatsNew;
+            var whatsNew = new WhatsNewView { Background = SystemColors.WindowBrush };
+            whatsNew.CancelWhatsNewHandler += (s, args) => _overlay.Content = null;
+            _overlay.Content = whatsNew;
         }
 
         private void About_Click(object sender, RoutedEventArgs e)
