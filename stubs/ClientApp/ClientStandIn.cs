@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using CaptureReader_Shared;
+using ConsoleClientComm_Shared;
 using Dorvoza.Screen;
 using Dorvoza.Text;
 
@@ -19,7 +20,8 @@ namespace ClientApp
 
         /// <summary>
         /// Serves one console connection at a time until cancelled, then returns. A rapid capture
-        /// gives one capture file; a session launch only checks that the deployed profile exists.
+        /// gives one capture file; it and a session launch only check that the deployed profile
+        /// they run exists.
         /// </summary>
         public static async Task ServeAsync(string pipeName, string storageFolder, CancellationToken cancel)
         {
@@ -54,6 +56,11 @@ namespace ClientApp
             const string launchPrefix = "LaunchNewSession: ";
             if (line == "StartScreenCapture")
             {
+                if (!File.Exists(Path.Combine(storageFolder, VelocityClientHelpers.GetRapidScreenCaptureTempHostProfileName() + ".wldep")))
+                {
+                    await writer.WriteLineAsync("ErrorCannotOpenFile");
+                    return;
+                }
                 await writer.WriteLineAsync("ScreenCaptureStarted");
                 string name = DateTime.Now.ToString("yyyyMMddHHmmssfff");
                 Directory.CreateDirectory(storageFolder);

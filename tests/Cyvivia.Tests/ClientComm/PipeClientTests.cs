@@ -30,6 +30,8 @@ namespace Cyvivia.Tests.ClientComm
                 client.CreatePipe(pipeName);
                 client.MsgReceived += lines.Add;
                 Assert.True(client.Connect());
+                Directory.CreateDirectory(storage);
+                File.WriteAllText(Path.Combine(storage, VelocityClientHelpers.GetRapidScreenCaptureTempHostProfileName() + ".wldep"), "");
                 client.Send("StartScreenCapture");
 
                 string NextLine() => lines.TryTake(out string line, TimeSpan.FromSeconds(10)) ? line : "(none)";
