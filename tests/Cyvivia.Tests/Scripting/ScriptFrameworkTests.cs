@@ -28,22 +28,31 @@ namespace Cyvivia.Tests.Scripting
             return script;
         }
 
-        [Fact]
-        public void SessionScriptRegistersScopesAndEventsThatRunInTheCore()
+        /// <summary>
+        /// Runs the session script of the scripts in the core, enters the session scope and
+        /// raises the Beep event.
+        /// </summary>
+        private static ScriptCore RunSessionScriptAndBeep(string variables, params ScriptWithScope[] scripts)
         {
-            var beep = new ScriptWithScope { FunctionName = "onBeep", DisplayName = "Beep", ScriptText = "beeps++; eventObject.eventHandled = true;" };
-            beep.Scopes.Add(new FrameworkScope { ScopeIdentifier = "!Beep" });
             var writer = new StringWriter();
-            global::Dorvoza.ScriptIO.ScriptIO.WrapperScriptList(new List<ScriptWithScope> { Greet(), beep }, writer);
-
+            global::Dorvoza.ScriptIO.ScriptIO.WrapperScriptList(scripts.ToList(), writer);
             ScriptCore core;
             using (var framework = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "eventFramework.js")))
             {
                 core = ScriptCore.CreateCore(framework, null);
             }
-            core.ExecuteWithExceptions("var greeting = '', beeps = 0;\n" + writer);
+            core.ExecuteWithExceptions(variables + "\n" + writer);
             core.EnterScope(ClientLibrary.Scripting.ScriptScope.Session);
             core.TriggerEvent(new ScriptEvent("Beep"), new Dictionary<string, string>());
+            return core;
+        }
+
+        [Fact]
+        public void SessionScriptRegistersScopesAndEventsThatRunInTheCore()
+        {
+            var beep = new ScriptWithScope { FunctionName = "onBeep", DisplayName = "Beep", ScriptText = "beeps++; eventObject.eventHandled = true;" };
+            beep.Scopes.Add(new FrameworkScope { ScopeIdentifier = "!Beep" });
+            var core = RunSessionScriptAndBeep("var greeting = '', beeps = 0;", Greet(), beep);
 
             Assert.Equal("hello Ann \"A\"", core.Evaluate("greeting"));
             Assert.Equal("1", core.Evaluate("beeps"));
@@ -57,17 +66,7 @@ namespace Cyvivia.Tests.Scripting
             greet.Parameters.Add(new ScriptParameter { VariableName = "mark", StringType = true, DefaultValue = "!" });
             greet.Scopes.Add(new FrameworkScope { ScopeIdentifier = "session", ParameterValues = { "Ann" } });
             greet.Scopes.Add(new FrameworkScope { ScopeIdentifier = "!Beep", ParameterValues = { "Bo" } });
-            var writer = new StringWriter();
-            global::Dorvoza.ScriptIO.ScriptIO.WrapperScriptList(new List<ScriptWithScope> { greet }, writer);
-
-            ScriptCore core;
-            using (var framework = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "eventFramework.js")))
-            {
-                core = ScriptCore.CreateCore(framework, null);
-            }
-            core.ExecuteWithExceptions("var greetings = [];\n" + writer);
-            core.EnterScope(ClientLibrary.Scripting.ScriptScope.Session);
-            core.TriggerEvent(new ScriptEvent("Beep"), new Dictionary<string, string>());
+            var core = RunSessionScriptAndBeep("var greetings = [];", greet);
 
             Assert.Equal("Ann!,Bo!", core.Evaluate("greetings.join()"));
         }
