@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Input;
+using System.Windows.Media;
 using Cyvivia.Classes;
 using Cyvivia.Classes.Controls;
 using Cyvivia.Models;
@@ -89,8 +91,13 @@ namespace Cyvivia.ViewModels
         private void UpdateComponentHandler(object sender, ModernScreenEventArgs args)
         {
             SelectedComponent = args.Component;
-            OnPropertyChanged(nameof(SelectedComponent));
-            OnPropertyChanged(nameof(LogoImageFile));
+            if (args.Component is FieldComponent)
+            {
+                ProjectManager.Instance.GetKeyboardManager().AddKeyboardNamesToListByOrientation(
+                    ProjectManager.Instance.CurrentProject.BasePath, PortraitKeyboards, LandscapeKeyboards);
+            }
+            // Every other member reads the selection, so all of them are raised.
+            OnPropertyChanged(string.Empty);
             RefreshScripts();
             ShowContextMenuEvent?.Invoke(this, args.Component is ContextMenu || args.Component is ShortcutComponent);
         }
@@ -106,6 +113,299 @@ namespace Cyvivia.ViewModels
                 ScreenService.Service.UpdateScreenTemplate();
             }
         }
+
+        /// <summary>
+        /// Applies an edit to the component when there is one, and keeps it.
+        /// </summary>
+        private void Edit<T>(T component, Action<T> edit) where T : class
+        {
+            if (component == null)
+            {
+                return;
+            }
+            edit(component);
+            TemplateEdited();
+        }
+
+        #region Screen
+
+        public Color? ScreenBackground
+        {
+            get { return GetColor(Template, ComponentStyle.StyleBackground); }
+            set { SetColor(Template, ComponentStyle.StyleBackground, value); }
+        }
+
+        public Color? FooterBackground
+        {
+            get { return GetColor(Template?.FindFirst<FooterComponent>(true), ComponentStyle.StyleBackground); }
+            set { SetColor(Template?.FindFirst<FooterComponent>(true), ComponentStyle.StyleBackground, value); }
+        }
+
+        /// <summary>
+        /// The default style, then the project's custom CSS files.
+        /// </summary>
+        public IEnumerable<string> StyleNames
+        {
+            get
+            {
+                return new[] { Styles.DefaultStyleName }.Concat(
+                    ProjectManager.Instance.CurrentProject.Styles.AllCustomCssInfo.Select(c => c.Name));
+            }
+        }
+
+        /// <summary>
+        /// Picking a custom CSS file makes it the current one; the default style sets none.
+        /// </summary>
+        public string SelectedStyle
+        {
+            get
+            {
+                string name = ProjectManager.Instance.CurrentProject.Styles.CurrentCssInfo.Name;
+                return string.IsNullOrEmpty(name) ? Styles.DefaultStyleName : name;
+            }
+            set
+            {
+                if (value == null)
+                {
+                    return;
+                }
+                var styles = ProjectManager.Instance.CurrentProject.Styles;
+                styles.CurrentCssInfo = styles.AllCustomCssInfo.FirstOrDefault(c => c.Name == value) ?? new FileDescription();
+                ScreenService.Service.UpdateThemeTemplate();
+            }
+        }
+
+        #endregion
+
+        #region Element
+
+        public bool IsText
+        {
+            get { return SelectedComponent is IHtmlTag && SelectedComponent is IDisplayValue && !(SelectedComponent is ImageComponent); }
+        }
+
+        /// <summary>
+        /// A tag with a background of its own: not the screen (see ScreenBackground), a span group or
+        /// a table, whose backgrounds have their own pickers.
+        /// </summary>
+        public bool IsElement
+        {
+            get { return SelectedComponent is IHtmlTag && !(SelectedComponent is ScreenTemplate || IsSpan || IsTable); }
+        }
+
+        public bool IsSpan
+        {
+            get { return SelectedComponent is SpanGroup; }
+        }
+
+        public bool IsField
+        {
+            get { return SelectedComponent is FieldComponent; }
+        }
+
+        public bool IsTable
+        {
+            get { return SelectedComponent is TableComponent; }
+        }
+
+        public bool IsImage
+        {
+            get { return SelectedComponent is ImageComponent; }
+        }
+
+        public ObservableCollection<string> FontSizes { get; } = new NativePropertyElementViewModel().FontSizes;
+
+        /// <summary>
+        /// The size in points; an empty size removes it.
+        /// </summary>
+        public string FontSize
+        {
+            get { return (SelectedComponent as IHtmlTag)?.GetStyleFontSizeString(); }
+            set
+            {
+                if (value != FontSize)
+                {
+                    Edit(SelectedComponent as IHtmlTag, t => t.SetStyleFontSizeString(string.IsNullOrEmpty(value) ? null : value));
+                }
+            }
+        }
+
+        public string[] FontFamilies { get; } =
+        {
+            ComponentStyle.StyleFontFamilySerif, ComponentStyle.StyleFontFamilySansSerif, ComponentStyle.StyleFontFamilyMonospace
+        };
+
+        public string FontFamily
+        {
+            get { return (SelectedComponent as IHtmlTag)?.GetStyleFontFamily(); }
+            set
+            {
+                if (value != null)
+                {
+                    Edit(SelectedComponent as IHtmlTag, t => t.SetStyleFontFamily(value));
+                }
+            }
+        }
+
+        public Color? FontColor
+        {
+            get { return GetColor(SelectedComponent as IHtmlTag, ComponentStyle.StyleColor); }
+            set { SetColor(SelectedComponent as IHtmlTag, ComponentStyle.StyleColor, value); }
+        }
+
+        /// <summary>
+        /// The background of the selected element, span group or table.
+        /// </summary>
+        public Color? BackgroundColor
+        {
+            get { return GetColor(SelectedComponent as IHtmlTag, ComponentStyle.StyleBackground); }
+            set { SetColor(SelectedComponent as IHtmlTag, ComponentStyle.StyleBackground, value); }
+        }
+
+        /// <summary>
+        /// The project's keyboards of each orientation, filled when a field is selected.
+        /// </summary>
+        public ObservableCollection<string> PortraitKeyboards { get; } = new ObservableCollection<string>();
+        public ObservableCollection<string> LandscapeKeyboards { get; } = new ObservableCollection<string>();
+
+        public string KeyboardPortrait
+        {
+            get { return (SelectedComponent as FieldComponent)?.KeyboardPortrait; }
+            set
+            {
+                if (value != null)
+                {
+                    Edit(SelectedComponent as FieldComponent, f => f.KeyboardPortrait = value);
+                }
+            }
+        }
+
+        public string KeyboardLandscape
+        {
+            get { return (SelectedComponent as FieldComponent)?.KeyboardLandscape; }
+            set
+            {
+                if (value != null)
+                {
+                    Edit(SelectedComponent as FieldComponent, f => f.KeyboardLandscape = value);
+                }
+            }
+        }
+
+        public int? TableRows
+        {
+            get { return (SelectedComponent as TableComponent)?.RowCount; }
+            set
+            {
+                if (value != null)
+                {
+                    Edit(SelectedComponent as TableComponent, t => t.ResizeRows(value.Value));
+                }
+            }
+        }
+
+        public int? TableColumns
+        {
+            get { return (SelectedComponent as TableComponent)?.ColumnCount; }
+            set
+            {
+                if (value != null)
+                {
+                    Edit(SelectedComponent as TableComponent, t => t.ResizeColumns(value.Value));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Percent of the page.
+        /// </summary>
+        public int? TableWidth
+        {
+            get { return (SelectedComponent as TableComponent)?.Width; }
+            set
+            {
+                if (value != null)
+                {
+                    Edit(SelectedComponent as TableComponent, t => t.Width = value.Value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Kept as "#AARRGGBB", the form the table renderer reads.
+        /// </summary>
+        public Color? TableAlternatingRowColor
+        {
+            get { return ToColor((SelectedComponent as TableComponent)?.AlternatingRowColor); }
+            set { Edit(SelectedComponent as TableComponent, t => t.AlternatingRowColor = value?.ToString() ?? ""); }
+        }
+
+        private const string ResourcesPath = "res://velocity/resources/";
+
+        /// <summary>
+        /// The file names of the project's image resources, which the page reads under
+        /// ResourcesPath.
+        /// </summary>
+        public IEnumerable<string> ResourceImages
+        {
+            get
+            {
+                return ProjectManager.Instance.CurrentProject.WebResourceListInfo.Select(r => Path.GetFileName(r.Path))
+                    .Where(f => new[] { ".png", ".jpg", ".gif" }.Contains(Path.GetExtension(f).ToLowerInvariant()));
+            }
+        }
+
+        /// <summary>
+        /// Picking a resource makes it the image's source in place of any screen text it showed.
+        /// </summary>
+        public string ImageSource
+        {
+            get
+            {
+                string source = (SelectedComponent as ImageComponent)?.Source;
+                return source != null && source.StartsWith(ResourcesPath) ? source.Substring(ResourcesPath.Length) : source;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    Edit(SelectedComponent as ImageComponent, i =>
+                    {
+                        i.Source = ResourcesPath + value;
+                        i.CopyValue = null;
+                    });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads a CSS colour: rgba() as ComponentStyle writes it, or a name or #hex.
+        /// </summary>
+        private static Color? ToColor(string css)
+        {
+            int? argb = ComponentStyle.ToArgbInt(css);
+            if (argb != null)
+            {
+                return Color.FromArgb((byte)(argb.Value >> 24), (byte)(argb.Value >> 16), (byte)(argb.Value >> 8), (byte)argb.Value);
+            }
+            return string.IsNullOrEmpty(css) ? (Color?)null : (Color)ColorConverter.ConvertFromString(css);
+        }
+
+        private static Color? GetColor(IHtmlTag tag, string style)
+        {
+            return ToColor(tag?.GetStyle(style));
+        }
+
+        /// <summary>
+        /// Writes the colour as rgba(); no colour removes the property.
+        /// </summary>
+        private void SetColor(IHtmlTag tag, string style, Color? color)
+        {
+            Edit(tag, t => t.SetStyle(style, color == null ? null
+                : ComponentStyle.ToRgbaString((color.Value.A << 24) | (color.Value.R << 16) | (color.Value.G << 8) | color.Value.B)));
+        }
+
+        #endregion
 
         /// <summary>
         /// The image of the selected logo, or of the template's logo. Setting a file copies it
@@ -184,6 +484,7 @@ namespace Cyvivia.ViewModels
             styles.CustomCssInfoForSave.Add(css);
             styles.CurrentCssInfo = css;
             ScreenService.Service.UpdateThemeTemplate();
+            StylesChanged();
             return Resources.ImportSuccessful;
         }
 
@@ -212,6 +513,13 @@ namespace Cyvivia.ViewModels
             }
             styles.CurrentCssInfo = new FileDescription();
             ScreenService.Service.UpdateThemeTemplate();
+            StylesChanged();
+        }
+
+        private void StylesChanged()
+        {
+            OnPropertyChanged(nameof(StyleNames));
+            OnPropertyChanged(nameof(SelectedStyle));
         }
 
         #endregion
