@@ -8,6 +8,7 @@ using System.Windows.Media;
 using Cyvivia.Classes;
 using Cyvivia.Classes.Controls;
 using Cyvivia.Models;
+using Cyvivia.Resources.Controls;
 using Dorvoza.ComponentModel;
 using Dorvoza.ScriptFramework;
 
@@ -66,6 +67,7 @@ namespace Cyvivia.ViewModels
             {
                 _themeMode = value;
                 OnPropertyChanged();
+                OnPropertyChanged(nameof(CanRemove));
             }
         }
 
@@ -211,6 +213,14 @@ namespace Cyvivia.ViewModels
         public bool IsImage
         {
             get { return SelectedComponent is ImageComponent; }
+        }
+
+        /// <summary>
+        /// Elements are removed from the current screen's template, so not on the theme page.
+        /// </summary>
+        public bool CanRemove
+        {
+            get { return !ThemeMode; }
         }
 
         public ObservableCollection<string> FontSizes { get; } = new NativePropertyElementViewModel().FontSizes;
@@ -376,6 +386,26 @@ namespace Cyvivia.ViewModels
                     });
                 }
             }
+        }
+
+        /// <summary>
+        /// Removes the selected element from the current screen, which then becomes the selection.
+        /// </summary>
+        public void RemoveSelectedComponent()
+        {
+            var template = ScreenService.Service.CurrentScreenTemplate;
+            if (SelectedComponent == null || SelectedComponent == template)
+            {
+                return;
+            }
+            ScreenService.Service.RemoveElement(SelectedComponent);
+            ConvertedScreen.Screen.UpdateSelectedComponent(template);
+        }
+
+        public void RemoveAllComponents()
+        {
+            ScreenService.Service.RemoveAllElements();
+            ConvertedScreen.Screen.UpdateSelectedComponent(ScreenService.Service.CurrentScreenTemplate);
         }
 
         /// <summary>

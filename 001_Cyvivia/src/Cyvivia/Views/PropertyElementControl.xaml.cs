@@ -127,6 +127,17 @@ public partial class PropertyElementControl
         RemoveAllButton.Width = RemoveButton.ActualWidth - 20;
     }
 
+    private void RemoveButton_Click(object sender, RoutedEventArgs e)
+    {
+        (DataContext as PropertyElementViewModel).RemoveSelectedComponent();
+    }
+
+    private void RemoveAllButton_Click(object sender, RoutedEventArgs e)
+    {
+        RemoveButton.IsOpen = false;
+        (DataContext as PropertyElementViewModel).RemoveAllComponents();
+    }
+
     private void CollapseButton_Click(object sender, RoutedEventArgs e)
     {
         CollapseButtonClicked?.Invoke(this, new EventArgs());
