@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Input;
 using Cyvivia.Classes;
 using Cyvivia.Classes.JavaScript;
@@ -22,6 +23,12 @@ namespace Cyvivia.ViewModels
         /// The screen's items, then the global ones; the page numbers its items in this order.
         /// </summary>
         public ObservableCollection<ShortcutComponent> Items { get; } = new ObservableCollection<ShortcutComponent>();
+
+        /// <summary>
+        /// What the add list offers: a shortcut for each button of the current screen, with the
+        /// button's text as its label and the key it sends.
+        /// </summary>
+        public ObservableCollection<ShortcutComponent> AddItems { get; } = new ObservableCollection<ShortcutComponent>();
 
         public int SelectIndex
         {
@@ -74,6 +81,11 @@ namespace Cyvivia.ViewModels
                 Api.CreateContextMenuItem(item.Label, item.Key, item.IsHide);
             }
             SelectIndex = -1;
+
+            AddItems.Clear();
+            ScreenService.Service.CurrentScreenTemplate?.FindComponents<ButtonComponent>(true)
+                .Where(b => !string.IsNullOrEmpty(b.OnClick))
+                .ToList().ForEach(b => AddItems.Add(new ShortcutComponent { Key = b.OnClick, Label = b.Value }));
         }
 
         private void Add(object newItem)
@@ -92,6 +104,28 @@ namespace Cyvivia.ViewModels
             menu.SmartAdd(item);
             Update(_menu, _globalMenu);
             SelectIndex = Items.IndexOf(item);
+            MenuEdited(menu);
+        }
+
+        /// <summary>
+        /// Removes the selected item, if any, from its menu and from the page's menu.
+        /// </summary>
+        public void RemoveSelected()
+        {
+            var item = SelectedItem;
+            if (item == null)
+            {
+                return;
+            }
+            var menu = new[] { _menu, _globalMenu }.First(m => m != null && m.Remove(item));
+            Api.RemoveContextMenuItem(_selectIndex);
+            Items.RemoveAt(_selectIndex);
+            SelectIndex = -1;
+            MenuEdited(menu);
+        }
+
+        private void MenuEdited(ContextMenu menu)
+        {
             // A screen's menu belongs to its template, which is kept once it is edited.
             if (menu == _menu && ScreenService.Service.CurrentScreenTemplate != null)
             {

@@ -215,6 +215,11 @@ namespace Cyvivia.ViewModels
             get { return SelectedComponent is ImageComponent; }
         }
 
+        public bool IsContextMenu
+        {
+            get { return SelectedComponent is ContextMenu || SelectedComponent is ShortcutComponent; }
+        }
+
         /// <summary>
         /// Elements are removed from the current screen's template, so not on the theme page.
         /// </summary>

@@ -127,9 +127,19 @@ public partial class PropertyElementControl
         RemoveAllButton.Width = RemoveButton.ActualWidth - 20;
     }
 
+    /// <summary>
+    /// With the context menu open, Remove takes out its selected item; otherwise the selected
+    /// element.
+    /// </summary>
     private void RemoveButton_Click(object sender, RoutedEventArgs e)
     {
-        (DataContext as PropertyElementViewModel).RemoveSelectedComponent();
+        var vm = DataContext as PropertyElementViewModel;
+        if (vm.IsContextMenu)
+        {
+            (ContextMenuPanel.DataContext as ContextMenuViewModel).RemoveSelected();
+            return;
+        }
+        vm.RemoveSelectedComponent();
     }
 
     private void RemoveAllButton_Click(object sender, RoutedEventArgs e)

@@ -28,6 +28,26 @@ namespace Cyvivia.Classes.JavaScript
             log.Debug("Received componentId: " + componentId);
         }
 
+        /// <summary>
+        /// Selects the current template's context menu, which has no element on the page. It is
+        /// raised again when it already is the selection, so that the menu opens again after Done.
+        /// </summary>
+        public void SelectContextMenu()
+        {
+            RunOnMainThread(() =>
+            {
+                var menu = ScreenService.Service.GetContextMenu();
+                if (_browser.SelectedComponent == menu)
+                {
+                    _browser.RefreshSelectedComponent();
+                }
+                else
+                {
+                    _browser.UpdateSelectedComponent(menu);
+                }
+            });
+        }
+
         public string GetSelectedComponent()
         {
             return _browser.SelectedComponentId;
