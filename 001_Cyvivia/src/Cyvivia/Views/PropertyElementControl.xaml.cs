@@ -79,7 +79,7 @@ public partial class PropertyElementControl
         {
             // Predictive screens are deleted straight away, without asking about an associated
             // template.
-            if ((vm.SelectedComponent as ScreenTemplate).IsPredictive)
+            if (ScreenService.Service.IsCurrentScreenPredictive == true)
             {
                 vm.DeleteScreenCommand.Execute(null);
                 return;
