@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Dorvoza.ComponentModel;
 using Dorvoza.Render;
 using Dorvoza.Screen;
@@ -111,6 +113,18 @@ namespace Cyvivia.Tests.Dorvoza
                 "<div id=\"m1\" class=\"component-element ModernMenuItem Tableable Footerable\">" +
                 "<input class=\"ModernMenuButton\" type=\"button\" value=\"Receive\" onClick=\"Velocity.menuAction('it\\'s 1')\" /></div>" +
                 "</td></tr></table>", html);
+        }
+
+        [Fact]
+        public void TableResizedToThreeRowsRendersThreeRows()
+        {
+            var table = new TableComponent(null, 1, 1) { Id = "tbl" };
+            table.ResizeRows(3);
+
+            var html = Render(new HtmlScreenRenderer(RenderMode.DisplayEdit, null), Screen(), table);
+
+            Assert.Equal(new[] { "row-even", "row-odd", "row-even" },
+                Regex.Matches(html, "<tr class=\"([a-z-]+)\"").Cast<Match>().Select(m => m.Groups[1].Value));
         }
     }
 }
