@@ -79,7 +79,7 @@ public partial class PropertyElementControl
         {
             // Predictive screens are deleted straight away, without asking about an associated
             // template.
-            if ((vm.SelectedComponent as ScreenTemplate).IsPredictive)
+            if (ScreenService.Service.IsCurrentScreenPredictive == true)
             {
                 vm.DeleteScreenCommand.Execute(null);
                 return;
@@ -125,6 +125,27 @@ public partial class PropertyElementControl
     {
         // Adjust the width of the optional remove all button, make it fit to the size of the Split Button.
         RemoveAllButton.Width = RemoveButton.ActualWidth - 20;
+    }
+
+    /// <summary>
+    /// With the context menu open, Remove takes out its selected item; otherwise the selected
+    /// element.
+    /// </summary>
+    private void RemoveButton_Click(object sender, RoutedEventArgs e)
+    {
+        var vm = DataContext as PropertyElementViewModel;
+        if (vm.IsContextMenu)
+        {
+            (ContextMenuPanel.DataContext as ContextMenuViewModel).RemoveSelected();
+            return;
+        }
+        vm.RemoveSelectedComponent();
+    }
+
+    private void RemoveAllButton_Click(object sender, RoutedEventArgs e)
+    {
+        RemoveButton.IsOpen = false;
+        (DataContext as PropertyElementViewModel).RemoveAllComponents();
     }
 
     private void CollapseButton_Click(object sender, RoutedEventArgs e)
