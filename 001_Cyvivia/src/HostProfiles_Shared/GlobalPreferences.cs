@@ -33,6 +33,14 @@ namespace HostProfiles_Shared
         public int MaximumSessions { get; set; }
         public bool RemoveDemoProfile { get; set; }
         public bool HamburgerHideExit { get; set; }
+        public string KeyToSwitchToNextSession { get; set; }
+        public string KeyToSwitchToPreviousSession { get; set; }
+        public bool ReportLowSignalStrength { get; set; }
+
+        /// <summary>
+        /// The signal strength (RSSI) below which a low signal is reported.
+        /// </summary>
+        public int LowRssi { get; set; }
 
         /// <summary>
         /// Pins the client on the device, so the user cannot switch to another app.
@@ -48,6 +56,10 @@ namespace HostProfiles_Shared
             RemoveDemoProfile = false;
             HamburgerHideExit = false;
             LockTaskMode = false;
+            KeyToSwitchToNextSession = null;
+            KeyToSwitchToPreviousSession = null;
+            ReportLowSignalStrength = false;
+            LowRssi = 0;
         }
 
         /// <summary>

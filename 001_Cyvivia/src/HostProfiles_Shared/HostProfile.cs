@@ -34,6 +34,8 @@ namespace HostProfiles_Shared
             SSHTunnelPort = 22;
             KeyboardHeight = 35;
             LogFileMaxSize = 1024;
+            VTRows = 24;
+            VTColumns = 80;
         }
 
         /// <summary>
@@ -55,7 +57,23 @@ namespace HostProfiles_Shared
         public string EmulationType { get; set; }
         public bool NativeMode { get; set; }
         public string WorkstationId { get; set; }
+
+        /// <summary>
+        /// When the host refuses WorkstationId, the client signs on again with
+        /// AlternateWorkstationId.
+        /// </summary>
+        public bool RetryWorkstationId { get; set; }
+        public string AlternateWorkstationId { get; set; }
         public string VTAnswerBack { get; set; }
+        public bool CarriageReturn { get; set; }
+        public bool HideCloseSession { get; set; }
+        public bool DetectNetworkOutOfRange { get; set; }
+
+        /// <summary>
+        /// The terminal's size in characters; 24 by 80 at first.
+        /// </summary>
+        public int VTRows { get; set; }
+        public int VTColumns { get; set; }
         public string AutoLoginUser { get; set; }
         public string AutoLoginUserPrompt { get; set; }
         public string AutoLoginProgram { get; set; }
@@ -100,6 +118,8 @@ namespace HostProfiles_Shared
         /// at 443, the proxy at 8080 and the SSH tunnel at 22.
         /// </summary>
         public int LicenseServerPort { get; set; }
+        public string LicenseServerAddress { get; set; }
+        public int LicenseServerSiteId { get; set; }
         public bool UseProxyServer { get; set; }
         public int ProxyServerPort { get; set; }
 
@@ -112,6 +132,8 @@ namespace HostProfiles_Shared
         /// Percent; 0 is an opaque keyboard.
         /// </summary>
         public int KeyboardTransparency { get; set; }
+        public bool UseLongPressWithNumberKeys { get; set; }
+        public bool EnableLogging { get; set; }
 
         /// <summary>
         /// In kilobytes; 1024 at first.
@@ -123,6 +145,31 @@ namespace HostProfiles_Shared
         /// Cyvivia.Util.Utils.IsValidScanTerminator).
         /// </summary>
         public string VTScanTerminator { get; set; }
+        public bool AllowSwitchingModes { get; set; }
+        public bool AutomaticNativeMode { get; set; }
+        public bool Predictive { get; set; }
+        public ScreenRotation ScreenRotation { get; set; }
+
+        /// <summary>
+        /// Keeps the screen on while the client runs.
+        /// </summary>
+        public bool WakeLock { get; set; }
+        public string FieldForwardKey { get; set; }
+        public string FieldBackKey { get; set; }
+        public string HardwareBackButtonKey { get; set; }
+        public string MenuUpKey { get; set; }
+        public string MenuDownKey { get; set; }
+        public bool PinchZoom { get; set; }
+        public bool ScrollingAndPanning { get; set; }
+        public bool LockScreenToTopLeft { get; set; }
+        public bool HideToolbar { get; set; }
+
+        /// <summary>
+        /// Key codes in hex that show or hide the keyboard, the menu and the shortcut menu.
+        /// </summary>
+        public string ToggleKeyboardVisibilityKey { get; set; }
+        public string ToggleMenuVisibilityKey { get; set; }
+        public string ToggleShortcutMenuVisibilityKey { get; set; }
         public bool SSL { get; set; }
         public bool SSH { get; set; }
         public bool SSHTunneling { get; set; }

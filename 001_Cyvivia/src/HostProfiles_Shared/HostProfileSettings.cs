@@ -71,5 +71,7 @@ namespace HostProfiles_Shared
         /// In seconds; see HostProfileUtils.IsValidConnectTimeout.
         /// </summary>
         public int ConnectTimeout { get; set; }
+        public bool ClearCache { get; set; }
+        public bool ClearCookies { get; set; }
     }
 }

@@ -71,7 +71,10 @@ namespace Cyvivia.ViewModels
         /// </summary>
         public ObservableCollection<X509Certificate2> Certificates { get; } = new ObservableCollection<X509Certificate2>();
 
-        private static GlobalPreferences Preferences
+        /// <summary>
+        /// The global preferences that a Global project's page edits.
+        /// </summary>
+        public GlobalPreferences Preferences
         {
             get { return ProjectManager.Instance.HostProfileManager.GlobalPreferences; }
         }
@@ -119,6 +122,27 @@ namespace Cyvivia.ViewModels
         public bool IsVTEmulation
         {
             get { return EmulationTypes.VT_Modes.Contains(_profile.EmulationType); }
+        }
+
+        public int KeyboardTransparency
+        {
+            get { return _profile.KeyboardTransparency; }
+            set
+            {
+                _profile.KeyboardTransparency = value;
+                Edited();
+                OnPropertyChanged(nameof(KeyboardTransparent));
+            }
+        }
+
+        /// <summary>
+        /// The keyboard transparency switch: on while KeyboardTransparency is above 0. Turning it
+        /// off makes the keyboard opaque, and turning it on starts it at 50 percent.
+        /// </summary>
+        public bool KeyboardTransparent
+        {
+            get { return _profile.KeyboardTransparency > 0; }
+            set { KeyboardTransparency = value ? 50 : 0; }
         }
 
         #region Global preferences passwords

@@ -10,6 +10,7 @@ using log4net;
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.Win32;
 using System;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -38,6 +39,9 @@ namespace Cyvivia.Views
             this.DataContext = model;
 
             EmTypeCombo.ItemsSource = EmulationTypes.TETypeList;
+            ScreenRotationComboBox.ItemsSource = Enum.GetValues(typeof(ScreenRotation));
+            // GlobalPreferences.MaximumSessions starts at 4, the most sessions offered.
+            maxSessions.ItemsSource = Enumerable.Range(1, 4);
             PrinterProfileView.SetProfile(model.Profile);
 
             // The printer view is wired to follow later profile changes made by the view model.
