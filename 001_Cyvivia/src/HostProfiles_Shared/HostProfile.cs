@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using Symbology_Shared;
 
 namespace HostProfiles_Shared
@@ -85,6 +86,17 @@ namespace HostProfiles_Shared
         public string AutoLoginPasswordObfuscated { get; set; }
         public string SSHAutoLoginUser { get; set; }
         public string SSHAutoLoginPasswordObfuscated { get; set; }
+
+        /// <summary>
+        /// The stored SSHAutoLoginPasswordObfuscated under the name ProjectViewModel clears it
+        /// by; saved only once, under that member.
+        /// </summary>
+        [XmlIgnore]
+        public string SSHAutoLoginPassword
+        {
+            get { return SSHAutoLoginPasswordObfuscated; }
+            set { SSHAutoLoginPasswordObfuscated = value; }
+        }
 
         /// <summary>
         /// The relay servers, in the order they are tried.

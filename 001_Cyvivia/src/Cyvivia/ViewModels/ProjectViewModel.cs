@@ -490,7 +490,7 @@ namespace Cyvivia.ViewModels
                 if (!profile.SSH && !profile.SSHTunneling)
                 {
                     profile.SSHAutoLoginUser = String.Empty;
-                    profile.SSHAutoLoginPasswordObfuscated = String.Empty;
+                    profile.SSHAutoLoginPassword = String.Empty;
                     profile.SSHPublicKeys = new List<HostProfile.SshPublicKeyDetail>();
                 }
 

@@ -43,6 +43,10 @@ namespace Cyvivia.Views
             // GlobalPreferences.MaximumSessions starts at 4, the most sessions offered.
             maxSessions.ItemsSource = Enumerable.Range(1, 4);
             PrinterProfileView.SetProfile(model.Profile);
+            FillPassword(AutoLoginWebPassword, model.Profile.AutoLoginPasswordObfuscated);
+            FillPassword(AutoLoginPasswordResponse, model.Profile.AutoLoginPasswordObfuscated);
+            FillPassword(AutoLoginPassword, model.Profile.AutoLoginPasswordObfuscated);
+            FillPassword(SSHPassword, model.Profile.SSHAutoLoginPasswordObfuscated);
 
             // The printer view is wired to follow later profile changes made by the view model.
             model.ProfileChanged += PrinterProfileView.OnProfileChanged;
@@ -59,6 +63,31 @@ namespace Cyvivia.Views
         }
 
         public HostProfileViewModel ViewModel => DataContext as HostProfileViewModel;
+
+        /// <summary>
+        /// A PasswordBox has no bindable password. Setting one raises PasswordChanged, so an
+        /// unset password is left unset rather than stored as an empty one.
+        /// </summary>
+        private static void FillPassword(PasswordBox box, string password)
+        {
+            if (!string.IsNullOrEmpty(password))
+            {
+                box.Password = password;
+            }
+        }
+
+        /// <summary>
+        /// The web, prompt and 5250 password boxes all hold the one auto-login password.
+        /// </summary>
+        private void AutoLoginPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ViewModel.Profile.AutoLoginPasswordObfuscated = (sender as PasswordBox).Password;
+        }
+
+        private void SSHPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ViewModel.Profile.SSHAutoLoginPasswordObfuscated = SSHPassword.Password;
+        }
 
         /// <summary>
         /// Project type decides which fields show. Web and Oracle SIM hide fields that do not
