@@ -25,6 +25,7 @@ namespace HostProfiles_Shared
         {
             ConnectProlist = new List<ConnectProSetting>();
             SSHPublicKeys = new List<SshPublicKeyDetail>();
+            Certificates = new List<string>();
             ScannerSettinglist = new List<ScannerSetting>();
             Voice = new VoiceSettings();
             Printing = new PrintingSettings();
@@ -183,6 +184,12 @@ namespace HostProfiles_Shared
         public string ToggleMenuVisibilityKey { get; set; }
         public string ToggleShortcutMenuVisibilityKey { get; set; }
         public bool SSL { get; set; }
+
+        /// <summary>
+        /// The trusted certificates, each as the Base64 of its DER bytes, the bytes the script
+        /// engine's MqttClientInstance.Init takes.
+        /// </summary>
+        public List<string> Certificates { get; set; }
         public bool SSH { get; set; }
         public bool SSHTunneling { get; set; }
         public string SSHTunnelAddress { get; set; }

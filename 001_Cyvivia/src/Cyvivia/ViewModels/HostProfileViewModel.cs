@@ -66,8 +66,7 @@ namespace Cyvivia.ViewModels
         public ObservableCollection<HostProfile.SshPublicKeyDetail> SshPublicKeys { get; } = new ObservableCollection<HostProfile.SshPublicKeyDetail>();
 
         /// <summary>
-        /// The trusted certificates, as the items of the certificate list. HostProfile has no
-        /// member for them, so they are not saved.
+        /// The profile's trusted certificates, as the items of the certificate list.
         /// </summary>
         public ObservableCollection<X509Certificate2> Certificates { get; } = new ObservableCollection<X509Certificate2>();
 
@@ -85,6 +84,8 @@ namespace Cyvivia.ViewModels
             Scanner = new ScannerViewModel(_profile.ScannerSettinglist);
             SshPublicKeys.Clear();
             _profile.SSHPublicKeys.ForEach(SshPublicKeys.Add);
+            Certificates.Clear();
+            _profile.Certificates.ForEach(c => Certificates.Add(new X509Certificate2(Convert.FromBase64String(c))));
             _storedConfigPasswordHash = Preferences.ConfigPassword.Hash;
             ProfileChanged?.Invoke(_profile, EventArgs.Empty);
             // An empty name tells bindings that every property changed.
@@ -357,12 +358,18 @@ namespace Cyvivia.ViewModels
                 return false;
             }
             Certificates.Add(certificate);
+            _profile.Certificates.Add(Convert.ToBase64String(certificate.RawData));
+            ProjectManager.Instance.ProjectChanged = true;
             return true;
         }
 
         public void RemoveCertificate(object certificate)
         {
-            Certificates.Remove(certificate as X509Certificate2);
+            if (certificate is X509Certificate2 cert && Certificates.Remove(cert))
+            {
+                _profile.Certificates.Remove(Convert.ToBase64String(cert.RawData));
+                ProjectManager.Instance.ProjectChanged = true;
+            }
         }
 
         #endregion
