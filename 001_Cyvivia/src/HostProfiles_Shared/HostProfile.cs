@@ -198,6 +198,11 @@ namespace HostProfiles_Shared
         public string SSHPrivateKeyObfuscated { get; set; }
 
         /// <summary>
+        /// Opens SSHPrivateKeyObfuscated when the key is encrypted.
+        /// </summary>
+        public string SSHPrivateKeyPassphraseObfuscated { get; set; }
+
+        /// <summary>
         /// The host keys the client accepts.
         /// </summary>
         public List<SshPublicKeyDetail> SSHPublicKeys { get; set; }

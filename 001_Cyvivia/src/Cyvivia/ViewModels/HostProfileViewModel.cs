@@ -24,7 +24,6 @@ namespace Cyvivia.ViewModels
         private string _storedConfigPasswordHash;
         private bool _configPasswordsMatch = true;
         private bool _exitPasswordsMatch = true;
-        private string _sshPrivateKeyPassphrase;
 
         /// <summary>
         /// Raised with the new profile as sender each time ReadProfileCommand reads one.
@@ -258,16 +257,15 @@ namespace Cyvivia.ViewModels
         }
 
         /// <summary>
-        /// HostProfile has no member for the passphrase, so it is kept only while the project is
-        /// open.
+        /// The passphrase of an encrypted SSHPrivateKey, kept beside it in the profile.
         /// </summary>
         public string SSHPrivateKeyPassphrase
         {
-            get { return _sshPrivateKeyPassphrase; }
+            get { return _profile.SSHPrivateKeyPassphraseObfuscated; }
             set
             {
-                _sshPrivateKeyPassphrase = value;
-                OnPropertyChanged();
+                _profile.SSHPrivateKeyPassphraseObfuscated = value;
+                Edited();
             }
         }
 
