@@ -215,9 +215,15 @@ namespace HostProfiles_Shared
         /// <summary>
         /// Brings a profile read from an older file up to CurrentVersion: one saved before the
         /// Guid existed gets one. Members an older file lacks keep the constructor's values.
+        /// Every profile gets the three relay slots that HostProfileObject reads; the added
+        /// ones are unused (type None).
         /// </summary>
         public void UpdateHostProfile()
         {
+            while (ConnectProlist.Count < 3)
+            {
+                ConnectProlist.Add(new ConnectProSetting());
+            }
             if (Version >= CurrentVersion)
             {
                 return;

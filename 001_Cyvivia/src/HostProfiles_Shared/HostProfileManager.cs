@@ -32,7 +32,8 @@ namespace HostProfiles_Shared
         }
 
         /// <summary>
-        /// The default profile of a project type, at HostProfile.CurrentVersion with a new Guid.
+        /// The default profile of a project type, at HostProfile.CurrentVersion with a new Guid
+        /// and three unused relay slots.
         /// "Web" gets emulation "WEB", "Oracle SIM" gets "ORACLE SIM", and any other type ("TE",
         /// and "Global", whose profile is not used) gets VT220.
         /// </summary>
@@ -51,12 +52,14 @@ namespace HostProfiles_Shared
                     emulationType = "VT220";
                     break;
             }
-            return new HostProfile
+            var profile = new HostProfile
             {
                 EmulationType = emulationType,
                 Guid = System.Guid.NewGuid().ToString(),
                 Version = HostProfile.CurrentVersion
             };
+            profile.UpdateHostProfile();
+            return profile;
         }
     }
 }

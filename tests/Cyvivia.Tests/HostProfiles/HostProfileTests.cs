@@ -14,7 +14,7 @@ namespace Cyvivia.Tests.HostProfiles
         {
             var profile = HostProfileManager.CreateHostProfile("TE");
             profile.Name = "Dock";
-            profile.ConnectProlist.Add(new ConnectProSetting { Address = "relay", Port = 4430, Type = ConnectProType.V4x, UseSslTlsEncryption = true });
+            profile.ConnectProlist[0] = new ConnectProSetting { Address = "relay", Port = 4430, Type = ConnectProType.V4x, UseSslTlsEncryption = true };
             profile.SSHPublicKeys.Add(new HostProfile.SshPublicKeyDetail { Name = "host", Key = "ssh-ed25519 AAAA" });
             profile.Voice.VoiceRecognitionLanguage = "FRF";
             profile.Printing.Parity = "odd";
@@ -34,8 +34,21 @@ namespace Cyvivia.Tests.HostProfiles
 
             Assert.True(read.Equals(profile));
             Assert.Equal(profile.Guid, read.Guid);
-            Assert.Equal(("relay", true), (read.ConnectProlist.Single().Address, read.ConnectProlist.Single().UseSslTlsEncryption));
+            Assert.Equal((3, "relay", true), (read.ConnectProlist.Count, read.ConnectProlist[0].Address, read.ConnectProlist[0].UseSslTlsEncryption));
             Assert.Equal(("FRF", "odd", 90), (read.Voice.VoiceRecognitionLanguage, read.Printing.Parity, read.WebEmulationParameters.ConnectTimeout));
+        }
+
+        [Fact]
+        public void ProfileReadWithOneRelaySlotIsPaddedToThree()
+        {
+            const string file = "<HostProfile><Version>11</Version><ConnectProlist><ConnectProSetting><Address>relay</Address><Port>4430</Port><Type>V3x</Type></ConnectProSetting></ConnectProlist></HostProfile>";
+
+            var read = (HostProfile)new XmlSerializer(typeof(HostProfile)).Deserialize(new StringReader(file));
+            read.UpdateHostProfile();
+
+            Assert.Equal(3, read.ConnectProlist.Count);
+            Assert.Equal(("relay", ConnectProType.V3x), (read.ConnectProlist[0].Address, read.ConnectProlist[0].Type));
+            Assert.All(read.ConnectProlist.Skip(1), slot => Assert.Equal(ConnectProType.None, slot.Type));
         }
 
         [Fact]
