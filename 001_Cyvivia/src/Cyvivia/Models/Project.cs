@@ -5,6 +5,7 @@ using Dorvoza.Template;
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;
 using Cyvivia.Classes;
+using Cyvivia.ViewModels;
 using HostProfiles_Shared;
 using System.IO;
 using Dorvoza.ComponentModel;
@@ -178,7 +179,7 @@ namespace Cyvivia.Models
 
         public void UpdateVoiceEnabledBool()
         {
-            VoiceEnabled = Profile.VoiceProvider != 0;
+            VoiceEnabled = (SpeechProviderItem)Profile.VoiceProvider != SpeechProviderItem.None;
         }
 
         public void UpdateScreensCount()

@@ -42,6 +42,11 @@ namespace Cyvivia.Views
             ScreenRotationComboBox.ItemsSource = Enum.GetValues(typeof(ScreenRotation));
             // GlobalPreferences.MaximumSessions starts at 4, the most sessions offered.
             maxSessions.ItemsSource = Enumerable.Range(1, 4);
+            // The items are in the order of the values HostProfile.VoiceProvider stores.
+            SpeechProvidersComboBox.ItemsSource = Enum.GetValues(typeof(SpeechProviderItem));
+            // The recognition languages the deployment knows: ENU and SPM need no voice package
+            // (ProjectManager.DeployProject), VoiceResourceFilter picks the model files of the others.
+            VoiceRecognitionLanguageComboBox.ItemsSource = new[] { "ENU", "SPM", "PTP", "IDI", "JPJ", "CAH", "MNC" };
             PrinterProfileView.SetProfile(model.Profile);
             FillPassword(AutoLoginWebPassword, model.Profile.AutoLoginPasswordObfuscated);
             FillPassword(AutoLoginPasswordResponse, model.Profile.AutoLoginPasswordObfuscated);
