@@ -36,8 +36,8 @@ namespace Cyvivia.Views
             HostProfileViewModel model = new HostProfileViewModel();
             // get the user profile
             model.ReadProfileCommand.Execute(null);
-            this.DataContext = model;
-
+            // The combo boxes get their items before the DataContext, so each bound selection
+            // finds its item instead of being left empty.
             EmTypeCombo.ItemsSource = EmulationTypes.TETypeList;
             ScreenRotationComboBox.ItemsSource = Enum.GetValues(typeof(ScreenRotation));
             // GlobalPreferences.MaximumSessions starts at 4, the most sessions offered.
@@ -47,6 +47,8 @@ namespace Cyvivia.Views
             // The recognition languages the deployment knows: ENU and SPM need no voice package
             // (ProjectManager.DeployProject), VoiceResourceFilter picks the model files of the others.
             VoiceRecognitionLanguageComboBox.ItemsSource = new[] { "ENU", "SPM", "PTP", "IDI", "JPJ", "CAH", "MNC" };
+            this.DataContext = model;
+
             PrinterProfileView.SetProfile(model.Profile);
             FillPassword(AutoLoginWebPassword, model.Profile.AutoLoginPasswordObfuscated);
             FillPassword(AutoLoginPasswordResponse, model.Profile.AutoLoginPasswordObfuscated);
