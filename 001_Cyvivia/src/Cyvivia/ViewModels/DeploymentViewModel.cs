@@ -24,6 +24,7 @@ namespace Cyvivia.ViewModels
             set
             {
                 ProjectManager.Instance.CurrentProject.Settings.EncryptDeployment = value;
+                ProjectManager.Instance.ProjectChanged = true;
                 this.OnPropertyChanged("EncryptDeployment");
             }
         }
@@ -35,7 +36,11 @@ namespace Cyvivia.ViewModels
             get => ProjectManager.Instance.CurrentProject.Settings.CopyrightNotice;
             // Unlike EncryptDeployment, this setter raises no property change notification, so
             // bindings only see the new value on their own re-read.
-            set => ProjectManager.Instance.CurrentProject.Settings.CopyrightNotice = value;
+            set
+            {
+                ProjectManager.Instance.CurrentProject.Settings.CopyrightNotice = value;
+                ProjectManager.Instance.ProjectChanged = true;
+            }
         }
 
         #endregion Code Signing

@@ -55,6 +55,14 @@ namespace Cyvivia.Views
             FillPassword(AutoLoginPassword, model.Profile.AutoLoginPasswordObfuscated);
             FillPassword(SSHPassword, model.Profile.SSHAutoLoginPasswordObfuscated);
 
+            // Controls bound straight to the profile pass no view model setter, so the page marks
+            // the project changed on each value the user changes in it.
+            AddHandler(TextBoxBase.TextChangedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(ToggleButton.CheckedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(ToggleButton.UncheckedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(Selector.SelectionChangedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(PasswordBox.PasswordChangedEvent, new RoutedEventHandler(ValueEdited));
+
             // The printer view is wired to follow later profile changes made by the view model.
             model.ProfileChanged += PrinterProfileView.OnProfileChanged;
             model.ShowDeletedPrivateKeyToast += DisplayPrivateKeyRemovedToast;
@@ -70,6 +78,21 @@ namespace Cyvivia.Views
         }
 
         public HostProfileViewModel ViewModel => DataContext as HostProfileViewModel;
+
+        /// <summary>
+        /// Bindings fill the controls while they have no keyboard focus; the user changes a value
+        /// in the control that has it. Of the selections only a combo box's is a value, not a tab
+        /// or a scanner row; typing in the SSH key dialog, which adds its key itself, is none.
+        /// </summary>
+        private void ValueEdited(object sender, RoutedEventArgs e)
+        {
+            if (e.OriginalSource is Control control && control.IsKeyboardFocusWithin
+                && (e.RoutedEvent != Selector.SelectionChangedEvent || control is ComboBox)
+                && !AddSshDialog.IsAncestorOf(control))
+            {
+                ProjectManager.Instance.ProjectChanged = true;
+            }
+        }
 
         /// <summary>
         /// A PasswordBox has no bindable password. Setting one raises PasswordChanged, so an
