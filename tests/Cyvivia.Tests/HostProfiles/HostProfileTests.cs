@@ -19,6 +19,15 @@ namespace Cyvivia.Tests.HostProfiles
             profile.Voice.VoiceRecognitionLanguage = "FRF";
             profile.Printing.Parity = "odd";
             profile.WebEmulationParameters.ConnectTimeout = 90;
+            profile.WebEmulationParameters.ClearCookies = true;
+            profile.RetryWorkstationId = true;
+            profile.VTRows = 25;
+            profile.ScreenRotation = ScreenRotation.Dynamic;
+            profile.ToggleKeyboardVisibilityKey = "1B";
+            profile.Certificates.Add(Convert.ToBase64String(new byte[] { 0x30, 0x03, 0x02, 0x01, 0x05 }));
+            profile.SSHPrivateKeyPassphraseObfuscated = "phrase";
+            profile.AutoLoginPasswordObfuscated = "login";
+            profile.SSHAutoLoginPassword = "tunnel";
             return profile;
         }
 
@@ -36,6 +45,8 @@ namespace Cyvivia.Tests.HostProfiles
             Assert.Equal(profile.Guid, read.Guid);
             Assert.Equal((3, "relay", true), (read.ConnectProlist.Count, read.ConnectProlist[0].Address, read.ConnectProlist[0].UseSslTlsEncryption));
             Assert.Equal(("FRF", "odd", 90), (read.Voice.VoiceRecognitionLanguage, read.Printing.Parity, read.WebEmulationParameters.ConnectTimeout));
+            Assert.Equal((ScreenRotation.Dynamic, true, "phrase", "login", "tunnel"), (read.ScreenRotation, read.WebEmulationParameters.ClearCookies, read.SSHPrivateKeyPassphraseObfuscated, read.AutoLoginPasswordObfuscated, read.SSHAutoLoginPasswordObfuscated));
+            Assert.Equal(profile.Certificates, read.Certificates);
         }
 
         [Fact]
