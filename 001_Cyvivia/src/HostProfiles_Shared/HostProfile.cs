@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using Symbology_Shared;
 
 namespace HostProfiles_Shared
@@ -24,6 +25,7 @@ namespace HostProfiles_Shared
         {
             ConnectProlist = new List<ConnectProSetting>();
             SSHPublicKeys = new List<SshPublicKeyDetail>();
+            Certificates = new List<string>();
             ScannerSettinglist = new List<ScannerSetting>();
             Voice = new VoiceSettings();
             Printing = new PrintingSettings();
@@ -34,6 +36,8 @@ namespace HostProfiles_Shared
             SSHTunnelPort = 22;
             KeyboardHeight = 35;
             LogFileMaxSize = 1024;
+            VTRows = 24;
+            VTColumns = 80;
         }
 
         /// <summary>
@@ -55,7 +59,23 @@ namespace HostProfiles_Shared
         public string EmulationType { get; set; }
         public bool NativeMode { get; set; }
         public string WorkstationId { get; set; }
+
+        /// <summary>
+        /// When the host refuses WorkstationId, the client signs on again with
+        /// AlternateWorkstationId.
+        /// </summary>
+        public bool RetryWorkstationId { get; set; }
+        public string AlternateWorkstationId { get; set; }
         public string VTAnswerBack { get; set; }
+        public bool CarriageReturn { get; set; }
+        public bool HideCloseSession { get; set; }
+        public bool DetectNetworkOutOfRange { get; set; }
+
+        /// <summary>
+        /// The terminal's size in characters; 24 by 80 at first.
+        /// </summary>
+        public int VTRows { get; set; }
+        public int VTColumns { get; set; }
         public string AutoLoginUser { get; set; }
         public string AutoLoginUserPrompt { get; set; }
         public string AutoLoginProgram { get; set; }
@@ -67,6 +87,17 @@ namespace HostProfiles_Shared
         public string AutoLoginPasswordObfuscated { get; set; }
         public string SSHAutoLoginUser { get; set; }
         public string SSHAutoLoginPasswordObfuscated { get; set; }
+
+        /// <summary>
+        /// The stored SSHAutoLoginPasswordObfuscated under the name ProjectViewModel clears it
+        /// by; saved only once, under that member.
+        /// </summary>
+        [XmlIgnore]
+        public string SSHAutoLoginPassword
+        {
+            get { return SSHAutoLoginPasswordObfuscated; }
+            set { SSHAutoLoginPasswordObfuscated = value; }
+        }
 
         /// <summary>
         /// The relay servers, in the order they are tried.
@@ -100,6 +131,8 @@ namespace HostProfiles_Shared
         /// at 443, the proxy at 8080 and the SSH tunnel at 22.
         /// </summary>
         public int LicenseServerPort { get; set; }
+        public string LicenseServerAddress { get; set; }
+        public int LicenseServerSiteId { get; set; }
         public bool UseProxyServer { get; set; }
         public int ProxyServerPort { get; set; }
 
@@ -112,6 +145,8 @@ namespace HostProfiles_Shared
         /// Percent; 0 is an opaque keyboard.
         /// </summary>
         public int KeyboardTransparency { get; set; }
+        public bool UseLongPressWithNumberKeys { get; set; }
+        public bool EnableLogging { get; set; }
 
         /// <summary>
         /// In kilobytes; 1024 at first.
@@ -123,13 +158,49 @@ namespace HostProfiles_Shared
         /// Cyvivia.Util.Utils.IsValidScanTerminator).
         /// </summary>
         public string VTScanTerminator { get; set; }
+        public bool AllowSwitchingModes { get; set; }
+        public bool AutomaticNativeMode { get; set; }
+        public bool Predictive { get; set; }
+        public ScreenRotation ScreenRotation { get; set; }
+
+        /// <summary>
+        /// Keeps the screen on while the client runs.
+        /// </summary>
+        public bool WakeLock { get; set; }
+        public string FieldForwardKey { get; set; }
+        public string FieldBackKey { get; set; }
+        public string HardwareBackButtonKey { get; set; }
+        public string MenuUpKey { get; set; }
+        public string MenuDownKey { get; set; }
+        public bool PinchZoom { get; set; }
+        public bool ScrollingAndPanning { get; set; }
+        public bool LockScreenToTopLeft { get; set; }
+        public bool HideToolbar { get; set; }
+
+        /// <summary>
+        /// Key codes in hex that show or hide the keyboard, the menu and the shortcut menu.
+        /// </summary>
+        public string ToggleKeyboardVisibilityKey { get; set; }
+        public string ToggleMenuVisibilityKey { get; set; }
+        public string ToggleShortcutMenuVisibilityKey { get; set; }
         public bool SSL { get; set; }
+
+        /// <summary>
+        /// The trusted certificates, each as the Base64 of its DER bytes, the bytes the script
+        /// engine's MqttClientInstance.Init takes.
+        /// </summary>
+        public List<string> Certificates { get; set; }
         public bool SSH { get; set; }
         public bool SSHTunneling { get; set; }
         public string SSHTunnelAddress { get; set; }
         public int SSHTunnelPort { get; set; }
         public bool SSHUsePrivateKey { get; set; }
         public string SSHPrivateKeyObfuscated { get; set; }
+
+        /// <summary>
+        /// Opens SSHPrivateKeyObfuscated when the key is encrypted.
+        /// </summary>
+        public string SSHPrivateKeyPassphraseObfuscated { get; set; }
 
         /// <summary>
         /// The host keys the client accepts.
@@ -144,9 +215,15 @@ namespace HostProfiles_Shared
         /// <summary>
         /// Brings a profile read from an older file up to CurrentVersion: one saved before the
         /// Guid existed gets one. Members an older file lacks keep the constructor's values.
+        /// Every profile gets the three relay slots that HostProfileObject reads; the added
+        /// ones are unused (type None).
         /// </summary>
         public void UpdateHostProfile()
         {
+            while (ConnectProlist.Count < 3)
+            {
+                ConnectProlist.Add(new ConnectProSetting());
+            }
             if (Version >= CurrentVersion)
             {
                 return;

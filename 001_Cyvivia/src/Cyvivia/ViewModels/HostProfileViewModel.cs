@@ -24,7 +24,6 @@ namespace Cyvivia.ViewModels
         private string _storedConfigPasswordHash;
         private bool _configPasswordsMatch = true;
         private bool _exitPasswordsMatch = true;
-        private string _sshPrivateKeyPassphrase;
 
         /// <summary>
         /// Raised with the new profile as sender each time ReadProfileCommand reads one.
@@ -66,12 +65,14 @@ namespace Cyvivia.ViewModels
         public ObservableCollection<HostProfile.SshPublicKeyDetail> SshPublicKeys { get; } = new ObservableCollection<HostProfile.SshPublicKeyDetail>();
 
         /// <summary>
-        /// The trusted certificates, as the items of the certificate list. HostProfile has no
-        /// member for them, so they are not saved.
+        /// The profile's trusted certificates, as the items of the certificate list.
         /// </summary>
         public ObservableCollection<X509Certificate2> Certificates { get; } = new ObservableCollection<X509Certificate2>();
 
-        private static GlobalPreferences Preferences
+        /// <summary>
+        /// The global preferences that a Global project's page edits.
+        /// </summary>
+        public GlobalPreferences Preferences
         {
             get { return ProjectManager.Instance.HostProfileManager.GlobalPreferences; }
         }
@@ -82,6 +83,8 @@ namespace Cyvivia.ViewModels
             Scanner = new ScannerViewModel(_profile.ScannerSettinglist);
             SshPublicKeys.Clear();
             _profile.SSHPublicKeys.ForEach(SshPublicKeys.Add);
+            Certificates.Clear();
+            _profile.Certificates.ForEach(c => Certificates.Add(new X509Certificate2(Convert.FromBase64String(c))));
             _storedConfigPasswordHash = Preferences.ConfigPassword.Hash;
             ProfileChanged?.Invoke(_profile, EventArgs.Empty);
             // An empty name tells bindings that every property changed.
@@ -119,6 +122,27 @@ namespace Cyvivia.ViewModels
         public bool IsVTEmulation
         {
             get { return EmulationTypes.VT_Modes.Contains(_profile.EmulationType); }
+        }
+
+        public int KeyboardTransparency
+        {
+            get { return _profile.KeyboardTransparency; }
+            set
+            {
+                _profile.KeyboardTransparency = value;
+                Edited();
+                OnPropertyChanged(nameof(KeyboardTransparent));
+            }
+        }
+
+        /// <summary>
+        /// The keyboard transparency switch: on while KeyboardTransparency is above 0. Turning it
+        /// off makes the keyboard opaque, and turning it on starts it at 50 percent.
+        /// </summary>
+        public bool KeyboardTransparent
+        {
+            get { return _profile.KeyboardTransparency > 0; }
+            set { KeyboardTransparency = value ? 50 : 0; }
         }
 
         #region Global preferences passwords
@@ -233,16 +257,15 @@ namespace Cyvivia.ViewModels
         }
 
         /// <summary>
-        /// HostProfile has no member for the passphrase, so it is kept only while the project is
-        /// open.
+        /// The passphrase of an encrypted SSHPrivateKey, kept beside it in the profile.
         /// </summary>
         public string SSHPrivateKeyPassphrase
         {
-            get { return _sshPrivateKeyPassphrase; }
+            get { return _profile.SSHPrivateKeyPassphraseObfuscated; }
             set
             {
-                _sshPrivateKeyPassphrase = value;
-                OnPropertyChanged();
+                _profile.SSHPrivateKeyPassphraseObfuscated = value;
+                Edited();
             }
         }
 
@@ -333,12 +356,18 @@ namespace Cyvivia.ViewModels
                 return false;
             }
             Certificates.Add(certificate);
+            _profile.Certificates.Add(Convert.ToBase64String(certificate.RawData));
+            ProjectManager.Instance.ProjectChanged = true;
             return true;
         }
 
         public void RemoveCertificate(object certificate)
         {
-            Certificates.Remove(certificate as X509Certificate2);
+            if (certificate is X509Certificate2 cert && Certificates.Remove(cert))
+            {
+                _profile.Certificates.Remove(Convert.ToBase64String(cert.RawData));
+                ProjectManager.Instance.ProjectChanged = true;
+            }
         }
 
         #endregion

@@ -10,6 +10,7 @@ using log4net;
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.Win32;
 using System;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -35,10 +36,32 @@ namespace Cyvivia.Views
             HostProfileViewModel model = new HostProfileViewModel();
             // get the user profile
             model.ReadProfileCommand.Execute(null);
+            // The combo boxes get their items before the DataContext, so each bound selection
+            // finds its item instead of being left empty.
+            EmTypeCombo.ItemsSource = EmulationTypes.TETypeList;
+            ScreenRotationComboBox.ItemsSource = Enum.GetValues(typeof(ScreenRotation));
+            // GlobalPreferences.MaximumSessions starts at 4, the most sessions offered.
+            maxSessions.ItemsSource = Enumerable.Range(1, 4);
+            // The items are in the order of the values HostProfile.VoiceProvider stores.
+            SpeechProvidersComboBox.ItemsSource = Enum.GetValues(typeof(SpeechProviderItem));
+            // The recognition languages the deployment knows: ENU and SPM need no voice package
+            // (ProjectManager.DeployProject), VoiceResourceFilter picks the model files of the others.
+            VoiceRecognitionLanguageComboBox.ItemsSource = new[] { "ENU", "SPM", "PTP", "IDI", "JPJ", "CAH", "MNC" };
             this.DataContext = model;
 
-            EmTypeCombo.ItemsSource = EmulationTypes.TETypeList;
             PrinterProfileView.SetProfile(model.Profile);
+            FillPassword(AutoLoginWebPassword, model.Profile.AutoLoginPasswordObfuscated);
+            FillPassword(AutoLoginPasswordResponse, model.Profile.AutoLoginPasswordObfuscated);
+            FillPassword(AutoLoginPassword, model.Profile.AutoLoginPasswordObfuscated);
+            FillPassword(SSHPassword, model.Profile.SSHAutoLoginPasswordObfuscated);
+
+            // Controls bound straight to the profile pass no view model setter, so the page marks
+            // the project changed on each value the user changes in it.
+            AddHandler(TextBoxBase.TextChangedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(ToggleButton.CheckedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(ToggleButton.UncheckedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(Selector.SelectionChangedEvent, new RoutedEventHandler(ValueEdited));
+            AddHandler(PasswordBox.PasswordChangedEvent, new RoutedEventHandler(ValueEdited));
 
             // The printer view is wired to follow later profile changes made by the view model.
             model.ProfileChanged += PrinterProfileView.OnProfileChanged;
@@ -55,6 +78,46 @@ namespace Cyvivia.Views
         }
 
         public HostProfileViewModel ViewModel => DataContext as HostProfileViewModel;
+
+        /// <summary>
+        /// Bindings fill the controls while they have no keyboard focus; the user changes a value
+        /// in the control that has it. Of the selections only a combo box's is a value, not a tab
+        /// or a scanner row; typing in the SSH key dialog, which adds its key itself, is none.
+        /// </summary>
+        private void ValueEdited(object sender, RoutedEventArgs e)
+        {
+            if (e.OriginalSource is Control control && control.IsKeyboardFocusWithin
+                && (e.RoutedEvent != Selector.SelectionChangedEvent || control is ComboBox)
+                && !AddSshDialog.IsAncestorOf(control))
+            {
+                ProjectManager.Instance.ProjectChanged = true;
+            }
+        }
+
+        /// <summary>
+        /// A PasswordBox has no bindable password. Setting one raises PasswordChanged, so an
+        /// unset password is left unset rather than stored as an empty one.
+        /// </summary>
+        private static void FillPassword(PasswordBox box, string password)
+        {
+            if (!string.IsNullOrEmpty(password))
+            {
+                box.Password = password;
+            }
+        }
+
+        /// <summary>
+        /// The web, prompt and 5250 password boxes all hold the one auto-login password.
+        /// </summary>
+        private void AutoLoginPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ViewModel.Profile.AutoLoginPasswordObfuscated = (sender as PasswordBox).Password;
+        }
+
+        private void SSHPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ViewModel.Profile.SSHAutoLoginPasswordObfuscated = SSHPassword.Password;
+        }
 
         /// <summary>
         /// Project type decides which fields show. Web and Oracle SIM hide fields that do not
