@@ -238,7 +238,7 @@ namespace Cyvivia.Classes
                 // Both queries are deferred, so they are evaluated again for each Any() and
                 // foreach below. The extension test is case-insensitive: "Menu.BNF" counts as a
                 // grammar.
-                var bnfResources = project.WebResourceListInfo.Where(x => Path.GetExtension(x.Path).ToLowerInvariant() == ".bnf");
+                var bnfResources = (project.WebResourceListInfo ?? Enumerable.Empty<FileDescription>()).Where(x => x.Path != null && Path.GetExtension(x.Path).ToLowerInvariant() == ".bnf");
                 var bnfScriptResources = project.Scripts.SelectMany(s => s.Resources).Where(r => Path.GetExtension(r.FileName).ToLowerInvariant() == ".bnf");
                 if (project.Profile.VoiceProvider == (int)VoiceProviderType.Speakeasy)
                 {
