@@ -238,9 +238,9 @@ public partial class ClientCommWrapper
 
         // Set before connecting so a second click is ignored while the connection is pending.
         RapidScreenCaptureStatus = RapidScreenCaptureStatuses.Invoked;
-        if (await ConnectIfNotConnected())
+        if (await ConnectIfNotConnected() && _pipeClient is ConsoleClientCommClient pipe)
         {
-            _pipeClient.Send("StartScreenCapture");
+            pipe.Send("StartScreenCapture");
         }
         else
         {
@@ -261,9 +261,9 @@ public partial class ClientCommWrapper
 
         // The client reads the profile name after the "LaunchNewSession: " prefix.
         string message = "LaunchNewSession: " + profileName;
-        if (await ConnectIfNotConnected())
+        if (await ConnectIfNotConnected() && _pipeClient is ConsoleClientCommClient pipe)
         {
-            _pipeClient.Send(message);
+            pipe.Send(message);
         }
         else
         {
