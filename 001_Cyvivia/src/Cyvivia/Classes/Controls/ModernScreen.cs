@@ -17,7 +17,7 @@ namespace Cyvivia.Classes.Controls
         /// Static, so the one-second throttle applies across every screen instance, not per
         /// browser.
         /// </summary>
-        private static DateTime _lastTime = DateTime.Now;
+        private static DateTime _lastTime = DateTime.MinValue;
 
         ///<summary> <para>Sets the scroll position for the screen</para></summary>
         public int RememberTop { get; set; }
