@@ -195,7 +195,7 @@ namespace Cyvivia.Classes
                 {
                     ChainError = chain.ChainStatus.Length > 0 ? chain.ChainStatus[0].Status.ToString() : error.ToString();
                     RecievedCert = new X509Certificate2(cert);
-                    CertName = RecievedCert.IssuerName.Name;
+                    CertName = RecievedCert.SubjectName.Name;
                     CertIssuer = RecievedCert.Issuer;
                     // Built after the values are set: the dialog binds to them, and they raise no
                     // change notification.
