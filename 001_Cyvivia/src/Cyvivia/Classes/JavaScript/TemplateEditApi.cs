@@ -50,6 +50,7 @@ namespace Cyvivia.Classes.JavaScript
                 // indexes.
                 ScreenService.Service.RemoveKeyText(index);
                 _browser.Reload();
+                ProjectManager.Instance.UpdateMatchKey();
             });
         }
         public void AddKeyText(int row, int column, int length)
@@ -58,8 +59,7 @@ namespace Cyvivia.Classes.JavaScript
             {
                 ScreenService.Service.AddKeyText(row, column, length);
                 _browser.Reload();
-                // The match key is refreshed only after key text is added, not after it is
-                // removed.
+                // The match key is refreshed after key text is added or removed.
                 ProjectManager.Instance.UpdateMatchKey();
             });
         }
