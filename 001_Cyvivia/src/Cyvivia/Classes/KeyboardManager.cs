@@ -330,7 +330,7 @@ namespace Cyvivia.Classes
                 }
                 // With no .xml in the destination, the import set is written as keyboards.xml, and
                 // keyboardsFile stays "". Only the first destination .xml gets merged. Any failure
-                // inside the try is swallowed.
+                // inside the try makes Merge return null.
                 if (!Array.Exists(destFileList, p => p.Extension.Equals(".xml")))
                 {
                     importXml.SaveToFile(Path.Combine(destPath, KEYBOARDS_XML));
@@ -351,13 +351,13 @@ namespace Cyvivia.Classes
                                 // The merged set overwrites the destination file in place.
                                 MergeXmlFiles(destXml, importXml).SaveToFile(d.FullName);
                             }
-                            catch { break; }
+                            catch { return null; }
                             break;
                         }
                     }
                 }
             }
-            catch { }
+            catch { return null; }
             return keyboardsFile;
         }
 
@@ -598,7 +598,7 @@ namespace Cyvivia.Classes
             string destName = mkdir(destDirectory, destFileName);
             
             // Full path.
-            destFileName = Path.Combine(destDirectory, destName);
+            destFileName = Path.Combine(destDirectory, destName ?? string.Empty);
 
             // Every file in the folder holding nameOfCurrentProject is copied, not only
             // keyboards.xml.
@@ -847,18 +847,23 @@ namespace Cyvivia.Classes
             // and the line stays as it is.
             bool checkState = addShiftState ? false : true;
             string ts = "";
+            bool found = false;
 
             for (int i = 0; i < lines.Length; i++)
             {
                 string line = lines[i];
                 if (line.Contains("AddShiftState"))
                 {
+                    found = true;
                     line = line.Replace(checkState.ToString().ToLower(), addShiftState.ToString().ToLower());
                     lines[i] = line;
                 }
                 ts += line + "\n";
 
             }
+
+            if (!found)
+                ts += "AddShiftState:" + addShiftState.ToString().ToLower() + "\n";
 
             File.WriteAllText(keyboardEditorSavedDataPath, ts);
         }
