@@ -899,6 +899,7 @@ namespace Cyvivia.Classes
 
             var savedStyleLoc = Path.Combine(projectDir, BundleService.StylesFolder);
             Directory.CreateDirectory(savedStyleLoc);
+            List<string> failedCopySources = new List<string>();
 
             // An entry whose path is empty deletes any copy already in the styles folder. An
             // existing source path is copied in and its path rewritten to be relative to the
@@ -921,6 +922,7 @@ namespace Cyvivia.Classes
                     catch (IOException e)
                     {
                         log.Error("Exception Copying Custom CSS: " + cssToSave.Name + ": " + e.Message);
+                        failedCopySources.Add(cssToSave.Path);
                     }
                 }
             }
@@ -931,7 +933,7 @@ namespace Cyvivia.Classes
                 // Paths to delete are resolved against the project folder, so they have to be
                 // relative; an absolute path makes Path.Combine ignore projectDir.
                 string fullPath = Path.Combine(projectDir, cssToDelete.Path);
-                if (File.Exists(fullPath))
+                if (File.Exists(fullPath) && !failedCopySources.Contains(fullPath))
                 {
                     try
                     {
@@ -1176,17 +1178,17 @@ namespace Cyvivia.Classes
                     telemetryProperties.Add("voice", currentProject.Profile.Voice.VoiceName);
                 }
                 telemetryProperties.Add("printing", currentProject.Profile.PrinterType.ToString());
-                // The property key is scanner.<Vendor>; two scanner settings with the same vendor
-                // make Add throw.
+                // The property key is scanner.<Vendor>; scanner settings with the same vendor
+                // share one key.
                 foreach (ScannerSetting scannerSetting in currentProject.Profile.ScannerSettinglist)
                 {
-                    telemetryProperties.Add("scanner." + scannerSetting.Vendor, "Y");
+                    telemetryProperties["scanner." + scannerSetting.Vendor] = "Y";
                 }
                 foreach (ScriptWithScope script in currentProject.Scripts)
                 {
-                    // Each script becomes its own metric; a duplicate FunctionName makes Add throw
-                    // and the deploy telemetry is lost.
-                    telemetryMetrics.Add("script:" + script.FunctionName, script.Scopes.Count());
+                    // Each script becomes its own metric; a duplicate FunctionName keeps the last
+                    // script's value.
+                    telemetryMetrics["script:" + script.FunctionName] = script.Scopes.Count();
                 }
                 telemetryClient.TrackEvent("ConsoleDeploy", telemetryProperties, telemetryMetrics);
             }
