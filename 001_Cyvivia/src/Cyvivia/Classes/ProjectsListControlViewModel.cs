@@ -369,7 +369,7 @@ namespace Cyvivia.Classes
                 {
                     ProjectItemsViewModel projectItemsViewModel = new ProjectItemsViewModel();
                     projectItemsViewModel.ProjectViewModelList = new ObservableCollection<ProjectItemViewModel>();
-                    projectItemsViewModel.Index = group.Key.ToString();
+                    projectItemsViewModel.Index = group.Key;
 
                     foreach (var projectVM in group)
                     {
