@@ -912,7 +912,7 @@ namespace Cyvivia.Classes
                 // Tracker notification must follow the list removal and come before the rematch,
                 // so that screen-to-template indices shift together.
                 _matchTracker.DeletedTemplate(_currentScreenTemplateIndex);
-                SetCurrentScreen(nextStartScreen, forceRefresh);
+                SetCurrentScreen(nextStartScreen, true);
 
                 RaiseTemplateMatchingChanged(false);
 
@@ -944,7 +944,7 @@ namespace Cyvivia.Classes
                 nextStartScreen = _screenData.Count - 1;
             }
 
-            SetCurrentScreen(nextStartScreen, false);
+            SetCurrentScreen(nextStartScreen, true);
             RaiseTemplateMatchingChanged(true);
         }
 
