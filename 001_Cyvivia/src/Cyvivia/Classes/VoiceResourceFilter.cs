@@ -9,6 +9,7 @@ namespace Cyvivia.Classes
         public VoiceResourceFilter(string languageCode)
         {
             string language = languageCode.ToLower();
+            languageCode = languageCode.ToUpperInvariant();
             if (languageCode == "PTP")
             {
                 _acousticModel = "acmod4_2500_" + language + "_";
