@@ -62,6 +62,11 @@ namespace Cyvivia.Models
 
         private void SerializeRecentColors()
         {
+            if (_recentColors == null)
+            {
+                return;
+            }
+
             SerializeableRecentColors.Clear();
 
             foreach (ColorItem colorItem in RecentColors)
