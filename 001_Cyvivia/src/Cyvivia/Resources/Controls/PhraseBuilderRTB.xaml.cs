@@ -65,8 +65,9 @@ namespace Cyvivia.Resources.Controls
             if (e.DataObject != null)
             {
                 string xaml = this.ToXaml();
-                // Only content containing a Span is flattened; other markup is copied as saved.
-                if (xaml.Contains("<Span"))
+                // Only a Span root, a selection within one paragraph, is flattened; a Section of
+                // paragraphs is copied as saved.
+                if (xaml.StartsWith("<Span"))
                 {
                     RemoveSpanNodes(ref xaml);
                 }
@@ -84,8 +85,7 @@ namespace Cyvivia.Resources.Controls
 
         /// <summary>
         /// Keeps only the inner markup of the first root node and wraps it in one Section and
-        /// Paragraph with the presentation namespace. Any block structure from the root therefore
-        /// ends up inside a single Paragraph.
+        /// Paragraph with the presentation namespace, so only inline content may come in.
         /// </summary>
         private void RemoveSpanNodes(ref string xaml)
         {
