@@ -90,7 +90,7 @@ namespace Cyvivia.Telemetry
         {
             // A missing value reads as the default 0. The stored value must be a QWord, since the
             // unboxing cast accepts only a boxed long.
-            var data = (Int64) Registry.GetValue(keyName_client, valName_LastUpdate, (Int64) 0);
+            var data = (Int64?) Registry.GetValue(keyName_client, valName_LastUpdate, (Int64) 0) ?? 0L;
             if(data == 0) // Doesn't exist
             {
                 // new DateTime() is DateTime.MinValue, whose binary form is 0, so the value still
