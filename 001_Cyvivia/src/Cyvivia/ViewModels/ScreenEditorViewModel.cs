@@ -141,7 +141,7 @@ namespace Cyvivia.ViewModels
 			for(int i=0; i<screenData.Count; i++)
 			{
 				ScreenTemplate template = instance.GetTemplateMatchForScreen(i);
-				matchKeyValue += (template != null ? Convert.ToInt32(template.Name == ScreenService.Service.CurrentScreenTemplate.Name) : 0);
+				matchKeyValue += (template != null && ScreenService.Service.CurrentScreenTemplate != null ? Convert.ToInt32(template.Name == ScreenService.Service.CurrentScreenTemplate.Name) : 0);
 			}
 			// Reading MatchKeyValue sets this visibility as a side effect.
 			MatchKeyVisibility = matchKeyValue > 1 ? Visibility.Visible : Visibility.Hidden;
