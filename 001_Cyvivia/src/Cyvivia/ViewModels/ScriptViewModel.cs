@@ -199,6 +199,10 @@ namespace Cyvivia.ViewModels
             }
             else
             {
+                // A clash with another parameter is rejected with a message, and nothing is changed.
+                if (CheckForDuplicate(scriptParameter, SelectedParameter))
+                    return;
+
                 // Matched by reference. SelectedParameter must still be in Script.Parameters,
                 // because the same index is then used for Parameters and for every scope's values.
                 var index = Script.Parameters.FindIndex(x => (object)x == (object)SelectedParameter);
