@@ -39,6 +39,7 @@ namespace Cyvivia.Views
     static DragDropPanel()
     {
       DefaultStyleKeyProperty.OverrideMetadata(typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (DragDropPanel)));
+      VirtualizingStackPanel.OrientationProperty.OverrideMetadata(typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata(new PropertyChangedCallback(OnOrientationChanged)));
     }
 
     public Orientation Orientation
