@@ -233,8 +233,8 @@ namespace Cyvivia.Views
 
                     Grid.SetRow(resizeButton, button.KeyControlRow);
                     Grid.SetColumn(resizeButton, button.KeyControlCol);
-                    Grid.SetColumnSpan(resizeButton, bvm.Height);  //Buttons can take up multiple cells
-                    Grid.SetRowSpan(resizeButton, bvm.Width);
+                    Grid.SetColumnSpan(resizeButton, bvm.Width);  //Buttons can take up multiple cells
+                    Grid.SetRowSpan(resizeButton, bvm.Height);
                     Panel.SetZIndex(resizeButton, 0);
                     count++;
                     grid.Children.Add(resizeButton);
@@ -265,8 +265,8 @@ namespace Cyvivia.Views
                     rButton.ButtonHeight = bvm.Height * (currentButtonHeight / WindowHeightCellCount);
                     Grid.SetRow(rButton, button.KeyControlRow);
                     Grid.SetColumn(rButton, button.KeyControlCol);
-                    Grid.SetColumnSpan(rButton, bvm.Height);  //Buttons can take up multiple cells
-                    Grid.SetRowSpan(rButton, bvm.Width);
+                    Grid.SetColumnSpan(rButton, bvm.Width);  //Buttons can take up multiple cells
+                    Grid.SetRowSpan(rButton, bvm.Height);
                     this.TemplateGrid.Children.Add(rButton);
                 }
             }
