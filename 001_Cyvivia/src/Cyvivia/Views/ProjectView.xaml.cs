@@ -501,7 +501,8 @@ namespace Cyvivia.Views
                                 Directory.CreateDirectory(location);
                             }
 
-                            string path = System.IO.Path.Combine(location, projectName);
+                            string path = System.IO.Path.Combine(location,
+                                projectName + (ProjectManager.Instance.CurrentProject.Manifest.Type == "Global" ? ".wlxgp" : ".wldep"));
 
                             // Retries while the target is locked and the user chooses OK. On
                             // Cancel nothing is deployed. The DeployProject result string is not
@@ -615,7 +616,7 @@ namespace Cyvivia.Views
             }
             else
             {
-                value = "global.wlxgp";
+                value = "global";
                 exten = ".wlxgp";
             }
 
