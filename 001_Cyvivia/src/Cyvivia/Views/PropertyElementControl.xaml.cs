@@ -176,6 +176,7 @@ public partial class PropertyElementControl
 
     private void ScriptsGrid_OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
     {
+        if (ScriptsGrid.SelectedItem == null) return;
         JumpToScriptAndScope();
     }
 
@@ -254,12 +255,12 @@ public partial class PropertyElementControl
         if (oldSelectedIndex >= ScriptsGrid.Items.Count) oldSelectedIndex -= 1;
         ScriptsGrid.SelectedIndex = oldSelectedIndex;
         // The row container may not be generated yet (for example, when it is scrolled out of
-        // view). Updating layout and scrolling realizes it so focus can be moved.
+        // view). Scrolling and updating layout realizes it so focus can be moved.
         var dataGridRow = (DataGridRow)ScriptsGrid.ItemContainerGenerator.ContainerFromIndex(ScriptsGrid.SelectedIndex);
         if (dataGridRow == null)
         {
-            ScriptsGrid.UpdateLayout();
             ScriptsGrid.ScrollIntoView(ScriptsGrid.Items[ScriptsGrid.SelectedIndex]);
+            ScriptsGrid.UpdateLayout();
             dataGridRow = (DataGridRow)ScriptsGrid.ItemContainerGenerator.ContainerFromIndex(ScriptsGrid.SelectedIndex);
         }
 
