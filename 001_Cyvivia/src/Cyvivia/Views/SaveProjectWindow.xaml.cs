@@ -43,7 +43,7 @@ namespace Cyvivia.Views
             this.backgroundWorker.Dispose();
             this.Dispatcher.Invoke(new Action(() =>
             {
-                this.DialogResult = true;
+                this.DialogResult = result;
                 this.Close();
             }));
         }
@@ -60,6 +60,8 @@ namespace Cyvivia.Views
 
         private void backgroudWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                result = false;
             SelfClose();
         }
 
