@@ -85,9 +85,10 @@ namespace Cyvivia.Views
         public WorkflowItemControl()
         {
             InitializeComponent();
-            // This field is static and every constructor overwrites it, so every markup or
-            // component combo calls UpdateProject of the most recently constructed control.
-            comboBoxChangedDel = UpdateProject;
+            // This field is static and every loaded control adds its UpdateProject, so every
+            // markup or component combo reaches each control, and the one holding focus writes.
+            Loaded += (s, e) => { comboBoxChangedDel -= UpdateProject; comboBoxChangedDel += UpdateProject; };
+            Unloaded += (s, e) => comboBoxChangedDel -= UpdateProject;
         }
 
         /// <summary>
@@ -204,7 +205,7 @@ namespace Cyvivia.Views
         private static void SpeakableComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Any combo change re-serializes the whole document through the delegate.
-            comboBoxChangedDel();
+            comboBoxChangedDel?.Invoke();
         }
 
         public static ComboBox CreateMarkupComboBox(int selectedIndex)
@@ -520,6 +521,7 @@ namespace Cyvivia.Views
                     // it finds by enqueing it, so if it works dequeue it 
                     return (_queue.Count > 0) ? _queue.Dequeue() : null;
                 }
+                _queue.Clear();
             }
 
             // Text runs up to a '{' that opens a valid object, or to the end, and is not queued.
