@@ -80,10 +80,19 @@ namespace Cyvivia.Views
         /// </summary>
         public async Task Clone(string name, string company)
         {
-            await Task.Run(() =>
+            try
             {
-                _projectManager.CloneProject(_oldName, name, company);
-            });
+                await Task.Run(() =>
+                {
+                    _projectManager.CloneProject(_oldName, name, company);
+                });
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, AppResources.Properties.Resources.NewProjectError, MessageBoxButton.OK, MessageBoxImage.Error);
+                progressbar.Value = 0;
+                return;
+            }
             progressbar.Value = 100;
             // This blocks the UI thread for 250 ms so the full bar stays visible before the done
             // event closes the view.
