@@ -237,7 +237,7 @@ namespace Dorvoza.ScriptFramework
             if ((node != null) && (0 == m_index))
             {
                 // A wildcard first part matches any undefined global.
-                if ("*".Equals(m_parts[0]) && node.VariableField.FieldType == FieldType.UndefinedGlobal)
+                if ("*".Equals(m_parts[0]) && (node.VariableField == null || node.VariableField.FieldType == FieldType.UndefinedGlobal))
                 {
                     m_isMatch = true;
                     return;
