@@ -239,7 +239,7 @@ namespace Script_Shared
         {
             // The channels are formatted into an rgba string for parsing; if it cannot be parsed
             // the style is left unchanged.
-            int? argb = ComponentStyle.ToArgbInt(string.Format("rgba({0},{1},{2},{3})", red, green, blue, alpha));
+            int? argb = ComponentStyle.ToArgbInt(string.Format(System.Globalization.CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3})", red, green, blue, alpha));
             if(!argb.HasValue)
             {
                 return;
@@ -255,7 +255,7 @@ namespace Script_Shared
         [Jurassic.Library.JSFunction(Name = "fontColor")]
         public void SetFontColor(int red, int green, int blue, double alpha)
         {
-            int? argb = ComponentStyle.ToArgbInt(string.Format("rgba({0},{1},{2},{3})", red, green, blue, alpha));
+            int? argb = ComponentStyle.ToArgbInt(string.Format(System.Globalization.CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3})", red, green, blue, alpha));
             if (!argb.HasValue)
             {
                 return;
