@@ -89,15 +89,15 @@ namespace Script_Shared
         {
             JavascriptIntent jsIntent = new JavascriptIntent();
 
-            // These casts assume string or undefined values; Jurassic returns Undefined for
-            // missing properties, so the direct cast can throw for absent or non-string entries.
-            jsIntent.ClassName = (string)intent.GetPropertyValue(ClassProperty);
-            jsIntent.PackageName = (string)intent.GetPropertyValue(PackageProperty);
-            jsIntent.ActionName = (string)intent.GetPropertyValue(ActionProperty);
+            // These properties are expected to be strings; Jurassic returns Undefined for
+            // missing properties, so absent or non-string entries become null.
+            jsIntent.ClassName = intent.GetPropertyValue(ClassProperty) as string;
+            jsIntent.PackageName = intent.GetPropertyValue(PackageProperty) as string;
+            jsIntent.ActionName = intent.GetPropertyValue(ActionProperty) as string;
 
             //  get intent data uri and content-type, if any.
-            jsIntent.DataUri = (string)intent.GetPropertyValue(DataProperty);
-            jsIntent.MimeType = (string)intent.GetPropertyValue(MimeTypeProperty);
+            jsIntent.DataUri = intent.GetPropertyValue(DataProperty) as string;
+            jsIntent.MimeType = intent.GetPropertyValue(MimeTypeProperty) as string;
 
             //  parse out intent category property, if an array.
             ArrayInstance categoryArray = intent.GetPropertyValue(CategoryProperty) as ArrayInstance;
@@ -120,7 +120,7 @@ namespace Script_Shared
                 {
                     string name = (string)extra.GetPropertyValue(NameProperty);
                     object value = extra.GetPropertyValue(ValueProperty);
-                    string type = (string)extra.GetPropertyValue(TypeProperty);
+                    string type = extra.GetPropertyValue(TypeProperty) as string;
 
                     // An explicit type converts the value; without one the runtime type decides.
                     switch(type)
