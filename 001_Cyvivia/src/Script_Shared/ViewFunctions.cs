@@ -135,8 +135,7 @@ namespace Script_Shared
             {
                 // A leading "/" replaces the whole path of the current URL, keeping its scheme,
                 // host and port.
-                uriBuilder.Path = relativeUrl;
-                return uriBuilder.ToString();
+                return ApplyPath(uriBuilder, relativeUrl);
             }
 
             // relative path
@@ -159,11 +158,31 @@ namespace Script_Shared
             {
                 // Only a single leading "./" is removed. "../" is not resolved and is appended
                 // unchanged.
-                uriBuilder.Path = cPath + relativeUrl.Substring(2);
-                return uriBuilder.ToString();
+                return ApplyPath(uriBuilder, cPath + relativeUrl.Substring(2));
             }
 
-            uriBuilder.Path = cPath + relativeUrl;
+            return ApplyPath(uriBuilder, cPath + relativeUrl);
+        }
+
+        private static string ApplyPath(UriBuilder uriBuilder, string path)
+        {
+            var query = "";
+            var fragment = "";
+            var hashPos = path.IndexOf('#');
+            if (hashPos >= 0)
+            {
+                fragment = path.Substring(hashPos + 1);
+                path = path.Substring(0, hashPos);
+            }
+            var queryPos = path.IndexOf('?');
+            if (queryPos >= 0)
+            {
+                query = path.Substring(queryPos + 1);
+                path = path.Substring(0, queryPos);
+            }
+            uriBuilder.Path = path;
+            uriBuilder.Query = query;
+            uriBuilder.Fragment = fragment;
             return uriBuilder.ToString();
         }
 		
