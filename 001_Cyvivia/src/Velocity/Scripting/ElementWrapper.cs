@@ -197,7 +197,7 @@ namespace Velocity.Scripting
         {
             // Components are passed to ToArgbInt unchecked. A null result means the text could not
             // be converted, and the style is left unchanged.
-            int? colorValue = Dorvoza.ComponentModel.ComponentStyle.ToArgbInt($"rgba({red},{green},{blue},{alpha})");
+            int? colorValue = Dorvoza.ComponentModel.ComponentStyle.ToArgbInt($"rgba({red},{green},{blue},{alpha.ToString(System.Globalization.CultureInfo.InvariantCulture)})");
 
             if (colorValue == null)
             {
@@ -213,7 +213,7 @@ namespace Velocity.Scripting
         [JSFunction(Name = "fontColor")]
         public void SetFontColor(int red, int green, int blue, double alpha)
         {
-            int? colorValue = Dorvoza.ComponentModel.ComponentStyle.ToArgbInt($"rgba({red},{green},{blue},{alpha})");
+            int? colorValue = Dorvoza.ComponentModel.ComponentStyle.ToArgbInt($"rgba({red},{green},{blue},{alpha.ToString(System.Globalization.CultureInfo.InvariantCulture)})");
 
             if (colorValue == null)
             {
