@@ -26,6 +26,7 @@ namespace Dorvoza.ComponentModel
             // Value and OnClick are already passed to the base constructor; the rest are copied
             // field by field.
             ButtonStyleClass = buttonComp.ButtonStyleClass;
+            CustomFontSize = buttonComp.CustomFontSize;
             Style = buttonComp.Style;
             StyleClass = buttonComp.StyleClass;
             Value = buttonComp.Value;
