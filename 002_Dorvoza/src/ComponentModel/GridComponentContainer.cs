@@ -233,7 +233,7 @@ namespace Dorvoza.ComponentModel
 
         public int[] PositionOf(IComponent component)
         {
-            for (int n = 0; n < RowCount; ++n)
+            for (int n = 0; n < List.Count; ++n)
             {
                 for (int m = 0; m < ColumnCount; ++m)
                 {
