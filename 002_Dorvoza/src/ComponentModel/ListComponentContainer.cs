@@ -245,7 +245,7 @@ namespace Dorvoza.ComponentModel
             }
 
             // Matches by Id among IHtmlTag children. An unknown id appends at the end.
-            int index = List.FindIndex(delegate (IComponent c) { return c is IHtmlTag && (c as IHtmlTag).Id.Equals(afterComponentId); });
+            int index = List.FindIndex(delegate (IComponent c) { return c is IHtmlTag && afterComponentId.Equals((c as IHtmlTag).Id); });
             if (index < 0)
             {
                 List.Add(component);
@@ -334,7 +334,7 @@ namespace Dorvoza.ComponentModel
 
             // Move the footer's shortcuts to the back of the screen if the footer is being removed
             // this way the shortcuts are not removed when the footer is swiped away on mobile
-            if (component is FooterComponent)
+            if (component is FooterComponent && List.Contains(component))
             {
                 // The footer's children are copied into this list before the footer is removed.
                 // Their Parent still points at the old footer.

@@ -38,6 +38,9 @@ namespace Cyvivia.Tests.Dorvoza
             Assert.Equal(new[] { ComponentType.Logo, ComponentType.Header, ComponentType.DataLabel, ComponentType.Footer },
                 template.Select(Component.GetComponentType));
             Assert.Equal("Footer", ((IHtmlTag)template.GetComponent(3)).Id);
+            // The header has no id, and the search for "Footer" passes it.
+            Assert.True(template.InsertAfter("Footer", new TextComponent(2, 0)));
+            Assert.Equal("Footer", ((IHtmlTag)template.GetComponent(4)).Id);
         }
 
         [Fact]
