@@ -460,8 +460,7 @@ namespace Dorvoza.Parser.ExprTree
             // evaluate without advancing local state
             var it = iterator.Copy();
 
-            // The loop counts up to the end of the stream, ignoring _maxMatches, so more matches
-            // than the maximum fails the rule instead of stopping at the maximum.
+            // The loop counts up to the end of the stream, stopping once _maxMatches is reached.
             if (_withNode.Eval( it ))
             {
                 // found the minimum as a baseline
@@ -474,8 +473,8 @@ namespace Dorvoza.Parser.ExprTree
 
                     do
                     {
-                        // no more, get out
-                        if (!_withNode.Eval( it )) break;
+                        // no more, or limit reached, get out
+                        if (matches >= _maxMatches || !_withNode.Eval( it )) break;
 
                         // have another
                         matches++;
