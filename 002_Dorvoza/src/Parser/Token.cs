@@ -214,7 +214,7 @@ namespace Dorvoza.Parser
         /// </summary>
         public Token GetNextMarkedTokenInRow()
         {
-            if (this.IsMarked()) return this;
+            if (this.IsMarked() || this.IsTxMarked()) return this;
 
             var curr = this.GetNext();
 
