@@ -16,25 +16,36 @@ namespace Dorvoza.Template.Find
         /// </summary>
         internal static readonly ThreadLocal<ScreenReader> MyScreenReader = new ThreadLocal<ScreenReader>();
 
-        private static ExpressionFactoryImpl _expressionFactory;
+        private static volatile ExpressionFactoryImpl _expressionFactory;
+
+        private static readonly object FactoryLock = new object();
 
         private static ExpressionFactoryImpl ExpressionFactory
         {
             get
             {
-                // Lazy creation with no lock; the context is built alongside the factory, so
+                // Lazy creation under a lock; the context is built alongside the factory, so
                 // _context is only valid after ExpressionFactory has been read.
                 if (_expressionFactory == null)
                 {
-                    // Keeps up to 1000 parsed expression trees, so a repeated match expression is
-                    // not reparsed.
-                    var treeStore = new TreeStore(new Builder(Builder.Feature.VARARGS), new Cache(1000));
-                    TypeConverter customTypeConverter = new CustomTypeConverter();
-                    _expressionFactory = new ExpressionFactoryImpl(treeStore, customTypeConverter);
+                    lock (FactoryLock)
+                    {
+                        if (_expressionFactory == null)
+                        {
+                            // Keeps up to 1000 parsed expression trees, so a repeated match expression is
+                            // not reparsed.
+                            var treeStore = new TreeStore(new Builder(Builder.Feature.VARARGS), new Cache(1000));
+                            TypeConverter customTypeConverter = new CustomTypeConverter();
+                            var factory = new ExpressionFactoryImpl(treeStore, customTypeConverter);
 
-                    _context = _expressionFactory.createContext();
+                            var context = factory.createContext();
 
-                    Verify.MapInContext(_context);
+                            Verify.MapInContext(context);
+
+                            _context = context;
+                            _expressionFactory = factory;
+                        }
+                    }
                 }
                 return _expressionFactory;
             }
