@@ -8,7 +8,7 @@ namespace Dorvoza.Template.IO
         /// </summary>
         private static readonly char[] _base64chars = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz_-".ToCharArray();
         /// <summary>
-        /// One shared Random instance, so calls from several threads at once share its state.
+        /// One shared Random instance; each draw locks it, as Random is not thread-safe.
         /// </summary>
         private static readonly System.Random _random = new System.Random();
 
@@ -24,7 +24,10 @@ namespace Dorvoza.Template.IO
             {
                 // Next(64) returns 0 to 63, always a valid index into the table; a length of zero
                 // gives an empty string.
-                sb.Append(_base64chars[_random.Next(64)]);
+                lock (_random)
+                {
+                    sb.Append(_base64chars[_random.Next(64)]);
+                }
             }
 
             return sb.ToString();
@@ -40,7 +43,10 @@ namespace Dorvoza.Template.IO
 
             for (int j = 0; j < length; j++)
             {
-                sb.Append(_base64chars[_random.Next(32)]);
+                lock (_random)
+                {
+                    sb.Append(_base64chars[_random.Next(32)]);
+                }
             }
 
             return sb.ToString();
