@@ -82,8 +82,10 @@ namespace Dorvoza.Template.IO
         private Recognizer ParseRecognizer(XmlReader reader)
         {
             var recognizer = new Recognizer();
-            // No IsEmptyElement check here; an empty recognizer element would let this loop read
-            // on until a later recognizer end tag or the end of input.
+            // A self-closed recognizer element has no end tag, so nothing more is read for it.
+            if (reader.IsEmptyElement)
+                return recognizer;
+
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_RECOGNIZER))
@@ -220,12 +222,15 @@ namespace Dorvoza.Template.IO
         }
 
         /// <summary>
-        /// As with recognizer, an empty match-list or match-choice element is not checked for
-        /// before reading on.
+        /// As with recognizer, an empty match-list or match-choice element returns before
+        /// reading on.
         /// </summary>
         private MatchList ParseMatchList(XmlReader reader)
         {
             var matchList = new MatchList();
+            if (reader.IsEmptyElement)
+                return matchList;
+
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_MATCH_LIST))
@@ -242,6 +247,9 @@ namespace Dorvoza.Template.IO
         private MatchChoice ParseMatchChoice(XmlReader reader)
         {
             var matchChoice = new MatchChoice();
+            if (reader.IsEmptyElement)
+                return matchChoice;
+
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_MATCH_CHOICE))
@@ -350,6 +358,9 @@ namespace Dorvoza.Template.IO
         private MatchRequired ParseMatchRequired(XmlReader reader)
         {
             var matchRequired = new MatchRequired();
+            if (reader.IsEmptyElement)
+                return matchRequired;
+
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_MATCH_REQUIRED))
