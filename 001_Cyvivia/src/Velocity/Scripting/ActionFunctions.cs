@@ -40,8 +40,8 @@ namespace Velocity.Scripting
         /// </summary>
         public static void Init(IScriptCore scriptCore, IScriptLogger logger, IScriptLaunchAction launchAction, Action<string> apiCalled = null)
         {
-            ActionFunctions f = new ActionFunctions(scriptCore.GetScriptEngine<ScriptEngine>(), logger, launchAction, apiCalled);
-            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue(EngineReferenceName, f);
+            ActionFunctions actionFunctions = new ActionFunctions(scriptCore.GetScriptEngine<ScriptEngine>(), logger, launchAction, apiCalled);
+            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue(EngineReferenceName, actionFunctions);
         }
 
         #region Public methods

@@ -39,8 +39,8 @@ namespace Velocity.Scripting
         /// </summary>
         public static void Init(ScriptCore scriptCore)
         {
-            DeviceFunctions d = new DeviceFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
-            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Device", d);
+            DeviceFunctions deviceFunctions = new DeviceFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
+            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Device", deviceFunctions);
         }
 
 

@@ -27,8 +27,8 @@ namespace Velocity.Scripting
 
         public static void Init(ScriptEngine scriptEngine, IScriptLogger logger)
         {
-            var engine = new LogFunctions(scriptEngine, logger);
-            scriptEngine.SetGlobalValue("Logger", engine);
+            var logFunctions = new LogFunctions(scriptEngine, logger);
+            scriptEngine.SetGlobalValue("Logger", logFunctions);
         }
 
         [JSFunction(Name = "verbose")]

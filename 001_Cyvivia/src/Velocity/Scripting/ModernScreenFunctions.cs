@@ -24,8 +24,8 @@ namespace Velocity.Scripting
 
         public static void Init(ScriptCore scriptCore)
         {
-            var engine = new ModernScreenFunctions(scriptCore.GetScriptEngine<ScriptEngine>(), scriptCore.PredictiveConfig);
-            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("ModernScreen", engine);
+            var modernScreenFunctions = new ModernScreenFunctions(scriptCore.GetScriptEngine<ScriptEngine>(), scriptCore.PredictiveConfig);
+            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("ModernScreen", modernScreenFunctions);
         }
 
         [JSFunction(Name = "getTextById")]

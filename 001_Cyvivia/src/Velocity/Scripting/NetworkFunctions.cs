@@ -20,8 +20,8 @@ namespace Velocity.Scripting
 
         public static void Init(ScriptCore scriptCore)
         {
-            var engine = new NetworkFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
-            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Network", engine);
+            var networkFunctions = new NetworkFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
+            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Network", networkFunctions);
         }
 
         [JSFunction(Name = "getWifiIPAddress")]

@@ -29,8 +29,8 @@ namespace Velocity.Scripting
         /// </summary>
         public static void Init(ScriptCore scriptCore)
         {
-            var pf = new SessionFunctions(scriptCore.GetScriptEngine<Jurassic.ScriptEngine>());
-            scriptCore.GetScriptEngine<Jurassic.ScriptEngine>().SetGlobalValue("Session", pf);
+            var sessionFunctions = new SessionFunctions(scriptCore.GetScriptEngine<Jurassic.ScriptEngine>());
+            scriptCore.GetScriptEngine<Jurassic.ScriptEngine>().SetGlobalValue("Session", sessionFunctions);
         }
 
         [JSFunction(Name = "disconnect")]

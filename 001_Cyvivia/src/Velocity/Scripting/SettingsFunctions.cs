@@ -26,8 +26,8 @@ namespace Velocity.Scripting
         /// </summary>
         public static void Init(ScriptCore scriptCore)
         {
-            var pf = new SettingsFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
-            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Settings", pf);
+            var settingsFunctions = new SettingsFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
+            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Settings", settingsFunctions);
         }
 
         [JSFunction(Name = "set")]

@@ -20,8 +20,8 @@ namespace Velocity.Scripting
 
         public static void Init(ScriptEngine scriptEngine)
         {
-            var sfunc = new StorageFunctions(scriptEngine);
-            scriptEngine.SetGlobalValue(sfunc.Name, sfunc);
+            var storageFunctions = new StorageFunctions(scriptEngine);
+            scriptEngine.SetGlobalValue(storageFunctions.Name, storageFunctions);
         }
         
         /// <summary>
