@@ -388,7 +388,7 @@ namespace Dorvoza.Script
             {
                 // The string becomes the body of a new parameterless function built by the
                 // Function constructor. Registration always appends, with addFirst false.
-                var function = ScriptEngine.Function.Construct(javaScript) as FunctionInstance;
+                var function = ScriptEngine.Function.Construct(javaScript);
                 _wlEvent.CallMemberFunction("on", eventId, function, scope, false);
             }
             catch (Exception e)

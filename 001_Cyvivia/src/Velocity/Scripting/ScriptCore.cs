@@ -347,7 +347,7 @@ namespace Velocity.Scripting
         /// </summary>
         public void CallFunction(FunctionRef funcRef)
         {
-            FunctionInstance f = (FunctionInstance)GetFunction((string)funcRef.FunctionName);
+            FunctionInstance f = (FunctionInstance)GetFunction(funcRef.FunctionName);
             if (f != null)
             {
                 try
@@ -490,7 +490,7 @@ namespace Velocity.Scripting
 
             try
             {
-                ArrayInstance argCollection = _scriptEngine.Array.Construct((object[])functionArguments);
+                ArrayInstance argCollection = _scriptEngine.Array.Construct(functionArguments);
                 _wlEvent.CallMemberFunction("registerScope", scriptScope.Name, funcRef, objectInstance, argCollection);
             }
             catch (Exception ex)
