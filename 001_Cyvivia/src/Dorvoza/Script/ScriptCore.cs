@@ -123,9 +123,9 @@ namespace Dorvoza.Script
             var eventObj = ScriptEngine.Object.Construct();
             // Values are copied into a new script object, so handlers never see the dictionary
             // itself.
-            foreach (var value in eventValues.Keys)
+            foreach (var key in eventValues.Keys)
             {
-                eventObj[value] = eventValues[value];
+                eventObj[key] = eventValues[key];
             }
 
             try

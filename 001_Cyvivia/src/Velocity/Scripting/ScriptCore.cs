@@ -354,13 +354,13 @@ namespace Velocity.Scripting
                 {
                     if (funcRef.Args is ArrayInstance arr)
                     {
-                        var a = new object[arr.Length];
+                        var argValues = new object[arr.Length];
                         for (int i = 0; i < arr.Length; i++)
                         {
-                            a[i] = arr[i];
+                            argValues[i] = arr[i];
                         }
 
-                        f.Call(Undefined.Value, a);
+                        f.Call(Undefined.Value, argValues);
                     }
                     else
                     {
@@ -589,16 +589,16 @@ namespace Velocity.Scripting
                 }
 
                 // Reached only when the full name is not a global function.
-                string o = functionName.Substring(0, idx);
-                if (!(_scriptEngine.GetGlobalValue(o) is ObjectInstance objInst))
+                string objName = functionName.Substring(0, idx);
+                if (!(_scriptEngine.GetGlobalValue(objName) is ObjectInstance objInst))
                 {
                     return null;
                 }
 
-                string m = functionName.Substring(idx + 1);
-                if (objInst.HasProperty(m))
+                string memberName = functionName.Substring(idx + 1);
+                if (objInst.HasProperty(memberName))
                 {
-                    fInst = objInst.GetPropertyValue(m) as FunctionInstance;
+                    fInst = objInst.GetPropertyValue(memberName) as FunctionInstance;
                 }
             }
             return fInst;
@@ -617,8 +617,8 @@ namespace Velocity.Scripting
                 {
                     return null;
                 }
-                string o = identifier.Substring(0, idx);
-                objInst = _scriptEngine.GetGlobalValue(o) as ObjectInstance;
+                string objName = identifier.Substring(0, idx);
+                objInst = _scriptEngine.GetGlobalValue(objName) as ObjectInstance;
             }
             return objInst;
         }
