@@ -76,19 +76,19 @@ namespace Velocity.Scripting
                 return null;
             }
 
-            var connectProAddress0 = GetConnectProSetting(0, 1);
+            var connectProSetting0 = GetConnectProSetting(0, 1);
             // Missing or unused slots are exposed as empty strings, never null, for both address
             // and port.
-            this[ConnectProAddress0FieldName] = connectProAddress0?.Address ?? string.Empty;
-            this[ConnectProPort0FieldName] = connectProAddress0?.Port.ToString() ?? string.Empty;
+            this[ConnectProAddress0FieldName] = connectProSetting0?.Address ?? string.Empty;
+            this[ConnectProPort0FieldName] = connectProSetting0?.Port.ToString() ?? string.Empty;
 
-            var connectProAddress1 = GetConnectProSetting(1, 2);
-            this[ConnectProAddress1FieldName] = connectProAddress1?.Address ?? string.Empty;
-            this[ConnectProPort1FieldName] = connectProAddress1?.Port.ToString() ?? string.Empty;
+            var connectProSetting1 = GetConnectProSetting(1, 2);
+            this[ConnectProAddress1FieldName] = connectProSetting1?.Address ?? string.Empty;
+            this[ConnectProPort1FieldName] = connectProSetting1?.Port.ToString() ?? string.Empty;
 
-            var connectProAddress2 = GetConnectProSetting(2, 3);
-            this[ConnectProAddress2FieldName] = connectProAddress2?.Address ?? string.Empty;
-            this[ConnectProPort2FieldName] = connectProAddress2?.Port.ToString() ?? string.Empty;
+            var connectProSetting2 = GetConnectProSetting(2, 3);
+            this[ConnectProAddress2FieldName] = connectProSetting2?.Address ?? string.Empty;
+            this[ConnectProPort2FieldName] = connectProSetting2?.Port.ToString() ?? string.Empty;
         }
 
         /// <summary>
