@@ -191,16 +191,14 @@ namespace Script_Shared
                     FieldInfo fi = hpType.GetField(fs.Item1);
                     if (fi != null)
                     {
-                        object fieldValue = fi.GetValue(hp);
-                        base[fs.Item2] = fieldValue;
+                        base[fs.Item2] = fi.GetValue(hp);
                     }
                     else
                     {
                         PropertyInfo pi = hpType.GetProperty(fs.Item1);
                         if (pi != null)
                         {
-                            object fieldValue = pi.GetValue(hp);
-                            base[fs.Item2] = fieldValue;
+                            base[fs.Item2] = pi.GetValue(hp);
                         }
                     }
                 }
@@ -231,16 +229,14 @@ namespace Script_Shared
                     {
                         // Script values are converted to the member's CLR type; a value that
                         // cannot convert throws here.
-                        object fieldValue = Jurassic.TypeConverter.ConvertTo(base.Engine, base[fs.Item2], fi.FieldType);
-                        fi.SetValue(copyHostProfile, fieldValue);
+                        fi.SetValue(copyHostProfile, Jurassic.TypeConverter.ConvertTo(base.Engine, base[fs.Item2], fi.FieldType));
                     }
                     else
                     {
                         PropertyInfo pi = hpType.GetProperty(fs.Item1);
                         if (pi != null)
                         {
-                            object fieldValue = Jurassic.TypeConverter.ConvertTo(base.Engine, base[fs.Item2], pi.PropertyType);
-                            pi.SetValue(copyHostProfile, fieldValue);
+                            pi.SetValue(copyHostProfile, Jurassic.TypeConverter.ConvertTo(base.Engine, base[fs.Item2], pi.PropertyType));
                         }
                     }
                 }

@@ -173,16 +173,14 @@ namespace Velocity.Scripting
                 FieldInfo fi = cl.GetField(e.Item1);
                 if (fi != null)
                 {
-                    object o = fi.GetValue(hp);
-                    this[e.Item2] = o;
+                    this[e.Item2] = fi.GetValue(hp);
                 }
                 else
                 {
                     PropertyInfo pi = cl.GetProperty(e.Item1);
                     if (pi != null)
                     {
-                        object o = pi.GetValue(hp);
-                        this[e.Item2] = o;
+                        this[e.Item2] = pi.GetValue(hp);
                     }
                 }
             }
@@ -212,8 +210,7 @@ namespace Velocity.Scripting
                 {
                     // Converts script values to the member type. For example, a script number such
                     // as 0 becomes the enum type on assignment.
-                    object o = TypeConverter.ConvertTo(Engine, this[e.Item2], fi.FieldType);
-                    fi.SetValue(copyHostProfile, o);
+                    fi.SetValue(copyHostProfile, TypeConverter.ConvertTo(Engine, this[e.Item2], fi.FieldType));
                 }
                 else
                 {
@@ -221,8 +218,7 @@ namespace Velocity.Scripting
                     if (pi != null)
                     {
                         // Handle conversion issues, e.g int 0 to HostProfiles_Shared.EmulationType.
-                        object o = TypeConverter.ConvertTo(Engine, this[e.Item2], pi.PropertyType);
-                        pi.SetValue(copyHostProfile, o);
+                        pi.SetValue(copyHostProfile, TypeConverter.ConvertTo(Engine, this[e.Item2], pi.PropertyType));
                     }
                 }
             }
