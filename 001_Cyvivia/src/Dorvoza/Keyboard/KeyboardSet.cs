@@ -335,8 +335,7 @@ namespace Dorvoza.Keyboard
             Buttons = new List<KeyboardButton>();
             foreach(KeyboardButton button in copykeyboardLayout.Buttons)
             {
-                KeyboardButton tempKBB = new KeyboardButton(button);
-                this.Buttons.Add(tempKBB);
+                this.Buttons.Add(new KeyboardButton(button));
             }
         }
 
@@ -349,8 +348,7 @@ namespace Dorvoza.Keyboard
             Buttons = new List<KeyboardButton>();
             foreach (KeyboardButton button in copyKBB)
             {
-                KeyboardButton tempKBB = new KeyboardButton(button);
-                this.Buttons.Add(tempKBB);
+                this.Buttons.Add(new KeyboardButton(button));
             }
             return Buttons;
         }
