@@ -138,10 +138,10 @@ namespace Dorvoza.Keyboard
             Version = Current_Version;
             XmlSerializer serializer = new XmlSerializer(typeof(KeyboardSet));
             // The false argument overwrites any existing file instead of appending to it.
-            using (var FILE = new StreamWriter(file, false, Encoding.UTF8))
+            using (var writer = new StreamWriter(file, false, Encoding.UTF8))
             {
-                serializer.Serialize(FILE, this);
-                FILE.Close();
+                serializer.Serialize(writer, this);
+                writer.Close();
             }
         }
 

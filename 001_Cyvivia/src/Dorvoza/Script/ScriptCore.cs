@@ -97,9 +97,9 @@ namespace Dorvoza.Script
         {
             string code;
             // Disposing the reader also closes the caller's stream.
-            using (var anIn = new StreamReader(stream, Encoding.UTF8))
+            using (var reader = new StreamReader(stream, Encoding.UTF8))
             {
-                code = anIn.ReadToEnd();
+                code = reader.ReadToEnd();
             }
 
             Execute(code);

@@ -57,10 +57,10 @@ namespace Dorvoza.ScriptFramework
         {
             new FindFunctionCall(functionName, node =>
                 {
-                    var functionNode = node.Parent;
+                    var parent = node.Parent;
                     // Calls without a parent are left in place.
-                    if (functionNode != null)
-                        functionNode.ReplaceChild(node, null);
+                    if (parent != null)
+                        parent.ReplaceChild(node, null);
                 }).Visit(_codeBlock);
         }
 

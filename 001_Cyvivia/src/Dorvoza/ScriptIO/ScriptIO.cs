@@ -82,13 +82,13 @@ namespace Dorvoza.ScriptIO
         {
             for (var i = 0; i < script.Parameters.Count; i++)
             {
-                ScriptParameter paramater = script.Parameters[i];
-                var actualvalue =
-                    (scope.ParameterValues.Count > i) ? scope.ParameterValues[i] : paramater.DefaultValue;
-                if (paramater.StringType)
-                    WriteQuotedString(actualvalue, output);
+                ScriptParameter parameter = script.Parameters[i];
+                var actualValue =
+                    (scope.ParameterValues.Count > i) ? scope.ParameterValues[i] : parameter.DefaultValue;
+                if (parameter.StringType)
+                    WriteQuotedString(actualValue, output);
                 else
-                    output.Write(actualvalue);
+                    output.Write(actualValue);
                 if (i != script.Parameters.Count - 1)
                     output.Write(",");
             }
