@@ -19,8 +19,8 @@ namespace Velocity.Scripting
         {
             // The instance is registered as the global "Keyboard", so scripts call its methods as
             // Keyboard.enable(...) and the like.
-            var engine = new KeyboardFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
-            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Keyboard", engine);
+            var keyboardFunctions = new KeyboardFunctions(scriptCore.GetScriptEngine<ScriptEngine>());
+            scriptCore.GetScriptEngine<ScriptEngine>().SetGlobalValue("Keyboard", keyboardFunctions);
         }
 
         /// <summary>
