@@ -97,9 +97,9 @@ namespace Dorvoza.Script
         {
             string code;
             // Disposing the reader also closes the caller's stream.
-            using (var anIn = new StreamReader(stream, Encoding.UTF8))
+            using (var reader = new StreamReader(stream, Encoding.UTF8))
             {
-                code = anIn.ReadToEnd();
+                code = reader.ReadToEnd();
             }
 
             Execute(code);
@@ -123,9 +123,9 @@ namespace Dorvoza.Script
             var eventObj = ScriptEngine.Object.Construct();
             // Values are copied into a new script object, so handlers never see the dictionary
             // itself.
-            foreach (var value in eventValues.Keys)
+            foreach (var key in eventValues.Keys)
             {
-                eventObj[value] = eventValues[value];
+                eventObj[key] = eventValues[key];
             }
 
             try
@@ -388,7 +388,7 @@ namespace Dorvoza.Script
             {
                 // The string becomes the body of a new parameterless function built by the
                 // Function constructor. Registration always appends, with addFirst false.
-                var function = ScriptEngine.Function.Construct(javaScript) as FunctionInstance;
+                var function = ScriptEngine.Function.Construct(javaScript);
                 _wlEvent.CallMemberFunction("on", eventId, function, scope, false);
             }
             catch (Exception e)

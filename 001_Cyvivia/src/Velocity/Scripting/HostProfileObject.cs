@@ -76,19 +76,19 @@ namespace Velocity.Scripting
                 return null;
             }
 
-            var connectProAddress0 = GetConnectProSetting(0, 1);
+            var connectProSetting0 = GetConnectProSetting(0, 1);
             // Missing or unused slots are exposed as empty strings, never null, for both address
             // and port.
-            this[ConnectProAddress0FieldName] = connectProAddress0?.Address ?? string.Empty;
-            this[ConnectProPort0FieldName] = connectProAddress0?.Port.ToString() ?? string.Empty;
+            this[ConnectProAddress0FieldName] = connectProSetting0?.Address ?? string.Empty;
+            this[ConnectProPort0FieldName] = connectProSetting0?.Port.ToString() ?? string.Empty;
 
-            var connectProAddress1 = GetConnectProSetting(1, 2);
-            this[ConnectProAddress1FieldName] = connectProAddress1?.Address ?? string.Empty;
-            this[ConnectProPort1FieldName] = connectProAddress1?.Port.ToString() ?? string.Empty;
+            var connectProSetting1 = GetConnectProSetting(1, 2);
+            this[ConnectProAddress1FieldName] = connectProSetting1?.Address ?? string.Empty;
+            this[ConnectProPort1FieldName] = connectProSetting1?.Port.ToString() ?? string.Empty;
 
-            var connectProAddress2 = GetConnectProSetting(2, 3);
-            this[ConnectProAddress2FieldName] = connectProAddress2?.Address ?? string.Empty;
-            this[ConnectProPort2FieldName] = connectProAddress2?.Port.ToString() ?? string.Empty;
+            var connectProSetting2 = GetConnectProSetting(2, 3);
+            this[ConnectProAddress2FieldName] = connectProSetting2?.Address ?? string.Empty;
+            this[ConnectProPort2FieldName] = connectProSetting2?.Port.ToString() ?? string.Empty;
         }
 
         /// <summary>
@@ -173,16 +173,14 @@ namespace Velocity.Scripting
                 FieldInfo fi = cl.GetField(e.Item1);
                 if (fi != null)
                 {
-                    object o = fi.GetValue(hp);
-                    this[e.Item2] = o;
+                    this[e.Item2] = fi.GetValue(hp);
                 }
                 else
                 {
                     PropertyInfo pi = cl.GetProperty(e.Item1);
                     if (pi != null)
                     {
-                        object o = pi.GetValue(hp);
-                        this[e.Item2] = o;
+                        this[e.Item2] = pi.GetValue(hp);
                     }
                 }
             }
@@ -212,8 +210,7 @@ namespace Velocity.Scripting
                 {
                     // Converts script values to the member type. For example, a script number such
                     // as 0 becomes the enum type on assignment.
-                    object o = TypeConverter.ConvertTo(Engine, this[e.Item2], fi.FieldType);
-                    fi.SetValue(copyHostProfile, o);
+                    fi.SetValue(copyHostProfile, TypeConverter.ConvertTo(Engine, this[e.Item2], fi.FieldType));
                 }
                 else
                 {
@@ -221,8 +218,7 @@ namespace Velocity.Scripting
                     if (pi != null)
                     {
                         // Handle conversion issues, e.g int 0 to HostProfiles_Shared.EmulationType.
-                        object o = TypeConverter.ConvertTo(Engine, this[e.Item2], pi.PropertyType);
-                        pi.SetValue(copyHostProfile, o);
+                        pi.SetValue(copyHostProfile, TypeConverter.ConvertTo(Engine, this[e.Item2], pi.PropertyType));
                     }
                 }
             }
