@@ -202,7 +202,7 @@ namespace Dorvoza.ComponentModel
             int b = argbColor & 0xFF;
             // The F3 format under the invariant culture always writes a dot decimal, for example
             // 0x80FF0000 becomes "rgba(255,0,0,0.502)".
-            float alpha = ((float)a) / 255f;
+            float alpha = a / 255f;
             return string.Format(CultureInfo.InvariantCulture,
                 "rgba({0},{1},{2},{3:F3})", r, g, b, alpha);
         }

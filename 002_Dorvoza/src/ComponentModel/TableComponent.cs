@@ -194,7 +194,7 @@ namespace Dorvoza.ComponentModel
             {
                 // The value is an integer share of 100, not of Width. For example, 4 columns give
                 // 25 each.
-                int newColumnWidth = (int)(100 / ColumnCount);
+                int newColumnWidth = 100 / ColumnCount;
                 for (int i = 0; i < ColumnCount; i++)
                 {
                     SetColumnWidth(i, newColumnWidth);
@@ -202,7 +202,7 @@ namespace Dorvoza.ComponentModel
             }
             else
             {
-                int newColumnWidth = (int)(100 / ColumnCount);
+                int newColumnWidth = 100 / ColumnCount;
                 for (int i = 0; i < ColumnCount; i++)
                 {
                     if (i < oldColumnCount)
