@@ -17,12 +17,11 @@ namespace Dorvoza.Template.IO
 
 		public void WriteTemplates(Stream stream, Templates templates)
 		{
-			Stream stream1 = stream;
-			XmlWriterSettings tempVar = new XmlWriterSettings();
-			tempVar.Indent = true;
+			XmlWriterSettings settings = new XmlWriterSettings();
+			settings.Indent = true;
 			// Disposing the writer flushes everything buffered into the stream; with default
 			// settings the stream itself stays open for the caller.
-			using (XmlWriter writer = XmlWriter.Create(stream1, tempVar)) {
+			using (XmlWriter writer = XmlWriter.Create(stream, settings)) {
 				writer.WriteStartDocument();
 
 				// The root records the set's version and next auto number so they come back with
@@ -56,10 +55,9 @@ namespace Dorvoza.Template.IO
 		/// </summary>
 		public void WriteTemplate(Stream stream, ScreenTemplate screenTemplate)
 		{
-			Stream stream1 = stream;
-			XmlWriterSettings tempVar = new XmlWriterSettings();
-			tempVar.Indent = true;
-			using (XmlWriter writer = XmlWriter.Create(stream1, tempVar)) {
+			XmlWriterSettings settings = new XmlWriterSettings();
+			settings.Indent = true;
+			using (XmlWriter writer = XmlWriter.Create(stream, settings)) {
 				writer.WriteStartDocument();
 				WriteComponent(screenTemplate, writer);
 				writer.WriteEndDocument();
