@@ -125,15 +125,15 @@ namespace Dorvoza.ComponentModel
         /// </summary>
         private void InsertComponent(IComponent component)
         {
-            IComponent conatinerComp = component;
+            IComponent containerComp = component;
             if (!(component is Layout))
             {
                 Layout layout = new Layout();
                 layout.SmartAdd(component);
-                conatinerComp = layout;
+                containerComp = layout;
             }
 
-            AddFirst(conatinerComp);
+            AddFirst(containerComp);
         }
         /// <summary>
         /// Skips Workflow and ContextMenu entries. Returns null when only those exist or the list
