@@ -12,14 +12,14 @@ namespace Dorvoza.ComponentModel
         /// <summary>
         /// Copy constructor that makes a copy of a <see cref="SpeakWorkflowAction"/>.
         /// </summary>
-        /// <param name="listenWorkflowAction">The action to copy.</param>
-        protected SpeakWorkflowAction(SpeakWorkflowAction listenWorkflowAction) : base(WorkflowActionTypes.Speak)
+        /// <param name="speakWorkflowAction">The action to copy.</param>
+        protected SpeakWorkflowAction(SpeakWorkflowAction speakWorkflowAction) : base(WorkflowActionTypes.Speak)
         {
             // Only these three properties are carried over. Type is copied as well, so a changed
             // Type survives the copy instead of being reset to Speak.
-            RunScript = listenWorkflowAction.RunScript;
-            SendText = listenWorkflowAction.SendText;
-            Type = listenWorkflowAction.Type;
+            RunScript = speakWorkflowAction.RunScript;
+            SendText = speakWorkflowAction.SendText;
+            Type = speakWorkflowAction.Type;
         }
 
         #region Copy
