@@ -48,8 +48,8 @@ namespace Dorvoza.Render
 
             xmlWriter.WriteStartElement("pre");
 
-            var row = screenData.CursorRow;
-            var col = screenData.CursorColumn;
+            var cursorRow = screenData.CursorRow;
+            var cursorCol = screenData.CursorColumn;
             var location = 0;
 
             StringBuilder builder = new StringBuilder();
@@ -69,23 +69,23 @@ namespace Dorvoza.Render
             {
                 bool isDoubleWide = false;
 
-                for (var col_ = 0; col_ < screenData.ScreenColumns; col_++)
+                for (var col = 0; col < screenData.ScreenColumns; col++)
                 {
                     // One sample every 20 columns; an 80-column row gives samples at columns 0,
                     // 20, 40 and 60.
-                    if (col_ % 20 == 0)
+                    if (col % 20 == 0)
                     {
-                        this.screenHelper.AddBackgroundColorSample(screenData.AttributeAt(r, col_));
+                        this.screenHelper.AddBackgroundColorSample(screenData.AttributeAt(r, col));
                     }
                    
-                    var c = screenData.CharAt(r, col_);
+                    var c = screenData.CharAt(r, col);
 
                     // The trailing half of a double-wide glyph is skipped only when the script
                     // width is 1; otherwise it is rendered like any other cell.
-                    if (c == TextCharacter.DoubleWideEndCharacter && screenData.ScriptCharsAt(r, col_) == 1)
+                    if (c == TextCharacter.DoubleWideEndCharacter && screenData.ScriptCharsAt(r, col) == 1)
                         continue;
 
-                    TextAttribute currentAttr = screenData.AttributeAt(r, col_);
+                    TextAttribute currentAttr = screenData.AttributeAt(r, col);
 
                     // Must run before the character is appended, because a change flushes the
                     // buffered text into the span of the previous attribute.
@@ -98,18 +98,18 @@ namespace Dorvoza.Render
 
                     // Only a code point above 255 followed by the end marker counts as wide, and
                     // the last column can never start one.
-                    if (c > 255 && col_ + 1 < screenData.ScreenColumns)
-                        isDoubleWideCharacter = (screenData.CharAt(r, col_ + 1) == TextCharacter.DoubleWideEndCharacter);
+                    if (c > 255 && col + 1 < screenData.ScreenColumns)
+                        isDoubleWideCharacter = (screenData.CharAt(r, col + 1) == TextCharacter.DoubleWideEndCharacter);
 
                     var isDoubleWideSingleLine = false;
 
-                    if (c >= ' ' && col_ + 1 < screenData.ScreenColumns)
+                    if (c >= ' ' && col + 1 < screenData.ScreenColumns)
                     {
-                        isDoubleWideSingleLine = (screenData.CharAt(r, col_ + 1) == TextCharacter.DoubleWideSingleLineEnd);
+                        isDoubleWideSingleLine = (screenData.CharAt(r, col + 1) == TextCharacter.DoubleWideSingleLineEnd);
 
                         // The first top-line marker in a row opens one span, and later markers in
                         // the same row reuse it.
-                        if ((screenData.CharAt(r, col_ + 1) == TextCharacter.DoubleWideTopLineEnd))
+                        if ((screenData.CharAt(r, col + 1) == TextCharacter.DoubleWideTopLineEnd))
                         {
                             // the rest of the row is wrapped in a span with class "char-dwide-dhigh",
                             // which is closed at the end of the row.
@@ -123,7 +123,7 @@ namespace Dorvoza.Render
 
                             isDoubleWide = true;
                         }
-                        else if ((screenData.CharAt(r, col_ + 1) == TextCharacter.DoubleWideBottomLineEnd))
+                        else if ((screenData.CharAt(r, col + 1) == TextCharacter.DoubleWideBottomLineEnd))
                         {
                             // A bottom-line marker ends the row at once; the rest of its cells are
                             // not rendered, and only the newline is added.
@@ -136,20 +136,20 @@ namespace Dorvoza.Render
                     // Begin must come before the character and End after it, so the outline span
                     // wraps exactly the key text cells.
                     if (outlineOptions)
-                        NativeModeScreenRenderer.BeginOutlineKeyText(xmlWriter, builder, location, keyTextLocations, r, col_,
+                        NativeModeScreenRenderer.BeginOutlineKeyText(xmlWriter, builder, location, keyTextLocations, r, col,
                             screenData.ScreenColumns);
 
                     // The cursor can sit on either half of a wide glyph; both cases draw it over
                     // the leading cell.
-                    if ((row == r && col == col_) ||
-                        (isDoubleWideCharacter && row == r && col == col_ + 1))
+                    if ((cursorRow == r && cursorCol == col) ||
+                        (isDoubleWideCharacter && cursorRow == r && cursorCol == col + 1))
                     {
                         NativeModeScreenRenderer.RenderCursor(
                             screenData,
                             currentAttr,
                             builder,
                             r,
-                            col_,
+                            col,
                             xmlWriter,
                             isDoubleWideCharacter, isDoubleWideSingleLine);
                     }
@@ -160,13 +160,13 @@ namespace Dorvoza.Render
                             currentAttr,
                             builder,
                             r,
-                            col_,
+                            col,
                             xmlWriter,
                             isDoubleWideCharacter, isDoubleWideSingleLine);
                     }
 
                     if (outlineOptions)
-                        NativeModeScreenRenderer.EndOutlineKeyText(xmlWriter, builder, ref location, keyTextLocations, r, col_,
+                        NativeModeScreenRenderer.EndOutlineKeyText(xmlWriter, builder, ref location, keyTextLocations, r, col,
                             screenData.ScreenColumns);
 
                     // From the second cell on, an unchanged attribute opens no new span.
@@ -352,14 +352,14 @@ namespace Dorvoza.Render
             xmlWriter.WriteString(wholeScreen.ToString());
             wholeScreen.Clear();
 
-            var unmanagedAttrb = CharacterColor.CharacterColorToHTMLColor(foreground);
+            var unmanagedForeground = CharacterColor.CharacterColorToHTMLColor(foreground);
             var unmanagedBackground = CharacterColor.CharacterColorToHTMLColor(background);
 
             var nativeModeStyleReader = NativeThemeStyleReader.GetInstance;
 
             if (nativeModeStyleReader != null)
             {
-                unmanagedAttrb = nativeModeStyleReader.GetCustomForegroundColor(unmanagedAttrb);
+                unmanagedForeground = nativeModeStyleReader.GetCustomForegroundColor(unmanagedForeground);
                 unmanagedBackground = nativeModeStyleReader.GetCustomBackgroundColor(unmanagedBackground);
             };
 
@@ -368,7 +368,7 @@ namespace Dorvoza.Render
                 "data-cursor-background='" + backgroundOfCursor + "' " +
                 "data-cursor-color='" + colorOfCursor + "' " +
                 "data-normal-background='" + unmanagedBackground + "' " +
-                "data-normal-color='" + unmanagedAttrb + "' " +
+                "data-normal-color='" + unmanagedForeground + "' " +
                 "data-cursor-on='on' " +
                 ">",
                 new String[0]);
@@ -384,12 +384,12 @@ namespace Dorvoza.Render
         }
 
         /// <summary>
-        /// attribute is the new cell's attribute and currentAttrBitmap the previous one; on the
+        /// attribute is the new cell's attribute and previousAttribute the previous one; on the
         /// first cell nothing is open yet, so no close is written.
         /// </summary>
-        private static void RenderAttribute(TextAttribute attribute, TextAttribute currentAttrBitmap, StringBuilder wholeScreen, XmlWriter xmlWriter, bool firstRun)
+        private static void RenderAttribute(TextAttribute attribute, TextAttribute previousAttribute, StringBuilder wholeScreen, XmlWriter xmlWriter, bool firstRun)
         {
-            if (attribute == currentAttrBitmap && !firstRun)
+            if (attribute == previousAttribute && !firstRun)
             {
                 return;
             }
