@@ -157,8 +157,8 @@ namespace Dorvoza.Screen
                     {
                         for (int c = ScreenData.ScriptCharsAt(searchRow, currCol), ci = 0; ci < c; ci++)
                         {
-                            char t1 = ScreenData.CharAt(searchRow, currCol, ci);
-                            if (t < text.Length && t1 == text[t])
+                            char cellChar = ScreenData.CharAt(searchRow, currCol, ci);
+                            if (t < text.Length && cellChar == text[t])
                             {
                                 t++;
                                 // len is only supposed to be the count of column we read, not the
@@ -168,7 +168,7 @@ namespace Dorvoza.Screen
                                 // there is only one column in that expression that has been matched
                                 if (ci == 0) currLen++;
                             }
-                            else if (TextCharacter.IsDoubleWideEndCharacter(t1) && c == 1)
+                            else if (TextCharacter.IsDoubleWideEndCharacter(cellChar) && c == 1)
                             {
                                 // this logic is somewhat complicated.  Most of the time when have a double wide char
                                 // we have a 2 character cell, with the terminating char (invalid char == 255)
