@@ -26,9 +26,9 @@ namespace Dorvoza.KeyText
                 if (item is HeaderComponent)
                 {
                     HeaderComponent header = item as HeaderComponent;
-                    string k = GatherExactString( screenData, header.ScreenRow, header.ScreenCol, header.Value );
-                    if (k != null)
-                        list.Add( k );
+                    string keyText = GatherExactString( screenData, header.ScreenRow, header.ScreenCol, header.Value );
+                    if (keyText != null)
+                        list.Add( keyText );
                 }
                 else if (item is TextComponent)
                 {
@@ -76,10 +76,10 @@ namespace Dorvoza.KeyText
                     // NOTE: we use menu item's location to capture the key text because the keys
                     //   are displayed to the right of the text. Also, we only capture the key text
                     //   from the first menu item in the list
-                    string k = GatherExactString( screenData, menuItem.ScreenRow, menuItem.ScreenCol, menuItem.Label, noDigits: false );
-                    if (k != null)
+                    string keyText = GatherExactString( screenData, menuItem.ScreenRow, menuItem.ScreenCol, menuItem.Label, noDigits: false );
+                    if (keyText != null)
                     {
-                        list.Add( k );
+                        list.Add( keyText );
                         firstMenuItem = false;
                     }
                 }
@@ -120,7 +120,6 @@ namespace Dorvoza.KeyText
 
             bool matching = false;
             int textIndex = 0;
-            int screenColumns = screen.ScreenColumns;
 
             int lastLength = 0;
             int textLen = text.Length;
