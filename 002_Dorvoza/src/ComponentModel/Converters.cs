@@ -216,8 +216,7 @@ namespace Dorvoza.ComponentModel
             else if (original is FieldComponent)
             {
                 // Fields always return their stored CopyValue, even when it is empty.
-                FieldComponent fieldComp = original as FieldComponent;
-                return fieldComp.CopyValue;
+                return (original as FieldComponent).CopyValue;
             }
             else if (original is MenuItemComponent)
             {
@@ -337,8 +336,7 @@ namespace Dorvoza.ComponentModel
                 }
                 ScreenDataHelpers.Append(text, screenData, startRow, n, false);
             }
-            string val = text.ToString().TrimEnd();
-            return regex.IsMatch(val);
+            return regex.IsMatch(text.ToString().TrimEnd());
         }
     }
 }
