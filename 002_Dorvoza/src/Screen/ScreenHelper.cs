@@ -36,7 +36,7 @@ namespace Dorvoza.Screen
         #endregion
 
         #region Private members
-        private Dictionary<uint, int> dictionary = new Dictionary<uint,int>();
+        private Dictionary<uint, int> colorCounts = new Dictionary<uint,int>();
         private int winningCount = 0;
         private uint winningColor = DefaultHostBackgroundColor;
         #endregion
@@ -53,13 +53,13 @@ namespace Dorvoza.Screen
         {
             int currentCount = 0;
             hostBackgroundColor = null;
-            if (dictionary.TryGetValue(color, out currentCount))
+            if (colorCounts.TryGetValue(color, out currentCount))
             {
-                dictionary[color] = ++currentCount;
+                colorCounts[color] = ++currentCount;
             }
             else
             {
-                dictionary.Add(color, ++currentCount);
+                colorCounts.Add(color, ++currentCount);
             }
 
             // A strict greater-than means a tie keeps the colour that reached the count first.
@@ -73,7 +73,7 @@ namespace Dorvoza.Screen
         public void Reset()
         {
             hostBackgroundColor = null;
-            dictionary.Clear();
+            colorCounts.Clear();
             winningCount = 0;
             winningColor = DefaultHostBackgroundColor;
         }
