@@ -221,19 +221,19 @@ namespace Dorvoza.Parser
             // [              |                                         ]
             //********************************************************************************
             // it will contain words like warehouse, user and passwd
-            var grammer = Grammar.SignOnGrammar;
+            var grammar = Grammar.SignOnGrammar;
             // Clears hits so that earlier calls on this shared grammar do not satisfy the checks
             // below.
-            grammer.ClearHits();
+            grammar.ClearHits();
             var grammarMatcher = new GrammarMatcher();
-            grammarMatcher.Match(tokenStream, grammer);
+            grammarMatcher.Match(tokenStream, grammar);
             if (grammarMatcher.FoundMatches == 0) return false;
 
             // both user and passwd must be present
-            if (grammer.HitCount("User") == 0 && grammer.HitCount("Username") == 0)
+            if (grammar.HitCount("User") == 0 && grammar.HitCount("Username") == 0)
                 return false;
 
-            if (grammer.HitCount("Password") == 0 && grammer.HitCount("Passwd") == 0)
+            if (grammar.HitCount("Password") == 0 && grammar.HitCount("Passwd") == 0)
                 return false;
 
             var streamMatcher = new StreamMatcher();
