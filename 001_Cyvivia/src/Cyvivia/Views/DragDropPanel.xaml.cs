@@ -24,11 +24,11 @@ namespace Cyvivia.Views
     protected int _dragStartTolerance = 17;
     protected int _dragEndTolerance = 17;
     protected bool isHorizontal;
-    public static readonly DependencyProperty DraggedToEndProperty = DependencyProperty.Register("DraggedToEnd", typeof (bool), typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata((object) false, FrameworkPropertyMetadataOptions.AffectsRender));
-    public static readonly DependencyProperty DragToEndLineColorProperty = DependencyProperty.Register("DragToEndLineColor", typeof (System.Windows.Media.Color), typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata((object) Colors.Black, FrameworkPropertyMetadataOptions.AffectsRender));
-    public static readonly DependencyProperty DragEndSpaceProperty = DependencyProperty.Register("DragEndSpace", typeof (double), typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata((object) 20.0, FrameworkPropertyMetadataOptions.AffectsRender));
-    public static readonly DependencyProperty IsDraggingProperty = DependencyProperty.Register("IsDragging", typeof (bool), typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata((object) false));
-    public static readonly DependencyProperty ShouldBlockDragProperty = DependencyProperty.Register("ShouldBlockDrag", typeof (bool), typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata((object) false));
+    public static readonly DependencyProperty DraggedToEndProperty = DependencyProperty.Register("DraggedToEnd", typeof (bool), typeof (DragDropPanel), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
+    public static readonly DependencyProperty DragToEndLineColorProperty = DependencyProperty.Register("DragToEndLineColor", typeof (System.Windows.Media.Color), typeof (DragDropPanel), new FrameworkPropertyMetadata(Colors.Black, FrameworkPropertyMetadataOptions.AffectsRender));
+    public static readonly DependencyProperty DragEndSpaceProperty = DependencyProperty.Register("DragEndSpace", typeof (double), typeof (DragDropPanel), new FrameworkPropertyMetadata(20.0, FrameworkPropertyMetadataOptions.AffectsRender));
+    public static readonly DependencyProperty IsDraggingProperty = DependencyProperty.Register("IsDragging", typeof (bool), typeof (DragDropPanel), new FrameworkPropertyMetadata(false));
+    public static readonly DependencyProperty ShouldBlockDragProperty = DependencyProperty.Register("ShouldBlockDrag", typeof (bool), typeof (DragDropPanel), new FrameworkPropertyMetadata(false));
     protected bool isMeasureOverrideInProgress;
     protected Point _startPoint;
     protected ListView _listView;
@@ -38,44 +38,44 @@ namespace Cyvivia.Views
 
     static DragDropPanel()
     {
-      DefaultStyleKeyProperty.OverrideMetadata(typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (DragDropPanel)));
-      VirtualizingStackPanel.OrientationProperty.OverrideMetadata(typeof (DragDropPanel), (PropertyMetadata) new FrameworkPropertyMetadata(new PropertyChangedCallback(OnOrientationChanged)));
+      DefaultStyleKeyProperty.OverrideMetadata(typeof (DragDropPanel), new FrameworkPropertyMetadata(typeof (DragDropPanel)));
+      VirtualizingStackPanel.OrientationProperty.OverrideMetadata(typeof (DragDropPanel), new FrameworkPropertyMetadata(new PropertyChangedCallback(OnOrientationChanged)));
     }
 
     public Orientation Orientation
     {
       get => (Orientation) GetValue(VirtualizingStackPanel.OrientationProperty);
-      set => SetValue(VirtualizingStackPanel.OrientationProperty, (object) value);
+      set => SetValue(VirtualizingStackPanel.OrientationProperty, value);
     }
 
     public bool DraggedToEnd
     {
       get => (bool) GetValue(DraggedToEndProperty);
-      set => SetValue(DraggedToEndProperty, (object) value);
+      set => SetValue(DraggedToEndProperty, value);
     }
 
     public System.Windows.Media.Color DragToEndLineColor
     {
       get => (System.Windows.Media.Color) GetValue(DragToEndLineColorProperty);
-      set => SetValue(DragToEndLineColorProperty, (object) value);
+      set => SetValue(DragToEndLineColorProperty, value);
     }
 
     public double DragEndSpace
     {
       get => (double) GetValue(DragEndSpaceProperty);
-      set => SetValue(DragEndSpaceProperty, (object) value);
+      set => SetValue(DragEndSpaceProperty, value);
     }
 
     public bool ShouldBlockDrag
     {
       get => (bool) GetValue(ShouldBlockDragProperty);
-      set => SetValue(ShouldBlockDragProperty, (object) value);
+      set => SetValue(ShouldBlockDragProperty, value);
     }
 
     public bool IsDragging
     {
       get => (bool) GetValue(IsDraggingProperty);
-      private set => SetValue(IsDraggingProperty, (object) value);
+      private set => SetValue(IsDraggingProperty, value);
     }
 
     public int DragStartTolerance
@@ -100,7 +100,7 @@ namespace Cyvivia.Views
     /// Children of a virtualizing panel are only the realized containers, so this is the last
     /// realized item, which may not be the last data item.
     /// </summary>
-    private UIElement LastChild => this.Children.Count > 0 ? this.Children.Cast<UIElement>().ToList<UIElement>()[this.Children.Count - 1] : (UIElement) null;
+    private UIElement LastChild => this.Children.Count > 0 ? this.Children.Cast<UIElement>().ToList<UIElement>()[this.Children.Count - 1] : null;
 
     private static void OnOrientationChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
@@ -124,7 +124,7 @@ namespace Cyvivia.Views
     {
       if (e.LeftButton != MouseButtonState.Pressed)
         return;
-      this._startPoint = e.GetPosition((IInputElement) this);
+      this._startPoint = e.GetPosition(this);
       // The pressed item is remembered here so BeginDrag knows which container is being dragged.
       this._draggedListViewItem = ((DependencyObject) e.OriginalSource).FindAnchestor<ListViewItem>();
       base.OnPreviewMouseDown(e);
@@ -133,14 +133,14 @@ namespace Cyvivia.Views
     protected override void OnPreviewMouseMove(MouseEventArgs e)
     {
       base.OnPreviewMouseMove(e);
-      this.DoDrag((object) this, e, new Action<object>(this.BeginDrag));
+      this.DoDrag(this, e, new Action<object>(this.BeginDrag));
     }
 
     protected void DoDrag(object sender, MouseEventArgs e, Action<object> action)
     {
       if (e.LeftButton != MouseButtonState.Pressed)
         return;
-      Point position = e.GetPosition((IInputElement) this);
+      Point position = e.GetPosition(this);
       // Mouse capture is released so the drag operation can take over mouse input.
       this.ListViewAncestor.ReleaseMouseCapture();
       // A drag starts only after the pointer moves more than 10 px on some axis, and never while
@@ -153,7 +153,7 @@ namespace Cyvivia.Views
         this.AllowDrop = true;
         // Invoke is synchronous, so IsDragging stays true for the whole modal drag and mouse moves
         // during it cannot start a second drag.
-        System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Delegate) new ParameterizedThreadStart(action.Invoke), (object) e);
+        System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new ParameterizedThreadStart(action.Invoke), e);
       }
       catch (InvalidOperationException ex)
       {
@@ -167,21 +167,21 @@ namespace Cyvivia.Views
     protected override void OnDragOver(DragEventArgs e)
     {
       ScrollViewer scrollViewer = ((DependencyObject) e.OriginalSource).FindAnchestor<ScrollViewer>();
-      System.Windows.Point position = e.GetPosition((IInputElement) scrollViewer);
+      System.Windows.Point position = e.GetPosition(scrollViewer);
       // Each drag-over event near an edge scrolls by 30 px.
       double num = 30.0;
       if (this.Children.Count <= 0)
         return;
       UIElement lastChild = this.LastChild;
-      System.Windows.Point position1 = this.GetPosition(lastChild, (Visual) this.ListViewAncestor);
+      System.Windows.Point position1 = this.GetPosition(lastChild, this.ListViewAncestor);
       // When the scroll bar lying across the end edge is visible, the end band grows by 15 px so
       // it is not covered by the bar. Example: tolerance 17 becomes 32.
       int num1 = this.isHorizontal && scrollViewer.ComputedVerticalScrollBarVisibility == Visibility.Visible || !this.isHorizontal && scrollViewer.ComputedHorizontalScrollBarVisibility == Visibility.Visible ? this.DragEndTolerance + 15 : this.DragEndTolerance;
       if (this.isHorizontal)
       {
-        if (position.X < (double) this.DragStartTolerance)
+        if (position.X < this.DragStartTolerance)
           scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset - num);
-        else if (position.X > scrollViewer.ActualWidth - (double) num1)
+        else if (position.X > scrollViewer.ActualWidth - num1)
           scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset + num);
         // DraggedToEnd is true once the pointer is beyond the far edge of the last realized child;
         // it affects rendering, so the marker redraws.
@@ -189,9 +189,9 @@ namespace Cyvivia.Views
       }
       else
       {
-        if (position.Y < (double) this.DragStartTolerance)
+        if (position.Y < this.DragStartTolerance)
           scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - num);
-        else if (position.Y > scrollViewer.ActualHeight - (double) num1)
+        else if (position.Y > scrollViewer.ActualHeight - num1)
           scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset + num);
         this.DraggedToEnd = position.Y > position1.Y + lastChild.DesiredSize.Height;
       }
@@ -218,18 +218,18 @@ namespace Cyvivia.Views
       if (!this.DraggedToEnd || this.Children.Count <= 0)
         return;
       UIElement lastChild = this.LastChild;
-      System.Windows.Point position = this.GetPosition(lastChild, (Visual) this);
+      System.Windows.Point position = this.GetPosition(lastChild, this);
       if (this.isHorizontal)
       {
         // The marker sits 5 px past the last child's far edge and spans the panel's full height.
         double x = position.X + lastChild.DesiredSize.Width + 5.0;
-        dc.DrawLine(new Pen((System.Windows.Media.Brush) new SolidColorBrush(this.DragToEndLineColor), 1.0), new Point(x, 1.0), new Point(x, this.ActualHeight));
+        dc.DrawLine(new Pen(new SolidColorBrush(this.DragToEndLineColor), 1.0), new Point(x, 1.0), new Point(x, this.ActualHeight));
       }
       else
       {
         // The marker sits 5 px below the last child and spans the panel's full width.
         double y = position.Y + lastChild.DesiredSize.Height + 5.0;
-        dc.DrawLine(new Pen((System.Windows.Media.Brush) new SolidColorBrush(this.DragToEndLineColor), 1.0), new Point(1.0, y), new Point(this.ActualWidth, y));
+        dc.DrawLine(new Pen(new SolidColorBrush(this.DragToEndLineColor), 1.0), new Point(1.0, y), new Point(this.ActualWidth, y));
       }
     }
   }
