@@ -169,31 +169,31 @@ namespace Cyvivia.Views
       ScrollViewer scrollViewer = ((DependencyObject) e.OriginalSource).FindAnchestor<ScrollViewer>();
       System.Windows.Point position = e.GetPosition(scrollViewer);
       // Each drag-over event near an edge scrolls by 30 px.
-      double num = 30.0;
+      double scrollStep = 30.0;
       if (this.Children.Count <= 0)
         return;
       UIElement lastChild = this.LastChild;
-      System.Windows.Point position1 = this.GetPosition(lastChild, this.ListViewAncestor);
+      System.Windows.Point lastChildPosition = this.GetPosition(lastChild, this.ListViewAncestor);
       // When the scroll bar lying across the end edge is visible, the end band grows by 15 px so
       // it is not covered by the bar. Example: tolerance 17 becomes 32.
-      int num1 = this.isHorizontal && scrollViewer.ComputedVerticalScrollBarVisibility == Visibility.Visible || !this.isHorizontal && scrollViewer.ComputedHorizontalScrollBarVisibility == Visibility.Visible ? this.DragEndTolerance + 15 : this.DragEndTolerance;
+      int endTolerance = this.isHorizontal && scrollViewer.ComputedVerticalScrollBarVisibility == Visibility.Visible || !this.isHorizontal && scrollViewer.ComputedHorizontalScrollBarVisibility == Visibility.Visible ? this.DragEndTolerance + 15 : this.DragEndTolerance;
       if (this.isHorizontal)
       {
         if (position.X < this.DragStartTolerance)
-          scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset - num);
-        else if (position.X > scrollViewer.ActualWidth - num1)
-          scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset + num);
+          scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset - scrollStep);
+        else if (position.X > scrollViewer.ActualWidth - endTolerance)
+          scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset + scrollStep);
         // DraggedToEnd is true once the pointer is beyond the far edge of the last realized child;
         // it affects rendering, so the marker redraws.
-        this.DraggedToEnd = position.X > position1.X + lastChild.DesiredSize.Width;
+        this.DraggedToEnd = position.X > lastChildPosition.X + lastChild.DesiredSize.Width;
       }
       else
       {
         if (position.Y < this.DragStartTolerance)
-          scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - num);
-        else if (position.Y > scrollViewer.ActualHeight - num1)
-          scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset + num);
-        this.DraggedToEnd = position.Y > position1.Y + lastChild.DesiredSize.Height;
+          scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - scrollStep);
+        else if (position.Y > scrollViewer.ActualHeight - endTolerance)
+          scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset + scrollStep);
+        this.DraggedToEnd = position.Y > lastChildPosition.Y + lastChild.DesiredSize.Height;
       }
     }
 
