@@ -70,7 +70,7 @@ namespace Cyvivia.Views
         }
         else if (listViewItem != null)
         {
-          ScreensListViewModel.ScreenListInfo to = (ScreensListViewModel.ScreenListInfo)ListViewAncestor.ItemContainerGenerator.ItemFromContainer((DependencyObject)listViewItem);
+          ScreensListViewModel.ScreenListInfo to = (ScreensListViewModel.ScreenListInfo)ListViewAncestor.ItemContainerGenerator.ItemFromContainer(listViewItem);
           int index2 = ListViewAncestor.Items.IndexOf(to);
           // Dropping onto the item right after the source would leave the order unchanged, so that
           // case is skipped.
