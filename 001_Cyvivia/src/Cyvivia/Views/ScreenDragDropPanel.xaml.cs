@@ -55,12 +55,12 @@ namespace Cyvivia.Views
           return;
         // Index of the dragged screen before the move; on a move the target index is taken from
         // the list as it was before the move.
-        int index1 = ListViewAncestor.Items.IndexOf(data);
+        int sourceIndex = ListViewAncestor.Items.IndexOf(data);
         if (DraggedToEnd)
         {
           // Past the last item the target index is the list count, so the screen is appended at
           // the end.
-          if (ScreenService.Service.ReArrangeExistingScreen(index1, viewModel.ScreenList.Count))
+          if (ScreenService.Service.ReArrangeExistingScreen(sourceIndex, viewModel.ScreenList.Count))
           {
             viewModel.SelectedItem = viewModel.ScreenList.ElementAt<ScreensListViewModel.ScreenListInfo>(viewModel.ScreenList.Count - 1);
             viewModel.RefreshList(false);
@@ -71,18 +71,18 @@ namespace Cyvivia.Views
         else if (listViewItem != null)
         {
           ScreensListViewModel.ScreenListInfo to = (ScreensListViewModel.ScreenListInfo)ListViewAncestor.ItemContainerGenerator.ItemFromContainer(listViewItem);
-          int index2 = ListViewAncestor.Items.IndexOf(to);
+          int targetIndex = ListViewAncestor.Items.IndexOf(to);
           // Dropping onto the item right after the source would leave the order unchanged, so that
           // case is skipped.
-          if (index2 >= 0 && index2 != index1 + 1)
+          if (targetIndex >= 0 && targetIndex != sourceIndex + 1)
           {
-            if (ScreenService.Service.ReArrangeExistingScreen(index1, index2))
+            if (ScreenService.Service.ReArrangeExistingScreen(sourceIndex, targetIndex))
             {
               // Once the source is removed ahead of the target, every later item shifts up one
               // place. Example: moving index 1 onto index 4 puts the screen at index 3.
-              if (index2 > index1)
-                --index2;
-              viewModel.SelectedItem = viewModel.ScreenList.ElementAt<ScreensListViewModel.ScreenListInfo>(index2);
+              if (targetIndex > sourceIndex)
+                --targetIndex;
+              viewModel.SelectedItem = viewModel.ScreenList.ElementAt<ScreensListViewModel.ScreenListInfo>(targetIndex);
               viewModel.RefreshList(false);
               ProjectManager.Instance.ProjectChanged = true;
             }
