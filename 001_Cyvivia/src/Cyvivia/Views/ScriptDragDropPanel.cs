@@ -108,13 +108,13 @@ namespace Cyvivia.Views
                 if (listViewItemAncestor == null)
                     return;
 
-                ScriptWithScope dropedItem =
+                ScriptWithScope dropTarget =
                     (ScriptWithScope)
                     ListViewAncestor.ItemContainerGenerator.ItemFromContainer(listViewItemAncestor);
 
                 // get destination index by its name
                 // assume name is unique
-                int destinationIndex = ListViewAncestor.Items.IndexOf(dropedItem);
+                int destinationIndex = ListViewAncestor.Items.IndexOf(dropTarget);
 
                 // restrict range
                 if (destinationIndex < 0 || destinationIndex == (draggedItemIndex + 1))
