@@ -61,9 +61,9 @@ namespace Cyvivia.Views
             }
             try
             {
-                ScriptScope myDataObject = (ScriptScope)ListViewAncestor.ItemContainerGenerator.ItemFromContainer(_draggedListViewItem);
-                viewModel.SelectedScope = myDataObject;
-                DataObject dataObject = new DataObject(typeof(ScriptScope), myDataObject);
+                ScriptScope draggedScope = (ScriptScope)ListViewAncestor.ItemContainerGenerator.ItemFromContainer(_draggedListViewItem);
+                viewModel.SelectedScope = draggedScope;
+                DataObject dataObject = new DataObject(typeof(ScriptScope), draggedScope);
                 DragDrop.DoDragDrop(ListViewAncestor, dataObject, DragDropEffects.Move);
             }
             catch (InvalidCastException) { }
