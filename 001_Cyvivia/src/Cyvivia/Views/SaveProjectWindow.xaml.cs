@@ -27,8 +27,8 @@ namespace Cyvivia.Views
 
             backgroundWorker = new BackgroundWorker();
             backgroundWorker.WorkerReportsProgress = true;
-            backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroudWorker_ProgressChanged);
-            backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroudWorker_RunWorkerCompleted);
+            backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
+            backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
             backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker_DoWork);
             backgroundWorker.RunWorkerAsync();
         }
@@ -58,7 +58,7 @@ namespace Cyvivia.Views
             ProjectManager.Instance.DeleteProject(ProjectManager.tempProjectName);
         }
 
-        private void backgroudWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Error != null)
                 result = false;
@@ -68,7 +68,7 @@ namespace Cyvivia.Views
         /// <summary>
         /// Raised on the UI thread, so controls can be updated directly.
         /// </summary>
-        void backgroudWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        void backgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             progressbar.Value = e.ProgressPercentage;
             tbPercentage.Text = e.ProgressPercentage.ToString();
