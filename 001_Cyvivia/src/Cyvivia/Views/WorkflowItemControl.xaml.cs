@@ -21,7 +21,7 @@ namespace Cyvivia.Views
     {
         /// <summary>
         /// Order is the contract here. Each position equals the constant of the same value below,
-        /// the literal index Parse passes to CreateDropDown, and the entry of
+        /// the index Parse passes to CreateDropDown, and the entry of
         /// PhraseWriter.MarkupList that gets written back. Reordering or inserting changes which
         /// markup a saved selection produces.
         /// </summary>
@@ -41,8 +41,8 @@ namespace Cyvivia.Views
         };
 
         /// <summary>
-        /// These are indices into DropDownItems and PhraseWriter.MarkupList; Parse uses the same
-        /// numbers as literals.
+        /// These are indices into DropDownItems and PhraseWriter.MarkupList; Parse passes them to
+        /// CreateDropDown.
         /// </summary>
         public const int Reset = 0;
         public const int ReadSentence = 1;
@@ -198,7 +198,7 @@ namespace Cyvivia.Views
                 return;
 
             // Index 0 starts the new drop-down at Reset.
-            PhraseParser.CreateDropDown(0, WorkflowStep.CaretPosition);
+            PhraseParser.CreateDropDown(Reset, WorkflowStep.CaretPosition);
         }
 
         private static Action comboBoxChangedDel;
@@ -329,7 +329,7 @@ namespace Cyvivia.Views
 
         private void InsertReset()
         {
-            Parent.Inlines.Add(CreateDropDown(0));
+            Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.Reset));
         }
 
         /// <summary>
@@ -339,11 +339,11 @@ namespace Cyvivia.Views
         {
             if (propertyValue == "sentence")
             {
-                Parent.Inlines.Add(CreateDropDown(1));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.ReadSentence));
             }
             if (propertyValue == "character")
             {
-                Parent.Inlines.Add(CreateDropDown(2));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.ReadCharacters));
             }
         }
         /// <summary>
@@ -353,23 +353,23 @@ namespace Cyvivia.Views
         {
             if (propertyValue == "50%")
             {
-                Parent.Inlines.Add(CreateDropDown(3));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.ReadSlowest));
             }
             if (propertyValue == "75%")
             {
-                Parent.Inlines.Add(CreateDropDown(4));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.ReadSlower));
             }
             if (propertyValue == "100%")
             {
-                Parent.Inlines.Add(CreateDropDown(5));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.ReadNormal));
             }
             if (propertyValue == "150%")
             {
-                Parent.Inlines.Add(CreateDropDown(6));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.ReadFaster));
             }
             if (propertyValue == "200%")
             {
-                Parent.Inlines.Add(CreateDropDown(7));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.ReadFastest));
             }
         }
 
@@ -380,15 +380,15 @@ namespace Cyvivia.Views
         {
             if (propertyValue == "short")
             {
-                Parent.Inlines.Add(CreateDropDown(8));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.PauseQuarterSecond));
             }
             if (propertyValue == "medium")
             {
-                Parent.Inlines.Add(CreateDropDown(9));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.PauseHalfSecond));
             }
             if (propertyValue == "long")
             {
-                Parent.Inlines.Add(CreateDropDown(10));
+                Parent.Inlines.Add(CreateDropDown(WorkflowItemControl.PauseOneSecond));
             }
         }
 
