@@ -28,6 +28,7 @@ using System.Windows;
 using Symbology_Shared;
 using System.ComponentModel;
 using Microsoft.ApplicationInsights;
+using Dorvoza.Voice;
 using System.Security.Cryptography;
 
 namespace Cyvivia.Classes
@@ -1081,9 +1082,9 @@ namespace Cyvivia.Classes
 
             if (CurrentProject.Manifest.Type != "Global")
             {
-                // VoiceProvider 1 needs the Speakeasy tools to be installed before a deployment is
-                // attempted.
-                if (CurrentProject.Profile.VoiceProvider == 1)
+                // The Speakeasy voice provider needs the Speakeasy tools to be installed before a
+                // deployment is attempted.
+                if (CurrentProject.Profile.VoiceProvider == (int)VoiceProviderType.Speakeasy)
                 {
                     if (!App.SpeakeasyInstalled())
                     {
@@ -1171,7 +1172,7 @@ namespace Cyvivia.Classes
                 telemetryProperties.Add("showBatteryIcon", currentProject.Profile.ShowBatteryIcon ? "Y" : "N");
                 telemetryProperties.Add("connectProCount", 
                     currentProject.Profile.ConnectProlist.Count(cp => cp.Type != ConnectProType.None).ToString());
-                if (currentProject.Profile.VoiceProvider == 1)
+                if (currentProject.Profile.VoiceProvider == (int)VoiceProviderType.Speakeasy)
                 {
                     telemetryProperties.Add("TTS", currentProject.Profile.Voice.Language);
                     telemetryProperties.Add("STT", currentProject.Profile.Voice.VoiceRecognitionLanguage);
