@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using Cyvivia.Util;
 
 namespace Cyvivia.Classes
 {
@@ -72,7 +73,7 @@ namespace Cyvivia.Classes
             // out of range.
             int.TryParse(NativeFontSize, out test);
 
-            if (string.IsNullOrEmpty(NativeFontSize) || test < 2 || test > 400)
+            if (string.IsNullOrEmpty(NativeFontSize) || !Utils.IsValidFontSize(test))
             {
                 result = "Font size must be between 2 and 400";
             }

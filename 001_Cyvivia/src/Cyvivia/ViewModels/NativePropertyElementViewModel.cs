@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Cyvivia.Classes;
+using Cyvivia.Util;
 using Xceed.Wpf.Toolkit;
 
 namespace Cyvivia.ViewModels
@@ -223,7 +224,7 @@ namespace Cyvivia.ViewModels
                 // The selection stays only for a value in 2..400 that is also one of the presets.
                 // Writing the backing field, rather than the property, avoids calling back into
                 // NewFontSize.
-                if (string.IsNullOrEmpty(value) || newValue < 2 || newValue > 400 || !FontSizes.Contains(value))
+                if (string.IsNullOrEmpty(value) || !Utils.IsValidFontSize(newValue) || !FontSizes.Contains(value))
                 {
                     _selectedFontSize = null;
                     OnPropertyChanged("SelectedFontSize");
