@@ -65,15 +65,15 @@ namespace Cyvivia.Classes
 
         private string ValidateFontSize()
         {
-            int test;
+            int fontSize;
 
             string result = "";
 
-            // A failed parse leaves test at 0, which falls below the minimum and so is reported as
+            // A failed parse leaves fontSize at 0, which falls below the minimum and so is reported as
             // out of range.
-            int.TryParse(NativeFontSize, out test);
+            int.TryParse(NativeFontSize, out fontSize);
 
-            if (string.IsNullOrEmpty(NativeFontSize) || !Utils.IsValidFontSize(test))
+            if (string.IsNullOrEmpty(NativeFontSize) || !Utils.IsValidFontSize(fontSize))
             {
                 result = "Font size must be between 2 and 400";
             }
