@@ -97,8 +97,8 @@ namespace Cyvivia.ViewModels
                             // over any stored colours.
                             if (!_nativeThemeSettings.AreCustomColorsEnabled)
                             {
-                                _nativeThemeSettings.NativeColor = "#00C000";
-                                _nativeThemeSettings.NativeBackground = "#000000";
+                                _nativeThemeSettings.NativeColor = NativeThemeSettings.DEFAULT_COLOR;
+                                _nativeThemeSettings.NativeBackground = NativeThemeSettings.DEFAULT_BACKGROUND;
                             }
                         }
 
@@ -162,8 +162,8 @@ namespace Cyvivia.ViewModels
             set
             {
                 NativeThemeSettings.AreCustomColorsEnabled = value;
-                NativeThemeSettings.NativeColor = "#00C000";
-                NativeThemeSettings.NativeBackground = "#000000";
+                NativeThemeSettings.NativeColor = NativeThemeSettings.DEFAULT_COLOR;
+                NativeThemeSettings.NativeBackground = NativeThemeSettings.DEFAULT_BACKGROUND;
                 UpdateNativeThemeSettingsCommand.Execute(null);
                 OnPropertyChanged("ForegroundColor");
                 OnPropertyChanged("BackgroundColor");
