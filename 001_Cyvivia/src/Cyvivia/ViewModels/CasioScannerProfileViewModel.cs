@@ -1828,20 +1828,19 @@ namespace Cyvivia.ViewModels
         }
 
         /// <summary>
-        /// True for mode values 2 and 3 only. If the TriggerModes numbering changes, these literals
-        /// must change with it.
+        /// True for the MultiStep and Package modes only.
         /// </summary>
         public bool MultiStepOrPackage
         {
-            get { return TriggerMode == 2 || TriggerMode == 3; }
+            get { return TriggerMode == (int)TriggerModes.MultiStep || TriggerMode == (int)TriggerModes.Package; }
         }
 
         /// <summary>
-        /// True only for mode value 3.
+        /// True only for the Package mode.
         /// </summary>
         public bool IsPackageScan
         {
-            get { return TriggerMode == 3; }
+            get { return TriggerMode == (int)TriggerModes.Package; }
         }
 
         /// <summary>
