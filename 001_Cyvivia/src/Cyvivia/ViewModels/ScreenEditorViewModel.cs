@@ -30,7 +30,7 @@ namespace Cyvivia.ViewModels
 			IComponent newComponent = ScreenService.Service.CreateNewTable();
 			if(newComponent is IComponent)
 			{
-				Screen.SelectedComponent = (IComponent)newComponent;
+				Screen.SelectedComponent = newComponent;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Cyvivia.ViewModels
 			IComponent newComponent = ScreenService.Service.CreateNewButton();
 			if(newComponent is IComponent)
 			{
-				Screen.SelectedComponent = (IComponent)newComponent;
+				Screen.SelectedComponent = newComponent;
 			}
 		}
 
