@@ -225,7 +225,7 @@ namespace Cyvivia.Classes
 
                 WebRequestHandler handler = new WebRequestHandler();
                 handler.ServerCertificateValidationCallback += HandleCertificate;
-                _httpClient = new HttpClient((HttpMessageHandler)handler)
+                _httpClient = new HttpClient(handler)
                 {
                     Timeout = TimeSpan.FromMilliseconds(10000.0)
                 };
