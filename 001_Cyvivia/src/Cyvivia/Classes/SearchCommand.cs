@@ -133,10 +133,9 @@ namespace Cyvivia.Classes
         {
             var matchedRequiredTags = 0;
             var foundWantedTags = false;
-            // Inverted naming: each has* flag is true when its set is EMPTY.
-            bool hasExcludedTags = (ListExcludedTags.Count == 0);
-            bool hasRequiredTags = (ListRequiredTags.Count == 0);
-            bool hasWantedTags = (ListWantedTags.Count == 0);
+            bool noExcludedTags = (ListExcludedTags.Count == 0);
+            bool noRequiredTags = (ListRequiredTags.Count == 0);
+            bool noWantedTags = (ListWantedTags.Count == 0);
 
             //Handle Template and MatchRules
             SearchStates templateSearchState = TemplateMatches(templateName);
@@ -147,7 +146,7 @@ namespace Cyvivia.Classes
 
             // With no tag terms, only the template state decides: everything passes except
             // NotFound, since Exclude has already returned.
-            if (hasWantedTags && hasExcludedTags && hasRequiredTags)
+            if (noWantedTags && noExcludedTags && noRequiredTags)
             {
                 switch (templateSearchState)
                 {
@@ -164,25 +163,25 @@ namespace Cyvivia.Classes
 
             //Do we have anything to search at all?
             foundWantedTags = templateSearchState == SearchStates.Want ||
-                              (hasWantedTags && templateSearchState != SearchStates.NotFound);
+                              (noWantedTags && templateSearchState != SearchStates.NotFound);
 
             foreach (var nativeTag in tags)
             {
                 var nativeTagLower = nativeTag.ToLower();
 
-                if (!hasExcludedTags && ListExcludedTags.Contains(nativeTagLower))
+                if (!noExcludedTags && ListExcludedTags.Contains(nativeTagLower))
                 {
                     return false;
                 }
 
                 // A tag listed twice counts twice here, so tags are expected to be distinct.
-                if (!hasRequiredTags && ListRequiredTags.Contains(nativeTagLower))
+                if (!noRequiredTags && ListRequiredTags.Contains(nativeTagLower))
                 {
                     matchedRequiredTags++;
 
                     // Stops early only when there is nothing left to exclude and all required tags
                     // are in.
-                    if (hasExcludedTags && foundWantedTags && matchedRequiredTags == ListRequiredTags.Count)
+                    if (noExcludedTags && foundWantedTags && matchedRequiredTags == ListRequiredTags.Count)
                     {
                         break;
                     }
@@ -192,7 +191,7 @@ namespace Cyvivia.Classes
                 {
                     foundWantedTags = true;
 
-                    if (hasExcludedTags & hasRequiredTags)
+                    if (noExcludedTags & noRequiredTags)
                     {
                         break;
                     }
@@ -217,11 +216,11 @@ namespace Cyvivia.Classes
         /// </summary>
         private SearchStates TemplateMatches(string templateName)
         {
-            bool hasExcludedTemplates = (ListExcludedTemplates.Count == 0);
-            bool hasRequiredTemplates = (ListRequiredTemplates.Count == 0);
-            bool hasWantedTemplates = (ListWantedTemplates.Count == 0);
+            bool noExcludedTemplates = (ListExcludedTemplates.Count == 0);
+            bool noRequiredTemplates = (ListRequiredTemplates.Count == 0);
+            bool noWantedTemplates = (ListWantedTemplates.Count == 0);
 
-            if (hasWantedTemplates && hasExcludedTemplates && hasRequiredTemplates)
+            if (noWantedTemplates && noExcludedTemplates && noRequiredTemplates)
             {
                 return SearchStates.None; //Terms not marked as required or excluded. Pass template check.
             }
@@ -231,11 +230,11 @@ namespace Cyvivia.Classes
             {
                 var templateLower = templateName?.ToLower();
 
-                if (!hasExcludedTemplates && ListExcludedTemplates.Contains(templateLower))
+                if (!noExcludedTemplates && ListExcludedTemplates.Contains(templateLower))
                 {
                     return SearchStates.Exclude;
                 }
-                if (!hasRequiredTemplates)
+                if (!noRequiredTemplates)
                 {
                     if (templateLower != null && ListRequiredTemplates.Contains(templateLower) && ListRequiredTemplates.Count == 1)
                     {
@@ -246,7 +245,7 @@ namespace Cyvivia.Classes
                         return SearchStates.Exclude;
                     }
                 }
-                if (!hasWantedTemplates)
+                if (!noWantedTemplates)
                 {
                     if (templateLower != null && ListWantedTemplates.Contains(templateLower))
                     {
