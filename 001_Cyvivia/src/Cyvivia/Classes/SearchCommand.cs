@@ -225,7 +225,7 @@ namespace Cyvivia.Classes
                 return SearchStates.None; //Terms not marked as required or excluded. Pass template check.
             }
 
-            bool foundWantedTemplates = false;
+            bool foundRequiredTemplate = false;
 
             {
                 var templateLower = templateName?.ToLower();
@@ -238,7 +238,7 @@ namespace Cyvivia.Classes
                 {
                     if (templateLower != null && ListRequiredTemplates.Contains(templateLower) && ListRequiredTemplates.Count == 1)
                     {
-                        foundWantedTemplates = true;
+                        foundRequiredTemplate = true;
                     }
                     else
                     {
@@ -249,15 +249,15 @@ namespace Cyvivia.Classes
                 {
                     if (templateLower != null && ListWantedTemplates.Contains(templateLower))
                     {
-                        return foundWantedTemplates ? SearchStates.Require : SearchStates.Want;
+                        return foundRequiredTemplate ? SearchStates.Require : SearchStates.Want;
                     }
 
                     // A required hit that is missing from a non-empty wanted set excludes the
                     // screen.
-                    return foundWantedTemplates ? SearchStates.Exclude : SearchStates.NotFound;
+                    return foundRequiredTemplate ? SearchStates.Exclude : SearchStates.NotFound;
                 }
 
-                if (!foundWantedTemplates)
+                if (!foundRequiredTemplate)
                 {
                     return SearchStates.None;
                 }
