@@ -308,20 +308,20 @@ namespace Cyvivia.Classes
             Query oQuery = new Query(ScreenService.Service.SearchEngine);
             try
             {
-                List<Document> lstlstHits = oQuery.FindDocuments(command, 10000);
-                HashSet<int> lstHitsList = new HashSet<int>();
+                List<Document> hits = oQuery.FindDocuments(command, 10000);
+                HashSet<int> screenPositions = new HashSet<int>();
 
-                foreach (Document oHit in lstlstHits)
+                foreach (Document hit in hits)
                 {
-                    var oField = oHit.GetField("ScreenIndex");
-                    if(oField != null)
+                    var screenIndexField = hit.GetField("ScreenIndex");
+                    if(screenIndexField != null)
                     {
-                        int intScreenPosition = Convert.ToInt32(oField.GetStringValue());
-                        lstHitsList.Add(intScreenPosition);
+                        int screenPosition = Convert.ToInt32(screenIndexField.GetStringValue());
+                        screenPositions.Add(screenPosition);
                     }
                 }
 
-                return new SearchCommand(lstHitsList);
+                return new SearchCommand(screenPositions);
             }
             catch
             {
