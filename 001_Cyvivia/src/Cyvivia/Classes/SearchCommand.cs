@@ -412,12 +412,12 @@ namespace Cyvivia.Classes
                 }
 
                 // Start parsing term name
-                bool blnStringIncludesWhitespace = false;
+                bool inQuotes = false;
                 if (cCurrent == '\"')
                 {
                     convertedTerms.Append(cCurrent);
 
-                    blnStringIncludesWhitespace = true;
+                    inQuotes = true;
                     ++index;
                 }
 
@@ -432,11 +432,11 @@ namespace Cyvivia.Classes
                         convertedTerms.Append(cCurrent);
                         cCurrent = searchTerms[++index];
                     }
-                    else if (cCurrent == '\"' && blnStringIncludesWhitespace)
+                    else if (cCurrent == '\"' && inQuotes)
                     {
-                        blnStringIncludesWhitespace = false;
+                        inQuotes = false;
                     }
-                    else if (!blnStringIncludesWhitespace && (cCurrent == ' '))
+                    else if (!inQuotes && (cCurrent == ' '))
                     {
                         // An unquoted space ends the term and is kept in the output.
                         convertedTerms.Append(cCurrent);
