@@ -19,10 +19,10 @@ public class Migration
         // there yet, so it runs once.
         if (!string.IsNullOrEmpty(KeyboardManager.AppKeyboardEditorInstallPath) && Directory.Exists(KeyboardManager.AppKeyboardEditorInstallPath))
         {
-            var keyboardLibrayDirInfo = new FileInfo(KeyboardManager.AppKeyboardLibraryPath).Directory;
-            if (!Directory.Exists(keyboardLibrayDirInfo.FullName))
+            var keyboardLibraryDirInfo = new FileInfo(KeyboardManager.AppKeyboardLibraryPath).Directory;
+            if (!Directory.Exists(keyboardLibraryDirInfo.FullName))
             {
-                var velocityConsoleDirInfo = keyboardLibrayDirInfo.Parent;
+                var velocityConsoleDirInfo = keyboardLibraryDirInfo.Parent;
                 {
                     // Creates the grandparent and parent folders of the library before copying
                     // into it.
@@ -32,13 +32,13 @@ public class Migration
                     if (Directory.Exists(KeyboardManager.OLD_KEYBOARD_EDITOR_PATH))
                     {
                         // The old editor folder is copied then deleted, so it is moved only once.
-                        Helpers.CopyDirectory(KeyboardManager.OLD_KEYBOARD_EDITOR_PATH, keyboardLibrayDirInfo.FullName);
+                        Helpers.CopyDirectory(KeyboardManager.OLD_KEYBOARD_EDITOR_PATH, keyboardLibraryDirInfo.FullName);
                         Helpers.DeleteDirectory(KeyboardManager.OLD_KEYBOARD_EDITOR_PATH);
                     }
 
                     if (Directory.Exists(KeyboardManager.AppKeyboardEditorInstallPath))
                     {
-                        Helpers.CopyDirectory(KeyboardManager.AppKeyboardEditorInstallPath, keyboardLibrayDirInfo.FullName);
+                        Helpers.CopyDirectory(KeyboardManager.AppKeyboardEditorInstallPath, keyboardLibraryDirInfo.FullName);
                     }
                 }
             }

@@ -1847,9 +1847,9 @@ namespace Cyvivia.Classes
         /// </summary>
         public FileDescription AddImageReference(string imagePath)
         {
-            var fileDesription = CopyFile(imagePath, imagesFolder, true);
-            CurrentProject.ImagesListInfo.Add(fileDesription);
-            return fileDesription;
+            var fileDescription = CopyFile(imagePath, imagesFolder, true);
+            CurrentProject.ImagesListInfo.Add(fileDescription);
+            return fileDescription;
         }
 
         public void RemoveImageReference(string imagePath)

@@ -78,7 +78,7 @@ namespace Cyvivia.ViewModels
             //scripts
             if (!string.IsNullOrEmpty(project.ScriptInfo.Path))
             {
-                ExportViewModel scriptlHeader = new ExportViewModel
+                ExportViewModel scriptHeader = new ExportViewModel
                 {
                     File = new FileDescription
                     {
@@ -86,7 +86,7 @@ namespace Cyvivia.ViewModels
                         Path = "scripts.xml"
                     }
                 };
-                projectHeader.Children.Add(scriptlHeader);
+                projectHeader.Children.Add(scriptHeader);
 
             }
 
@@ -94,7 +94,7 @@ namespace Cyvivia.ViewModels
             // exists.
             if (!string.IsNullOrEmpty(project.RulesInfo.Path) && project.Manifest.Type != "Web")
             {
-                ExportViewModel scriptlHeader = new ExportViewModel
+                ExportViewModel scriptHeader = new ExportViewModel
                 {
                     File = new FileDescription
                     {
@@ -102,7 +102,7 @@ namespace Cyvivia.ViewModels
                         Path = "rules.xml"
                     }
                 };
-                projectHeader.Children.Add(scriptlHeader);
+                projectHeader.Children.Add(scriptHeader);
 
             }
 
@@ -226,7 +226,7 @@ namespace Cyvivia.ViewModels
                 }
                 else if (entry.FullName.StartsWith(BundleService.ScriptsFolder))
                 {
-                    ImportHeaderViewModel scriptlHeader = new ImportHeaderViewModel
+                    ImportHeaderViewModel scriptHeader = new ImportHeaderViewModel
                     {
                         File = new FileDescription
                         {
@@ -234,7 +234,7 @@ namespace Cyvivia.ViewModels
                             Path = entry.FullName
                         }
                     };
-                    projectHeader.Children.Add(scriptlHeader);
+                    projectHeader.Children.Add(scriptHeader);
 
 
                 }

@@ -432,12 +432,12 @@ namespace Cyvivia.ViewModels
             // Names are compared by file name only, ignoring case, so "img/Logo.PNG" and
             // "logo.png" count as the same file.
             var projectResourceFiles = resourceFiles.Select(r => System.IO.Path.GetFileName(r.Name).ToLowerInvariant());
-            var scrpitResourceFiles = rules.SelectMany(s => s.Resources).Select(r => r.FileName.ToLowerInvariant());
+            var scriptResourceFiles = rules.SelectMany(s => s.Resources).Select(r => r.FileName.ToLowerInvariant());
 
             // Lists each name that appears more than once across project resources and script
             // resources combined, including repeats within one source.
             List<string> duplicates =
-                        projectResourceFiles.Concat(scrpitResourceFiles)
+                        projectResourceFiles.Concat(scriptResourceFiles)
                            .GroupBy(x => x)
                            .Where(g => g.Count() > 1)
                            .Select(g => g.Key)
