@@ -30,8 +30,6 @@ namespace Cyvivia.ViewModels
     /// </summary>
     public class ScannerViewModel : ViewModelBase
     {
-        private static System.Resources.ResourceManager resourceMangager = AppResources.Properties.Resources.ResourceManager;
-
         /// <summary>
         /// Each name here must also have a case in CreateScannerSetting and
         /// CreateVendorScannerViewModel, or choosing it throws ArgumentException.
