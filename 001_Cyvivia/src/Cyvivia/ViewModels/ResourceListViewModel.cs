@@ -71,11 +71,10 @@ namespace Cyvivia.ViewModels
         {
             foreach (var resource in resources)
             {
-                var resourePath = resource;
                 var fileDesc = new FileDescription
                 {
-                    Name = Path.GetFileName(resourePath),
-                    Path = resourePath
+                    Name = Path.GetFileName(resource),
+                    Path = resource
                 };
                 // File names are matched without regard to case, so adding "App.js" replaces
                 // "app.js" instead of keeping both.
