@@ -1116,28 +1116,28 @@ namespace Cyvivia.Classes
                     var foundScript = project.Scripts.Find(s => s.FunctionName == funcRef.FunctionName);
                     if (foundScript != null)
                     {
-                        var someArgs = new List<string>();
-                        var bag = funcRef.Args as ArrayInstance;
-                        if (bag != null)
+                        var parameterValues = new List<string>();
+                        var argArray = funcRef.Args as ArrayInstance;
+                        if (argArray != null)
                         {
-                            foreach (var item in bag.ElementValues)
+                            foreach (var item in argArray.ElementValues)
                             {
                                 if (item != null)
                                 {
-                                    someArgs.Add(ConvertArg(item));
+                                    parameterValues.Add(ConvertArg(item));
                                 }
                                 else
                                 {
                                     // A null argument is kept as an empty string, so later
                                     // arguments keep their positions.
-                                    someArgs.Add(string.Empty);
+                                    parameterValues.Add(string.Empty);
                                 }
                             }
                         }
                         var wlScriptScope = new Dorvoza.ScriptFramework.ScriptScope()
                         {
                             ScopeIdentifier = "@" + screenTemplate.Name,
-                            ParameterValues = someArgs
+                            ParameterValues = parameterValues
                         };
                         foundScript.Scopes.Add(wlScriptScope);
                     }
