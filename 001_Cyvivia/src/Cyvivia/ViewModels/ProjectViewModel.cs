@@ -253,7 +253,7 @@ namespace Cyvivia.ViewModels
                                 }
 
                                 // Accepts ports 1 to 65535; 0 and negative values fail.
-                                if (profile.ConnectProlist[i].Port <= 0 || profile.ConnectProlist[i].Port > 65535)
+                                if (!Utils.IsValidPort(profile.ConnectProlist[i].Port))
                                 {
                                     allConnectProPortsValid = false;
                                 }
