@@ -313,7 +313,7 @@ namespace Cyvivia.Classes
 
                 foreach (Document hit in hits)
                 {
-                    var screenIndexField = hit.GetField("ScreenIndex");
+                    var screenIndexField = hit.GetField(Indexer.FieldName.ScreenIndex);
                     if(screenIndexField != null)
                     {
                         int screenPosition = Convert.ToInt32(screenIndexField.GetStringValue());
