@@ -493,8 +493,7 @@ namespace Cyvivia.ViewModels
         public bool CheckForDuplicate(ScriptWithScope script, ScriptWithScope ignore)
         {
             string reason = string.Empty;
-            var isDuplicated = ScriptLogic.Exists(script as Script, ignore, Scripts, out reason);
-            return isDuplicated;
+            return ScriptLogic.Exists(script as Script, ignore, Scripts, out reason);
         }
 
         public ICommand DeleteCommand { get; private set; }
