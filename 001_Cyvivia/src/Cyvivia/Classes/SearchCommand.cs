@@ -133,10 +133,9 @@ namespace Cyvivia.Classes
         {
             var matchedRequiredTags = 0;
             var foundWantedTags = false;
-            // Inverted naming: each has* flag is true when its set is EMPTY.
-            bool hasExcludedTags = (ListExcludedTags.Count == 0);
-            bool hasRequiredTags = (ListRequiredTags.Count == 0);
-            bool hasWantedTags = (ListWantedTags.Count == 0);
+            bool noExcludedTags = (ListExcludedTags.Count == 0);
+            bool noRequiredTags = (ListRequiredTags.Count == 0);
+            bool noWantedTags = (ListWantedTags.Count == 0);
 
             //Handle Template and MatchRules
             SearchStates templateSearchState = TemplateMatches(templateName);
@@ -147,7 +146,7 @@ namespace Cyvivia.Classes
 
             // With no tag terms, only the template state decides: everything passes except
             // NotFound, since Exclude has already returned.
-            if (hasWantedTags && hasExcludedTags && hasRequiredTags)
+            if (noWantedTags && noExcludedTags && noRequiredTags)
             {
                 switch (templateSearchState)
                 {
@@ -164,25 +163,25 @@ namespace Cyvivia.Classes
 
             //Do we have anything to search at all?
             foundWantedTags = templateSearchState == SearchStates.Want ||
-                              (hasWantedTags && templateSearchState != SearchStates.NotFound);
+                              (noWantedTags && templateSearchState != SearchStates.NotFound);
 
             foreach (var nativeTag in tags)
             {
                 var nativeTagLower = nativeTag.ToLower();
 
-                if (!hasExcludedTags && ListExcludedTags.Contains(nativeTagLower))
+                if (!noExcludedTags && ListExcludedTags.Contains(nativeTagLower))
                 {
                     return false;
                 }
 
                 // A tag listed twice counts twice here, so tags are expected to be distinct.
-                if (!hasRequiredTags && ListRequiredTags.Contains(nativeTagLower))
+                if (!noRequiredTags && ListRequiredTags.Contains(nativeTagLower))
                 {
                     matchedRequiredTags++;
 
                     // Stops early only when there is nothing left to exclude and all required tags
                     // are in.
-                    if (hasExcludedTags && foundWantedTags && matchedRequiredTags == ListRequiredTags.Count)
+                    if (noExcludedTags && foundWantedTags && matchedRequiredTags == ListRequiredTags.Count)
                     {
                         break;
                     }
@@ -192,7 +191,7 @@ namespace Cyvivia.Classes
                 {
                     foundWantedTags = true;
 
-                    if (hasExcludedTags & hasRequiredTags)
+                    if (noExcludedTags & noRequiredTags)
                     {
                         break;
                     }
@@ -217,48 +216,48 @@ namespace Cyvivia.Classes
         /// </summary>
         private SearchStates TemplateMatches(string templateName)
         {
-            bool hasExcludedTemplates = (ListExcludedTemplates.Count == 0);
-            bool hasRequiredTemplates = (ListRequiredTemplates.Count == 0);
-            bool hasWantedTemplates = (ListWantedTemplates.Count == 0);
+            bool noExcludedTemplates = (ListExcludedTemplates.Count == 0);
+            bool noRequiredTemplates = (ListRequiredTemplates.Count == 0);
+            bool noWantedTemplates = (ListWantedTemplates.Count == 0);
 
-            if (hasWantedTemplates && hasExcludedTemplates && hasRequiredTemplates)
+            if (noWantedTemplates && noExcludedTemplates && noRequiredTemplates)
             {
                 return SearchStates.None; //Terms not marked as required or excluded. Pass template check.
             }
 
-            bool foundWantedTemplates = false;
+            bool foundRequiredTemplate = false;
 
             {
                 var templateLower = templateName?.ToLower();
 
-                if (!hasExcludedTemplates && ListExcludedTemplates.Contains(templateLower))
+                if (!noExcludedTemplates && ListExcludedTemplates.Contains(templateLower))
                 {
                     return SearchStates.Exclude;
                 }
-                if (!hasRequiredTemplates)
+                if (!noRequiredTemplates)
                 {
                     if (templateLower != null && ListRequiredTemplates.Contains(templateLower) && ListRequiredTemplates.Count == 1)
                     {
-                        foundWantedTemplates = true;
+                        foundRequiredTemplate = true;
                     }
                     else
                     {
                         return SearchStates.Exclude;
                     }
                 }
-                if (!hasWantedTemplates)
+                if (!noWantedTemplates)
                 {
                     if (templateLower != null && ListWantedTemplates.Contains(templateLower))
                     {
-                        return foundWantedTemplates ? SearchStates.Require : SearchStates.Want;
+                        return foundRequiredTemplate ? SearchStates.Require : SearchStates.Want;
                     }
 
                     // A required hit that is missing from a non-empty wanted set excludes the
                     // screen.
-                    return foundWantedTemplates ? SearchStates.Exclude : SearchStates.NotFound;
+                    return foundRequiredTemplate ? SearchStates.Exclude : SearchStates.NotFound;
                 }
 
-                if (!foundWantedTemplates)
+                if (!foundRequiredTemplate)
                 {
                     return SearchStates.None;
                 }
@@ -309,20 +308,20 @@ namespace Cyvivia.Classes
             Query oQuery = new Query(ScreenService.Service.SearchEngine);
             try
             {
-                List<Document> lstlstHits = oQuery.FindDocuments(command, 10000);
-                HashSet<int> lstHitsList = new HashSet<int>();
+                List<Document> hits = oQuery.FindDocuments(command, 10000);
+                HashSet<int> screenPositions = new HashSet<int>();
 
-                foreach (Document oHit in lstlstHits)
+                foreach (Document hit in hits)
                 {
-                    var oField = oHit.GetField("ScreenIndex");
-                    if(oField != null)
+                    var screenIndexField = hit.GetField(Indexer.FieldName.ScreenIndex);
+                    if(screenIndexField != null)
                     {
-                        int intScreenPosition = Convert.ToInt32(oField.GetStringValue());
-                        lstHitsList.Add(intScreenPosition);
+                        int screenPosition = Convert.ToInt32(screenIndexField.GetStringValue());
+                        screenPositions.Add(screenPosition);
                     }
                 }
 
-                return new SearchCommand(lstHitsList);
+                return new SearchCommand(screenPositions);
             }
             catch
             {
@@ -413,12 +412,12 @@ namespace Cyvivia.Classes
                 }
 
                 // Start parsing term name
-                bool blnStringIncludesWhitespace = false;
+                bool inQuotes = false;
                 if (cCurrent == '\"')
                 {
                     convertedTerms.Append(cCurrent);
 
-                    blnStringIncludesWhitespace = true;
+                    inQuotes = true;
                     ++index;
                 }
 
@@ -433,11 +432,11 @@ namespace Cyvivia.Classes
                         convertedTerms.Append(cCurrent);
                         cCurrent = searchTerms[++index];
                     }
-                    else if (cCurrent == '\"' && blnStringIncludesWhitespace)
+                    else if (cCurrent == '\"' && inQuotes)
                     {
-                        blnStringIncludesWhitespace = false;
+                        inQuotes = false;
                     }
-                    else if (!blnStringIncludesWhitespace && (cCurrent == ' '))
+                    else if (!inQuotes && (cCurrent == ' '))
                     {
                         // An unquoted space ends the term and is kept in the output.
                         convertedTerms.Append(cCurrent);

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Cyvivia.Classes;
+using Cyvivia.Util;
 using Xceed.Wpf.Toolkit;
 
 namespace Cyvivia.ViewModels
@@ -96,8 +97,8 @@ namespace Cyvivia.ViewModels
                             // over any stored colours.
                             if (!_nativeThemeSettings.AreCustomColorsEnabled)
                             {
-                                _nativeThemeSettings.NativeColor = "#00C000";
-                                _nativeThemeSettings.NativeBackground = "#000000";
+                                _nativeThemeSettings.NativeColor = NativeThemeSettings.DEFAULT_COLOR;
+                                _nativeThemeSettings.NativeBackground = NativeThemeSettings.DEFAULT_BACKGROUND;
                             }
                         }
 
@@ -161,8 +162,8 @@ namespace Cyvivia.ViewModels
             set
             {
                 NativeThemeSettings.AreCustomColorsEnabled = value;
-                NativeThemeSettings.NativeColor = "#00C000";
-                NativeThemeSettings.NativeBackground = "#000000";
+                NativeThemeSettings.NativeColor = NativeThemeSettings.DEFAULT_COLOR;
+                NativeThemeSettings.NativeBackground = NativeThemeSettings.DEFAULT_BACKGROUND;
                 UpdateNativeThemeSettingsCommand.Execute(null);
                 OnPropertyChanged("ForegroundColor");
                 OnPropertyChanged("BackgroundColor");
@@ -223,7 +224,7 @@ namespace Cyvivia.ViewModels
                 // The selection stays only for a value in 2..400 that is also one of the presets.
                 // Writing the backing field, rather than the property, avoids calling back into
                 // NewFontSize.
-                if (string.IsNullOrEmpty(value) || newValue < 2 || newValue > 400 || !FontSizes.Contains(value))
+                if (string.IsNullOrEmpty(value) || !Utils.IsValidFontSize(newValue) || !FontSizes.Contains(value))
                 {
                     _selectedFontSize = null;
                     OnPropertyChanged("SelectedFontSize");
