@@ -119,7 +119,7 @@ namespace Cyvivia.ViewModels
             if (textbox == null)
                 return;
 
-            PhraseParser.CreateDropDown(0, textbox.CaretPosition);
+            PhraseParser.CreateDropDown(WorkflowItemControl.Reset, textbox.CaretPosition);
         }
 
         /// <summary>
