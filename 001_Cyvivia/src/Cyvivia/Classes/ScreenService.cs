@@ -888,7 +888,7 @@ namespace Cyvivia.Classes
         /// Deletes the current screen template
         /// </summary>
         /// <returns></returns>
-        public bool DeleteCurrentScreenTemplate(bool forceRefresh = false)
+        public bool DeleteCurrentScreenTemplate()
         {
             string name = CurrentScreenTemplate.Name;
             Project currentProject = ProjectManager.Instance.CurrentProject;

@@ -493,7 +493,7 @@ namespace Cyvivia.ViewModels
                     }
                     else if (ScreenService.Service.CurrentScreenTemplate != null)
                     {
-                        ScreenService.Service.DeleteCurrentScreenTemplate(true);
+                        ScreenService.Service.DeleteCurrentScreenTemplate();
                     }
                     RefreshScripts();
                 }));
