@@ -50,7 +50,7 @@ namespace Cyvivia.Tests.Scripting
         [Fact]
         public void SessionScriptRegistersScopesAndEventsThatRunInTheCore()
         {
-            var beep = new ScriptWithScope { FunctionName = "onBeep", DisplayName = "Beep", ScriptText = "beeps++; eventObject.eventHandled = true;" };
+            var beep = new ScriptWithScope { FunctionName = "onBeep", DisplayName = "Beep", ScriptText = "beeps++; eventObject.eventHandled = true;", Parameters = null };
             beep.Scopes.Add(new FrameworkScope { ScopeIdentifier = "!Beep" });
             var core = RunSessionScriptAndBeep("var greeting = '', beeps = 0;", Greet(), beep);
 

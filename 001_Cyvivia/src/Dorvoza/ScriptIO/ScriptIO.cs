@@ -56,7 +56,7 @@ namespace Dorvoza.ScriptIO
             output.Write("WLEvent.on(\"" + scope.ScopeIdentifier.Substring(1) + "\", function(eventObject){" +
                          script.FunctionName + "(");
             WriteParameters(script, scope, output);
-            output.Write(script.Parameters.Count > 0 ? ", eventObject);});" : "eventObject);});");
+            output.Write(script.Parameters?.Count > 0 ? ", eventObject);});" : "eventObject);});");
         }
 
         private static void RegisterScope(ScriptWithScope script, ScriptScope scope, TextWriter output)
@@ -80,7 +80,7 @@ namespace Dorvoza.ScriptIO
         /// </summary>
         private static void WriteParameters(ScriptWithScope script, ScriptScope scope, TextWriter output)
         {
-            for (var i = 0; i < script.Parameters.Count; i++)
+            for (var i = 0; i < (script.Parameters?.Count ?? 0); i++)
             {
                 ScriptParameter parameter = script.Parameters[i];
                 var actualValue =
