@@ -92,6 +92,19 @@ namespace Cyvivia.Tests.Dorvoza
         }
 
         [Fact]
+        public void TableWithoutAColumnCountKeepsTheComponentsAfterIt()
+        {
+            var read = Read(
+                "<templates version='3'><screen-group name='g'><screen-template name='T1' match='true'>" +
+                "<table row-count='2'><display-text value='a'/></table><header value='After'/>" +
+                "</screen-template></screen-group></templates>");
+
+            var template = read.FindScreenTemplate("T1");
+            Assert.Equal(1, template.FindFirst<TableComponent>(false).ColumnCount);
+            Assert.Equal("After", template.FindFirst<HeaderComponent>(false).Value);
+        }
+
+        [Fact]
         public void WorkflowActionsAndEmptyTemplatesSurviveARoundTrip()
         {
             var group = new ScreenGroup { Name = "g" };

@@ -517,7 +517,7 @@ namespace Dorvoza.Template.IO
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals(ELEMENT_TABLE_COMPONENT))
                     break;
                 // Redirect output of children to the table
-                if (reader.NodeType == XmlNodeType.Element || tableIndex >= rowCount * colCount)
+                if (reader.NodeType == XmlNodeType.Element && tableIndex < rowCount * colCount)
                 {
                     ParseGridComponent(reader, table,
                         tableIndex / colCount, tableIndex % colCount);
