@@ -62,8 +62,8 @@ namespace Dorvoza.ComponentModel
             StyleClass = tableComp.StyleClass;
             Style = tableComp.Style;
             Width = tableComp.Width;
-            // The source's list object is assigned here, not a new list built from its values.
-            ColumnWidths = tableComp.ColumnWidths;
+            // A new list of the same values, so resizing either table leaves the other's widths.
+            ColumnWidths = new List<float>(tableComp.ColumnWidths);
             IsDynamic = tableComp.IsDynamic;
             AlternatingRowColor = tableComp.AlternatingRowColor;
             NavigateDownCommand = tableComp.NavigateDownCommand;

@@ -93,12 +93,14 @@ namespace Cyvivia.Tests.Dorvoza
             Assert.False(table.Insert(new TextComponent(0, 0), 0, 2));
             Assert.False(table.Insert(new MessageComponent(0, 0), 1, 1));
             Assert.Equal(1, table.Count);
+            var copy = (TableComponent)table.CopyComponent();
 
             table.ResizeColumns(2);
 
             Assert.Equal((2, 0), (table.ColumnCount, table.Count));
             Assert.Equal("a", ((TextComponent)template.GetComponent(1)).Value);
             Assert.Equal(new[] { 49.5f, 49.5f }, table.ColumnWidths);
+            Assert.Equal(3, copy.ColumnWidths.Count);
         }
     }
 }
