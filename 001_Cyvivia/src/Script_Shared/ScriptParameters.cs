@@ -63,8 +63,8 @@ namespace Script_Shared
             //   %d - digit
             //   %ld - long digit
             _functionCall = functionCall;
-            // The slot count is fixed here from the template. Slots start as null and must each be
-            // set before Build.
+            // The slot count is fixed here from the template. Slots start as null, and Build
+            // inserts nothing for one that is never set.
             Count = CountParameters(functionCall);
             _parameters = new string[Count];
         }
@@ -142,8 +142,8 @@ namespace Script_Shared
                 sb.Remove(arg.StartIndex, arg.Length);
                 sb.Insert(arg.StartIndex, _parameters[currIndex]);
                 // Scanning resumes after the inserted value, so a '%' inside a value is never
-                // treated as a descriptor. A null slot throws here when its Length is read.
-                searchIndex = arg.StartIndex + _parameters[currIndex].Length;
+                // treated as a descriptor. A slot left unset inserts nothing.
+                searchIndex = arg.StartIndex + (_parameters[currIndex]?.Length ?? 0);
                 currIndex++;
             }
 
