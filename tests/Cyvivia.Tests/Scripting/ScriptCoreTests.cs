@@ -104,6 +104,26 @@ namespace Cyvivia.Tests.Scripting
         }
 
         [Fact]
+        public void DottedNameGivesTheMemberObjectItNames()
+        {
+            var core = CreateCore("var A = { b: { c: 1 } };");
+            var dorvozaCore = new global::Dorvoza.Script.ScriptCore(null);
+            dorvozaCore.ScriptEngine.Execute("var A = { b: { c: 1 } };");
+
+            Assert.True(((Jurassic.Library.ObjectInstance)core.GetObject("A.b")).HasProperty("c"));
+            Assert.True(dorvozaCore.GetObject("A.b").HasProperty("c"));
+        }
+
+        [Fact]
+        public void ParametersLeftUnsetInsertNothing()
+        {
+            var parameters = new Script_Shared.ScriptParameters("onScan(\"%s\", %d)");
+            parameters[0] = "x";
+
+            Assert.Equal("onScan(\"x\", )", parameters.Build());
+        }
+
+        [Fact]
         public void ScriptErrorReachesTheCallerAsAJavaScriptException()
         {
             var core = CreateCore("");

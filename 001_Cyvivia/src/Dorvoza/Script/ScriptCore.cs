@@ -490,9 +490,8 @@ namespace Dorvoza.Script
                     return null;
                 }
                 string objName = identifier.Substring(0, idx);
-                // The fallback returns the object before the first dot, not the member named after
-                // it. For example, "A.b" yields A when no global "A.b" exists.
-                result = ScriptEngine.GetGlobalValue(objName) as ObjectInstance;
+                // As in GetFunction, "A.b" looks up the property "b" on the global A.
+                result = (ScriptEngine.GetGlobalValue(objName) as ObjectInstance)?.GetPropertyValue(identifier.Substring(idx + 1)) as ObjectInstance;
             }
             return result;
         }

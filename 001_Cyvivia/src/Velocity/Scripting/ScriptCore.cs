@@ -608,8 +608,8 @@ namespace Velocity.Scripting
         {
             if (identifier == null)
                 return null;
-            // For a dotted name, this returns the object before the first dot, not the member
-            // after it.
+            // For a dotted name that is not itself a global, "A.b" looks up the property "b" on
+            // the global A.
             if (!(_scriptEngine.GetGlobalValue(identifier) is ObjectInstance objInst))
             {
                 int idx = identifier.IndexOf(".");
@@ -618,7 +618,7 @@ namespace Velocity.Scripting
                     return null;
                 }
                 string objName = identifier.Substring(0, idx);
-                objInst = _scriptEngine.GetGlobalValue(objName) as ObjectInstance;
+                objInst = (_scriptEngine.GetGlobalValue(objName) as ObjectInstance)?.GetPropertyValue(identifier.Substring(idx + 1)) as ObjectInstance;
             }
             return objInst;
         }
