@@ -224,7 +224,7 @@ namespace Cyvivia.ViewModels
 
         /// <summary>
         /// Rebuilds Scopes from the new script. It then re-selects the scope index saved in the
-        /// project, but only when that index is in range.
+        /// project when that index is in range, and selects no scope otherwise.
         /// </summary>
         public ScriptWithScope SelectedScript
         {
@@ -251,6 +251,10 @@ namespace Cyvivia.ViewModels
                     if (index >= 0 && index < Scopes.Count)
                     {
                         SelectedScope = Scopes[ProjectManager.Instance.CurrentProject.CurrentScriptScopeIndex];
+                    }
+                    else
+                    {
+                        SelectedScope = null;
                     }
                 }
                 else
