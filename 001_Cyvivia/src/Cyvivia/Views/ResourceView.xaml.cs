@@ -127,10 +127,11 @@ namespace Cyvivia.Views
                 selectedIndex = ResourcesGrid.Items.Count - 1;
             }
 
-            // Rows are created lazily, so layout and scrolling must happen first or
-            // ContainerFromIndex can return null.
+            // Rows are created lazily, so the row is scrolled into view and laid out again first,
+            // or ContainerFromIndex can return null.
             ResourcesGrid.UpdateLayout();
             ResourcesGrid.ScrollIntoView(ResourcesGrid.Items[selectedIndex]);
+            ResourcesGrid.UpdateLayout();
 
             var selectedRow = (DataGridRow) ResourcesGrid.ItemContainerGenerator.ContainerFromIndex(selectedIndex);
             selectedRow.IsSelected = true;
