@@ -492,8 +492,8 @@ namespace Dorvoza.Template.IO
                 if (reader.MoveToAttribute(ATTR_COL_COUNT))
                     colCount = System.Convert.ToInt32(reader.Value);
                 // The table is created only when the element has attributes. Otherwise it stays
-                // null, ParseHtmlAttributes returns at once, and ParseGridComponent drops every
-                // child because the container is null.
+                // null, ParseHtmlAttributes returns at once, and every child is dropped because
+                // the counts give no cells.
                 table = new TableComponent(parent, rowCount, colCount, -1, -1);
                 if (reader.MoveToAttribute(ATTR_ALT_ROW_COLOR))
                     table.AlternatingRowColor = reader.Value;
